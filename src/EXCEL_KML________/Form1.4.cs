@@ -1,0 +1,837 @@
+using PhotoSprite.Resource;
+using System;
+using 大地坐标解算基站扇区坐标生成2014._4._12.AccessDB;
+using System.Management;
+using 大地坐标解算基站扇区坐标生成2014._4._12.创建XML脚本文件;
+using GMap.NET; 
+using GMap.NET.MapProviders;
+using System.Net.Sockets;
+using System.Net.NetworkInformation;
+using System.IO;
+using System.Windows.Forms;
+using EXCEL转KML高级模式通用版本.RSAfunc;
+using MapMapPolygon;
+using MapBuffer;
+using System.Collections;
+using System.Data.OleDb;
+using 大地坐标解算基站扇区坐标生成2014._4._12.GEO视图;
+
+namespace EXCEL转KML高级模式通用版本
+{
+    public partial class Form1 : Form
+    {
+
+        /// <summary>
+        /// This and the next constant open a placemark. The name is inserted between them, and the
+        /// description text follows the second.
+        /// </summary>
+        public const string conplacemarkname = @"<Placemark><name>";
+        public const string condescriptiontxt = @"</name><description>";
+        /// <summary>
+        /// Leaves the Document name open. Every writer appends the file name, then "&lt;/name&gt;",
+        /// the styles, the placemarks, and finally "&lt;/Document&gt;&lt;/kml&gt;".
+        /// </summary>
+        public const string kmlstartconname = @"<?xml version=""1.0"" encoding=""UTF-8""?><kml xmlns=""http://www.opengis.net/kml/2.2"" xmlns:gx=""http://www.google.com/kml/ext/2.2"" xmlns:kml=""http://www.opengis.net/kml/2.2"" xmlns:atom=""http://www.w3.org/2005/Atom""><Document><name>";
+        public const string advertisement = @"软件作者：示例软件工作室，官方网站：http://www.studio.example/  示例地理信息系统,QQ群：示例软件1（群号：000000001）（群号：000000002）（群号：000000003）";
+        /// <summary>
+        /// Closes the styleUrl and opens a tessellated LineString. The altitude mode text must
+        /// follow before linemodend.
+        /// </summary>
+        public const string conattiduemode = @"</styleUrl><LineString><tessellate>1</tessellate><altitudeMode>";
+        public const string linemodend = @"</altitudeMode><coordinates>";
+        /// <summary>
+        /// Closes both the LineString and the Placemark, so a placemark built from these constants
+        /// needs nothing after its coordinates.
+        /// </summary>
+        public const string lineplaceend = @"</coordinates></LineString></Placemark>";
+
+  
+        #region KMLDEF变量定义
+        /// <summary>
+        /// Combo box SelectedIndex values below are used directly as column indexes into this grid.
+        /// Each combo's item order must therefore match the grid's column order.
+        /// </summary>
+        public DataGridView dataGridView1;
+
+        public System.Windows.Forms.SaveFileDialog saveFileDialog1;
+        public System.Windows.Forms.Button button4;
+        public System.Windows.Forms.ComboBox NormalIconHrefcomboBox5;
+        public System.Windows.Forms.ComboBox NormalIconScalcomboBox6;
+        public System.Windows.Forms.ComboBox NormalIconColorcomboBox7;
+        public System.Windows.Forms.ComboBox NormalLabelScalcomboBox3;
+        public System.Windows.Forms.ComboBox NormalLabelColorcomboBox1;
+        public System.Windows.Forms.ComboBox HighlightIconHrefcomboBox4;
+        public System.Windows.Forms.ComboBox HighlightIconScalecomboBox8;
+        public System.Windows.Forms.ComboBox HighlightIconColorcomboBox9;
+        public System.Windows.Forms.ComboBox HighlightLabelScalecomboBox10;
+        public System.Windows.Forms.ComboBox HighlightLabelColorcomboBox11;
+
+        public System.Windows.Forms.ComboBox HightlightLineScalecomboBox14;//线段高亮宽度
+        public System.Windows.Forms.ComboBox HighlightLineColorcomboBox15;//线段高亮颜色
+        public System.Windows.Forms.ComboBox NormalLineScalecomboBox12;//线段普通宽度
+        public System.Windows.Forms.ComboBox NormalLineColorcomboBox13;//线段普通颜色
+        public System.Windows.Forms.ComboBox LineModecomboBox1;//线段模式
+        public System.Windows.Forms.NumericUpDown LineHightNumbericUpdown;//线段海拔 
+
+        public System.Windows.Forms.NumericUpDown HighlighLineScalnumericUpDown8;//高亮线段宽度
+        public System.Windows.Forms.Button HighLightLineColorbutton9;//高亮线段颜色
+
+        public System.Windows.Forms.NumericUpDown NormalLineScalnumericUpDown6;//普通线段宽度
+        public System.Windows.Forms.Button NormalLineColorButton8;//普通线段颜色
+
+        public System.Windows.Forms.CheckedListBox IconInnerImageColumns;
+        public System.Windows.Forms.CheckedListBox IconInnerTextColumns;
+        public System.Windows.Forms.CheckedListBox IconNameColumns;
+
+        public System.Windows.Forms.TextBox textBox6;
+        public System.Windows.Forms.TextBox textBox1;
+
+        public System.Windows.Forms.ComboBox LatitudeColumncomboBox1;
+        public System.Windows.Forms.ComboBox LongitudeColumncomboBox1;
+        public System.Windows.Forms.ComboBox LatitudeColumncomboBox2;//结束点纬度
+        public System.Windows.Forms.ComboBox LongitudeColumncomboBox2;//结束点经度
+        public System.Windows.Forms.ComboBox comboBox1LonLatarray;//经纬度坐标列 
+        public System.Windows.Forms.ComboBox comboBoxLineHight;//线段高度
+        public System.Windows.Forms.ComboBox comboBox1LineMode;//线段模式，绝对海拔或者相对 
+
+        public System.Windows.Forms.ComboBox comboBox1PolygonDes;//多边形描述列
+        public System.Windows.Forms.ComboBox comboBox1PolygonName;//多边形名称列
+        public System.Windows.Forms.ComboBox comboBox4PolygonAltitude;//多边形海拔
+        public System.Windows.Forms.ComboBox comboBox5PolyonLineWidth;//多边形线段宽度
+        public System.Windows.Forms.ComboBox comboBox3PolygonOutColor;//多边形行段颜色
+        public System.Windows.Forms.ComboBox comboBox2PolygonOuter;//多边形外边框坐标
+        public System.Windows.Forms.ComboBox comboBox6PolorFillColor;//多边形填充颜色
+
+        #endregion
+        /// <summary>
+        /// The int fields below hold combo SelectedIndex values, which are grid column indexes and
+        /// not style values. A combo with no selection gives -1, and the grid indexer throws on it.
+        /// </summary>
+        private int TablehasLonStart;
+        private int LonLatStartRow;
+        private int LongitudeColumn;
+        private int LatitudeColumn;
+        private int NormalIconColor;
+        private int NormalIconScal;
+        private int HighlightIconColor;
+        private int HighlightLabelColor;
+        private int NormalIconHref;
+        private int HighlightIconHref;
+
+        private int NormalLabelScal;
+        private int HighlightIconScale;
+        private int NormalLabelColor;
+        private int HighlightLabelScale;
+        /// <summary>
+        /// Column whose cell already holds a whole KML coordinate string. It is written into
+        /// &lt;coordinates&gt; unchanged.
+        /// </summary>
+        private int LonLatColumn;//经纬度坐标列
+        private string description;
+        private string kmldata;
+        private int aa;//行索引
+        public string linecolcet;
+        public string linestyletxt;
+        public int NormalLineColor;
+        public int NormalLineScale;
+        public int HighlightLineColor;
+        public int HighlightLineScale;
+        public int LineHight;
+        public int LineHightMode;//线段高度模式，绝对海拔或者相对地面
+        public int endLongitudeColumn;
+        public int endLatitudeColumn;
+        public bool isreg;//是否注册
+        public bool cantuse;//是否可使用
+        /// <summary>
+        /// These two flags and isSameColumn pick which branches run. In createlinesegmentnew,
+        /// createlinesegmentnewreturn and createpolygon more than one can be true, and every branch
+        /// appends to the same output.
+        /// </summary>
+        private bool isSameRow;
+        private bool isinsamexls;
+        #region kmlpolydef多边形定义
+        private int PolygonNameColumn;//多边形名称列
+        private int PolygonDescrtionColumn;//多边形描述列
+        private int PolygonOuterCoordnateColumn;//多边形外边框坐标列
+        private int PolygonOuterLineColor;//多边形边框颜色
+        private int PolygonOuterLineWidth;//多边形边框线宽度
+        private int PolygonFillColor;//多边形填充颜色
+        private int PolygonAltitude;//多边形海拔高度
+        #endregion
+        #region kmlpointdef点线面生成变量定义
+        /// <summary>
+        /// The three lists hold checked item indexes as strings, and they are converted back with
+        /// Convert.ToInt32 when used. The item index must equal the grid column index.
+        /// </summary>
+        public System.Collections.ArrayList pointnamearray; //用来存选择的用来生成点名称的字段
+        public System.Collections.ArrayList pointdescriptionarray;//用来存选择的用来生成点描述的字段
+
+        public System.Collections.ArrayList pointpicturearray;//用来存选择的用来生成图片的字段
+        private 读取EXCEL.creatsimplepointarray cr;//引用kml点集的工具类 
+        private bool sameicon;//点用相同图标
+        private bool isSameColumn;
+        #endregion
+
+        #region kmlPac方向线生成xml文件相关函数集
+        /// <summary>
+        /// Builds line placemarks from the grid and asks the user where to save them. The file name
+        /// comes from the dialog and not from savefilename. button4 stays disabled until the dialog
+        /// has closed.
+        /// </summary>
+        public void createlinesegmentnew(string savefilename)
+        {
+
+
+            button4.Enabled = false;
+            // Convert.ToInt32 throws on empty or non-numeric box text, before any output is built.
+            TablehasLonStart = Convert.ToInt32(textBox1.Text);//经纬度字段开始列数
+            // Two is subtracted in total before the first grid index. A box value of 3 gives
+            // LonLatStartRow 2, and the loops start at row index 1. A value below 2 makes the
+            // first index negative.
+            LonLatStartRow = Convert.ToInt32(textBox6.Text) - 1;//经纬度的开始行数
+            LongitudeColumn = LongitudeColumncomboBox1.SelectedIndex;//获取是经度列的索引，重复看选择经纬度格式
+            LatitudeColumn = LatitudeColumncomboBox1.SelectedIndex;//获取纬度的开始列，
+            endLongitudeColumn = LongitudeColumncomboBox2.SelectedIndex;//结束经度
+            endLatitudeColumn = LatitudeColumncomboBox2.SelectedIndex;//结束纬度
+            NormalIconColor = NormalIconColorcomboBox7.SelectedIndex;
+            NormalIconScal = NormalIconScalcomboBox6.SelectedIndex;
+            NormalIconHref = NormalIconHrefcomboBox5.SelectedIndex;
+            HighlightIconColor = HighlightIconColorcomboBox9.SelectedIndex;
+            HighlightIconScale = HighlightIconScalecomboBox8.SelectedIndex;
+            HighlightIconHref = HighlightIconHrefcomboBox4.SelectedIndex;
+
+            NormalLabelScal = NormalLabelScalcomboBox3.SelectedIndex;
+            NormalLabelColor = NormalLabelColorcomboBox1.SelectedIndex;
+            HighlightLabelScale = HighlightLabelScalecomboBox10.SelectedIndex;//点名称高亮比例
+            HighlightLabelColor = HighlightLabelColorcomboBox11.SelectedIndex;
+            NormalLineColor = NormalLineColorcomboBox13.SelectedIndex;
+            NormalLineScale = NormalLineScalecomboBox12.SelectedIndex;
+            HighlightLineColor = HighlightLineColorcomboBox15.SelectedIndex;
+            HighlightLineScale = HightlightLineScalecomboBox14.SelectedIndex;
+            LineHight = comboBoxLineHight.SelectedIndex;
+            LonLatColumn = comboBox1LonLatarray.SelectedIndex;
+            LineHightMode = comboBox1LineMode.SelectedIndex;
+
+
+            // Lists and buffers are reset on every call, so a second run does not repeat the
+            // placemarks or column choices of an earlier run.
+            this.pointnamearray.Clear();//存储点名称集合的序号
+            this.pointdescriptionarray.Clear();//存储点描述集合的序数
+            this.pointpicturearray.Clear();//点个性化图标集合列数
+            this.kmldata = "";
+            this.linecolcet = "";
+            this.linestyletxt = "";//存储点的外观集合
+            sameicon = true;//是否选用相同的图标 
+            int i;
+            for (i = 0; i < IconNameColumns.Items.Count; i++)
+            {
+                if (IconNameColumns.GetItemChecked(i))
+                {
+                    pointnamearray.Add(i.ToString());//添加文件名说列添加到集合
+
+                }
+            }
+            int sai;
+            for (sai = 0; sai < IconInnerTextColumns.Items.Count; sai++)
+            {
+                if (IconInnerTextColumns.GetItemChecked(sai))
+                {
+                    pointdescriptionarray.Add(sai.ToString());//添加图片内则说明字段列
+                }
+            }
+            int j;
+            for (j = 0; j < IconInnerImageColumns.Items.Count; j++)
+            {
+                if (IconInnerImageColumns.GetItemChecked(j))
+                {
+                    pointpicturearray.Add(j.ToString());//添加图片字段列集合生成
+                }
+            }
+            // This local shadows the description field, and only the local is used below.
+            string description = "";
+            // When not registered, the advertisement starts the description. The same-column and
+            // same-row branches never change description, so every placemark they build carries
+            // it.
+            if (!isreg)
+            {
+                description += advertisement;//不是商业用户就添加广告
+            }
+
+            //下面添加方向线
+            if (isSameColumn)
+            {
+                // Joins each row to the next row in the same longitude and latitude columns. j + 1
+                // is at most RowCount - 2, so the final grid row is never part of a pair. With 10
+                // rows, the last segment joins rows 7 and 8.
+                for (j = LonLatStartRow - 1; j < this.dataGridView1.RowCount - 2; j++)
+                {
+
+                    if (dataGridView1[LongitudeColumn, j].Value != null && dataGridView1[LongitudeColumn, j + 1].Value.ToString().Trim() != "" && dataGridView1[LatitudeColumn, j + 1].Value.ToString().Trim() != "")
+                    {
+                        // Coordinates are written longitude first, as KML requires, and both ends
+                        // use the same altitude from LineHightNumbericUpdown. An example is
+                        // "116.3,39.9,50 116.4,39.9,50".
+                        kmldata = conplacemarkname + creatpointname(j) + "到" + creatpointname(j + 1) + condescriptiontxt + description +
+                    "</description><styleUrl>#lineshare</styleUrl><LineString><tessellate>1</tessellate><altitudeMode>" + LineModecomboBox1.Text + linemodend +
+                    dataGridView1[LongitudeColumn, j].Value.ToString() + "," + dataGridView1[LatitudeColumn, j].Value.ToString() + "," + LineHightNumbericUpdown.Value.ToString() +
+                    " " +
+
+                    dataGridView1[LongitudeColumn, j + 1].Value.ToString() + "," + dataGridView1[LatitudeColumn, j + 1].Value.ToString() + "," + LineHightNumbericUpdown.Value.ToString() + lineplaceend;
+                        linecolcet += kmldata;
+
+                    }
+                }
+
+            }
+            if (isinsamexls)
+            {
+                // Each row in this mode carries its own full coordinate string and its own style
+                // values in the chosen columns.
+                for (j = LonLatStartRow - 1; j < this.dataGridView1.RowCount; j++)//更具行数添加到kmlskel里面
+                {
+                    // Rows with an empty or null coordinate cell are skipped and get no style
+                    // either.
+                    if (dataGridView1[LonLatColumn, j].Value != null && dataGridView1[LonLatColumn, j].Value.ToString().Trim() != "")
+                    {
+                        for (int jj = 0; jj < pointdescriptionarray.Count; jj++)
+                        {
+                            // Each checked column adds one "<hr>Header:value</hr>" entry, in
+                            // checkbox order. Every checked column must have a non-null header and
+                            // cell in every processed row.
+                            description += "<hr>" + dataGridView1.Columns[Convert.ToInt32(pointdescriptionarray[jj])].HeaderCell.Value.ToString() + ":" + dataGridView1[Convert.ToInt32(pointdescriptionarray[jj]), j].Value.ToString() + "</hr>";//把需要添加说明的字段添加进去
+                        }
+
+                        //以上信息添加进去  
+                        //添加线段图
+                        linestyletxt += cr.creatlinearraystyle("linestyle" + j.ToString(), dataGridView1[NormalLineColor, j].Value.ToString(), dataGridView1[NormalLineScale, j].Value.ToString(), dataGridView1[HighlightLineColor, j].Value.ToString(), dataGridView1[HighlightLineScale, j].Value.ToString());
+                        kmldata = conplacemarkname + creatpointname(j) + condescriptiontxt + description +
+                                     "</description><styleUrl>#linestyle" + j.ToString() +
+                                     conattiduemode + dataGridView1[LineHightMode, j].Value.ToString() + linemodend + dataGridView1[LonLatColumn, j].Value.ToString() + lineplaceend;
+                        linecolcet += kmldata;
+                    }
+                    // Cleared after every row, processed or skipped, so the next row's description
+                    // holds only that row's own fields.
+                    description = "";
+                }
+
+            }
+
+            if (isSameRow)
+            {
+
+                // Each row gives one segment. The start point comes from the start longitude and
+                // latitude columns and the end point from the end columns of the same row. Only
+                // the start cells are checked for empty text.
+                for (j = LonLatStartRow - 1; j < this.dataGridView1.RowCount; j++)//更具行数添加到kmlskel里面
+                {
+                    if (dataGridView1[LongitudeColumn, j].Value != null && dataGridView1[LongitudeColumn, j].Value.ToString().Trim() != "" && dataGridView1[LatitudeColumn, j].Value.ToString().Trim() != "")
+                    {
+                        //添加线段图 
+                        kmldata = conplacemarkname + creatpointname(j) + condescriptiontxt + description +
+                  "</description><styleUrl>#lineshare</styleUrl><LineString><tessellate>1</tessellate><altitudeMode>" + LineModecomboBox1.Text + linemodend +
+                  dataGridView1[LongitudeColumn, j].Value.ToString() + "," + dataGridView1[LatitudeColumn, j].Value.ToString() + "," + LineHightNumbericUpdown.Value.ToString() +
+                  " " +
+                  dataGridView1[endLongitudeColumn, j].Value.ToString() + "," + dataGridView1[endLatitudeColumn, j].Value.ToString() + "," + LineHightNumbericUpdown.Value.ToString() + lineplaceend;
+                        linecolcet += kmldata;
+                    }
+
+                }
+            }
+
+
+
+            // Defines the "lineshare" style that the same-column and same-row placemarks point to.
+            // The colors come from the color buttons and the widths from the numeric boxes, not
+            // from the grid.
+            if (isSameColumn || isSameRow)
+            {
+                linestyletxt = cr.creatlinearraystyle("lineshare", this.ToHexColor(NormalLineColorButton8.BackColor).ToString(), NormalLineScalnumericUpDown6.Value.ToString(), this.ToHexColor(HighLightLineColorbutton9.BackColor), HighlighLineScalnumericUpDown8.Value.ToString());
+            }
+
+            //打开对话框，提示用户需要进行保存的操作   
+
+            if (saveFileDialog1.ShowDialog() == DialogResult.OK)
+            {
+                string savepath = saveFileDialog1.FileName;
+                // The extension is added only when missing. The document name uses the dialog name
+                // without its extension, so "roads" and "roads.kml" both give the name "roads".
+                if (Path.GetExtension(savepath) != ".kml")
+                {
+                    savepath += ".kml";
+                }
+                // WriteAllText replaces any existing file at that path.
+                File.WriteAllText(savepath, kmlstartconname + Path.GetFileNameWithoutExtension(saveFileDialog1.FileName) + "</name>" + linestyletxt + linecolcet + "</Document></kml>");
+
+            }
+            button4.Enabled = true;
+
+        }
+        #endregion
+        #region kml方向线生成代码
+        /// <summary>
+        /// Builds the same styles and placemarks as createlinesegmentnew, but returns them without
+        /// the KML header or closing tags, so the caller must wrap them. It shows no dialog and
+        /// does not touch button4.
+        /// </summary>
+        public string createlinesegmentnewreturn()
+        {
+
+
+            TablehasLonStart = Convert.ToInt32(textBox1.Text);//经纬度字段开始列数
+            // Same offset as in createlinesegmentnew: a box value of 3 makes the loops start at
+            // row index 1.
+            LonLatStartRow = Convert.ToInt32(textBox6.Text) - 1;//经纬度的开始行数
+            LongitudeColumn = LongitudeColumncomboBox1.SelectedIndex;//获取是经度列的索引，重复看选择经纬度格式
+            LatitudeColumn = LatitudeColumncomboBox1.SelectedIndex;//获取纬度的开始列，
+            endLongitudeColumn = LongitudeColumncomboBox2.SelectedIndex;//结束经度
+            endLatitudeColumn = LatitudeColumncomboBox2.SelectedIndex;//结束纬度
+            NormalIconColor = NormalIconColorcomboBox7.SelectedIndex;
+            NormalIconScal = NormalIconScalcomboBox6.SelectedIndex;
+            NormalIconHref = NormalIconHrefcomboBox5.SelectedIndex;
+            HighlightIconColor = HighlightIconColorcomboBox9.SelectedIndex;
+            HighlightIconScale = HighlightIconScalecomboBox8.SelectedIndex;
+            HighlightIconHref = HighlightIconHrefcomboBox4.SelectedIndex;
+
+            NormalLabelScal = NormalLabelScalcomboBox3.SelectedIndex;
+            NormalLabelColor = NormalLabelColorcomboBox1.SelectedIndex;
+            HighlightLabelScale = HighlightLabelScalecomboBox10.SelectedIndex;//点名称高亮比例
+            HighlightLabelColor = HighlightLabelColorcomboBox11.SelectedIndex;
+            NormalLineColor = NormalLineColorcomboBox13.SelectedIndex;
+            NormalLineScale = NormalLineScalecomboBox12.SelectedIndex;
+            HighlightLineColor = HighlightLineColorcomboBox15.SelectedIndex;
+            HighlightLineScale = HightlightLineScalecomboBox14.SelectedIndex;
+            LineHight = comboBoxLineHight.SelectedIndex;
+            LonLatColumn = comboBox1LonLatarray.SelectedIndex;
+            LineHightMode = comboBox1LineMode.SelectedIndex;
+
+
+            this.pointnamearray.Clear();//存储点名称集合的序号
+            this.pointdescriptionarray.Clear();//存储点描述集合的序数
+            this.pointpicturearray.Clear();//点个性化图标集合列数
+            this.kmldata = "";
+            this.linecolcet = "";
+            this.linestyletxt = "";//存储点的外观集合
+            sameicon = true;//是否选用相同的图标
+            int i;
+            for (i = 0; i < IconNameColumns.Items.Count; i++)
+            {
+                if (IconNameColumns.GetItemChecked(i))
+                {
+                    pointnamearray.Add(i.ToString());//添加文件名说列添加到集合
+
+                }
+            }
+            int sai;
+            for (sai = 0; sai < IconInnerTextColumns.Items.Count; sai++)
+            {
+                if (IconInnerTextColumns.GetItemChecked(sai))
+                {
+                    pointdescriptionarray.Add(sai.ToString());//添加图片内则说明字段列
+                }
+            }
+            int j;
+            for (j = 0; j < IconInnerImageColumns.Items.Count; j++)
+            {
+                if (IconInnerImageColumns.GetItemChecked(j))
+                {
+                    pointpicturearray.Add(j.ToString());//添加图片字段列集合生成
+                }
+            }
+            string description = "";
+            if (!isreg)
+            {
+                description += advertisement;//不是商业用户就添加广告
+            }
+
+            //下面添加方向线
+
+            if (isSameColumn)
+            {
+                // The last pair joins rows RowCount - 3 and RowCount - 2. The final grid row is
+                // never used.
+                for (j = LonLatStartRow - 1; j < this.dataGridView1.RowCount - 2; j++)
+                {
+
+                    if (dataGridView1[LongitudeColumn, j].Value != null && dataGridView1[LongitudeColumn, j + 1].Value.ToString().Trim() != "" && dataGridView1[LatitudeColumn, j + 1].Value.ToString().Trim() != "")
+                    {
+                        // Placemark name is the start row's name, then "到", then the next row's
+                        // name.
+                        kmldata = conplacemarkname + creatpointname(j) + "到" + creatpointname(j + 1) + condescriptiontxt + description +
+                    "</description><styleUrl>#lineshare</styleUrl><LineString><tessellate>1</tessellate><altitudeMode>" + LineModecomboBox1.Text + linemodend +
+                    dataGridView1[LongitudeColumn, j].Value.ToString() + "," + dataGridView1[LatitudeColumn, j].Value.ToString() + "," + LineHightNumbericUpdown.Value.ToString() +
+                    " " +
+
+                    dataGridView1[LongitudeColumn, j + 1].Value.ToString() + "," + dataGridView1[LatitudeColumn, j + 1].Value.ToString() + "," + LineHightNumbericUpdown.Value.ToString() + lineplaceend;
+                        linecolcet += kmldata;
+
+                    }
+                }
+
+            }
+            if (isinsamexls)
+            {
+                for (j = LonLatStartRow - 1; j < this.dataGridView1.RowCount; j++)//更具行数添加到kmlskel里面
+                {
+                    if (dataGridView1[LonLatColumn, j].Value != null && dataGridView1[LonLatColumn, j].Value.ToString().Trim() != "")
+                    {
+                        // Description entries are appended onto whatever description already holds
+                        // at this point.
+                        for (int jj = 0; jj < pointdescriptionarray.Count; jj++)
+                        {
+                            description += "<hr>" + dataGridView1.Columns[Convert.ToInt32(pointdescriptionarray[jj])].HeaderCell.Value.ToString() + ":" + dataGridView1[Convert.ToInt32(pointdescriptionarray[jj]), j].Value.ToString() + "</hr>";//把需要添加说明的字段添加进去
+                        }
+
+                        //以上信息添加进去  
+                        //添加线段图
+                        linestyletxt += cr.creatlinearraystyle("linestyle" + j.ToString(), dataGridView1[NormalLineColor, j].Value.ToString(), dataGridView1[NormalLineScale, j].Value.ToString(), dataGridView1[HighlightLineColor, j].Value.ToString(), dataGridView1[HighlightLineScale, j].Value.ToString());
+                        kmldata = conplacemarkname + creatpointname(j) + condescriptiontxt + description +
+                                     "</description><styleUrl>#linestyle" + j.ToString() +
+                                     conattiduemode + dataGridView1[LineHightMode, j].Value.ToString() + linemodend + dataGridView1[LonLatColumn, j].Value.ToString() + lineplaceend;
+                        linecolcet += kmldata;
+                    }
+                    // After each row, description is set back to the advertisement text, whatever
+                    // isreg is.
+                    description = advertisement;
+                }
+
+            }
+
+            if (isSameRow)
+            {
+
+                for (j = LonLatStartRow - 1; j < this.dataGridView1.RowCount; j++)//更具行数添加到kmlskel里面
+                {
+                    if (dataGridView1[LongitudeColumn, j].Value != null && dataGridView1[LongitudeColumn, j].Value.ToString().Trim() != "" && dataGridView1[LatitudeColumn, j].Value.ToString().Trim() != "")
+                    {
+                        //添加线段图
+                        kmldata = conplacemarkname + creatpointname(j) + condescriptiontxt + description +
+                  "</description><styleUrl>#lineshare</styleUrl><LineString><tessellate>1</tessellate><altitudeMode>" + LineModecomboBox1.Text + linemodend +
+                  dataGridView1[LongitudeColumn, j].Value.ToString() + "," + dataGridView1[LatitudeColumn, j].Value.ToString() + "," + LineHightNumbericUpdown.Value.ToString() +
+                  " " +
+                  dataGridView1[endLongitudeColumn, j].Value.ToString() + "," + dataGridView1[endLatitudeColumn, j].Value.ToString() + "," + LineHightNumbericUpdown.Value.ToString() + lineplaceend;
+                        linecolcet += kmldata;
+                    }
+
+                }
+            }
+
+
+
+            if (isSameColumn || isSameRow)
+            {
+                linestyletxt = cr.creatlinearraystyle("lineshare", this.ToHexColor(NormalLineColorButton8.BackColor).ToString(), NormalLineScalnumericUpDown6.Value.ToString(), this.ToHexColor(HighLightLineColorbutton9.BackColor), HighlighLineScalnumericUpDown8.Value.ToString());
+            }
+            // Styles come first in the returned text and placemarks second, the same order the
+            // file writers use.
+            return linestyletxt + linecolcet;
+
+
+
+        }
+        #endregion
+        #region 生成方向线文件
+        /// <summary>
+        /// Writes straight to savefilename without a dialog. Unlike the other builders, it runs
+        /// exactly one of the two line modes: same-column when isSameColumn is true, otherwise
+        /// same-row.
+        /// </summary>
+        public void createlinesegment(string savefilename)
+        {
+            // LineHight, LonLatColumn and LineHightMode are not refreshed here. Nothing below
+            // reads them.
+            TablehasLonStart = Convert.ToInt32(textBox1.Text);//经纬度字段开始列数
+            LonLatStartRow = Convert.ToInt32(textBox6.Text) - 1;//经纬度的开始行数
+            LongitudeColumn = LongitudeColumncomboBox1.SelectedIndex;//获取是经度列的索引，重复看选择经纬度格式
+            LatitudeColumn = LatitudeColumncomboBox1.SelectedIndex;//获取纬度的开始列，
+            endLongitudeColumn = LongitudeColumncomboBox2.SelectedIndex;//结束经度
+            endLatitudeColumn = LatitudeColumncomboBox2.SelectedIndex;//结束纬度
+            NormalIconColor = NormalIconColorcomboBox7.SelectedIndex;
+            NormalIconScal = NormalIconScalcomboBox6.SelectedIndex;
+            NormalIconHref = NormalIconHrefcomboBox5.SelectedIndex;
+            HighlightIconColor = HighlightIconColorcomboBox9.SelectedIndex;
+            HighlightIconScale = HighlightIconScalecomboBox8.SelectedIndex;
+            HighlightIconHref = HighlightIconHrefcomboBox4.SelectedIndex;
+
+            NormalLabelScal = NormalLabelScalcomboBox3.SelectedIndex;
+            NormalLabelColor = NormalLabelColorcomboBox1.SelectedIndex;
+            HighlightLabelScale = HighlightLabelScalecomboBox10.SelectedIndex;//点名称高亮比例
+            HighlightLabelColor = HighlightLabelColorcomboBox11.SelectedIndex;
+            NormalLineColor = NormalLineColorcomboBox13.SelectedIndex;
+            NormalLineScale = NormalLineScalecomboBox12.SelectedIndex;
+            HighlightLineColor = HighlightLineColorcomboBox15.SelectedIndex;
+            HighlightLineScale = HightlightLineScalecomboBox14.SelectedIndex;
+
+
+            this.pointnamearray.Clear();//存储点名称集合的序号
+            this.pointdescriptionarray.Clear();//存储点描述集合的序数
+            this.pointpicturearray.Clear();//点个性化图标集合列数
+            this.kmldata = "";
+            this.linecolcet = "";
+            this.linestyletxt = "";//存储点的外观集合
+
+            sameicon = true;//是否选用相同的图标
+            int i;
+            for (i = 0; i < IconNameColumns.Items.Count; i++)
+            {
+                if (IconNameColumns.GetItemChecked(i))
+                {
+                    pointnamearray.Add(i.ToString());//添加文件名说列添加到集合
+
+                }
+            }
+            int sai;
+            for (sai = 0; sai < IconInnerTextColumns.Items.Count; sai++)
+            {
+                if (IconInnerTextColumns.GetItemChecked(sai))
+                {
+                    pointdescriptionarray.Add(sai.ToString());//添加图片内则说明字段列
+                }
+            }
+            int j;
+            for (j = 0; j < IconInnerImageColumns.Items.Count; j++)
+            {
+                if (IconInnerImageColumns.GetItemChecked(j))
+                {
+                    pointpicturearray.Add(j.ToString());//添加图片字段列集合生成
+                }
+            }
+            string description = "";
+            if (!isreg)
+            {
+                description += advertisement;//不是商业用户就添加广告
+            }
+
+            //下面添加方向线
+            if (isSameColumn)
+            {
+                // The pairs run to RowCount - 2 here too, so the last grid row never starts or
+                // ends a segment.
+                for (j = LonLatStartRow - 1; j < this.dataGridView1.RowCount - 2; j++)
+                {
+
+                    if (dataGridView1[LongitudeColumn, j].Value != null && dataGridView1[LongitudeColumn, j + 1].Value.ToString().Trim() != "" && dataGridView1[LatitudeColumn, j + 1].Value.ToString().Trim() != "")
+                    {
+                        kmldata = conplacemarkname + creatpointname(j) + "到" + creatpointname(j + 1) + condescriptiontxt + description +
+                    "</description><styleUrl>#lineshare</styleUrl><LineString><tessellate>1</tessellate><altitudeMode>" + LineModecomboBox1.Text + linemodend +
+                    dataGridView1[LongitudeColumn, j].Value.ToString() + "," + dataGridView1[LatitudeColumn, j].Value.ToString() + "," + LineHightNumbericUpdown.Value.ToString() +
+                    " " +
+
+                    dataGridView1[LongitudeColumn, j + 1].Value.ToString() + "," + dataGridView1[LatitudeColumn, j + 1].Value.ToString() + "," + LineHightNumbericUpdown.Value.ToString() + lineplaceend;
+                        linecolcet += kmldata;
+
+                    }
+                }
+
+            }
+            else
+            {
+                // This branch runs whenever isSameColumn is false, even when isSameRow is also
+                // false.
+                for (j = LonLatStartRow - 1; j < this.dataGridView1.RowCount; j++)//更具行数添加到kmlskel里面
+                {
+                    if (dataGridView1[LongitudeColumn, j].Value != null && dataGridView1[LongitudeColumn, j].Value.ToString().Trim() != "" && dataGridView1[LatitudeColumn, j].Value.ToString().Trim() != "")
+                    {
+                        //添加线段图
+                        kmldata = conplacemarkname + creatpointname(j) + condescriptiontxt + description +
+                  "</description><styleUrl>#lineshare</styleUrl><LineString><tessellate>1</tessellate><altitudeMode>" + LineModecomboBox1.Text + linemodend +
+                  dataGridView1[LongitudeColumn, j].Value.ToString() + "," + dataGridView1[LatitudeColumn, j].Value.ToString() + "," + LineHightNumbericUpdown.Value.ToString() +
+                  " " +
+                  dataGridView1[endLongitudeColumn, j].Value.ToString() + "," + dataGridView1[endLatitudeColumn, j].Value.ToString() + "," + LineHightNumbericUpdown.Value.ToString() + lineplaceend;
+                        linecolcet += kmldata;
+                    }
+
+                }
+            }
+
+
+
+            // The "lineshare" style is always written here, since both branches reference it.
+            linestyletxt = cr.creatlinearraystyle("lineshare", this.ToHexColor(NormalLineColorButton8.BackColor).ToString(), NormalLineScalnumericUpDown6.Value.ToString(), this.ToHexColor(HighLightLineColorbutton9.BackColor), HighlighLineScalnumericUpDown8.Value.ToString());
+
+
+            // The extension is added only when missing, and the document name is taken from the
+            // final path without its extension.
+            if (Path.GetExtension(savefilename) != ".kml")
+            {
+                savefilename += ".kml";
+            }
+            File.WriteAllText(savefilename, kmlstartconname + Path.GetFileNameWithoutExtension(savefilename) + "</name>" + linestyletxt + linecolcet + "</Document></kml>");
+
+
+        }
+        #endregion
+        #region kml多边形生成方法
+        /// <summary>
+        /// Builds one polygon placemark per row that has a coordinate string, each with its own
+        /// style. The check at the start returns before any input is read, so nothing is built or
+        /// saved in that case.
+        /// </summary>
+        public void createpolygon(string savefilename)
+        {
+            if (cantuse)
+            {
+                MessageBox.Show("限止使用此功能,注册后才能使用");
+                return;
+            }
+            // Convert.ToInt32 throws on empty or non-numeric text in either box.
+            TablehasLonStart = Convert.ToInt32(textBox1.Text);//经纬度字段开始列数
+            LonLatStartRow = Convert.ToInt32(textBox6.Text) - 1;//经纬度的开始行数
+            LongitudeColumn = LongitudeColumncomboBox1.SelectedIndex;//获取是经度列的索引，重复看选择经纬度格式
+            LatitudeColumn = LatitudeColumncomboBox1.SelectedIndex;//获取纬度的开始列，
+            endLongitudeColumn = LongitudeColumncomboBox2.SelectedIndex;//结束经度
+            endLatitudeColumn = LatitudeColumncomboBox2.SelectedIndex;//结束纬度
+            NormalIconColor = NormalIconColorcomboBox7.SelectedIndex;
+            NormalIconScal = NormalIconScalcomboBox6.SelectedIndex;
+            NormalIconHref = NormalIconHrefcomboBox5.SelectedIndex;
+            HighlightIconColor = HighlightIconColorcomboBox9.SelectedIndex;
+            HighlightIconScale = HighlightIconScalecomboBox8.SelectedIndex;
+            HighlightIconHref = HighlightIconHrefcomboBox4.SelectedIndex;
+
+            NormalLabelScal = NormalLabelScalcomboBox3.SelectedIndex;
+            NormalLabelColor = NormalLabelColorcomboBox1.SelectedIndex;
+            HighlightLabelScale = HighlightLabelScalecomboBox10.SelectedIndex;//点名称高亮比例
+            HighlightLabelColor = HighlightLabelColorcomboBox11.SelectedIndex;
+            NormalLineColor = NormalLineColorcomboBox13.SelectedIndex;
+            NormalLineScale = NormalLineScalecomboBox12.SelectedIndex;
+            HighlightLineColor = HighlightLineColorcomboBox15.SelectedIndex;
+            HighlightLineScale = HightlightLineScalecomboBox14.SelectedIndex;
+            LineHight = comboBoxLineHight.SelectedIndex;
+            LonLatColumn = comboBox1LonLatarray.SelectedIndex;
+            LineHightMode = comboBox1LineMode.SelectedIndex;
+            #region polyonkmldefinit
+            // These polygon settings are column indexes too. The altitude, colors and width are
+            // read per row from those columns, not from the combos themselves.
+            PolygonAltitude = comboBox4PolygonAltitude.SelectedIndex;//多边形海拔
+            PolygonDescrtionColumn = comboBox1PolygonDes.SelectedIndex;//多边形描述列
+            PolygonFillColor = comboBox6PolorFillColor.SelectedIndex;//多边形填充颜色
+            PolygonNameColumn = comboBox1PolygonName.SelectedIndex;//多边形名称列
+            PolygonOuterCoordnateColumn = comboBox2PolygonOuter.SelectedIndex;//多边形外部边框坐标。
+            PolygonOuterLineColor = comboBox3PolygonOutColor.SelectedIndex;//多边形外部边框颜色
+            PolygonOuterLineWidth = comboBox5PolyonLineWidth.SelectedIndex;//多边形填充线宽度
+            #endregion
+
+
+            // Buffers are emptied so a second run writes only its own placemarks and styles.
+            this.pointnamearray.Clear();//存储点名称集合的序号
+            this.pointdescriptionarray.Clear();//存储点描述集合的序数
+            this.pointpicturearray.Clear();//点个性化图标集合列数
+            this.kmldata = "";
+            this.linecolcet = "";
+            this.linestyletxt = "";//存储点的外观集合
+            sameicon = true;//是否选用相同的图标
+            int i;
+            for (i = 0; i < IconNameColumns.Items.Count; i++)
+            {
+                if (IconNameColumns.GetItemChecked(i))
+                {
+                    pointnamearray.Add(i.ToString());//添加文件名说列添加到集合
+
+                }
+            }
+            int sai;
+            for (sai = 0; sai < IconInnerTextColumns.Items.Count; sai++)
+            {
+                if (IconInnerTextColumns.GetItemChecked(sai))
+                {
+                    pointdescriptionarray.Add(sai.ToString());//添加图片内则说明字段列
+                }
+            }
+            int j;
+            for (j = 0; j < IconInnerImageColumns.Items.Count; j++)
+            {
+                if (IconInnerImageColumns.GetItemChecked(j))
+                {
+                    pointpicturearray.Add(j.ToString());//添加图片字段列集合生成
+                }
+            }
+            // Unregistered runs start the first description with the advertisement text.
+            string description = "";
+            if (!isreg)
+            {
+                description += advertisement;//不是商业用户就添加广告
+            }
+
+            //下面添加方向线
+            if (isSameColumn)
+            {
+                // This branch adds line placemarks that point to "#lineshare". This method writes
+                // no style with that id.
+                for (j = LonLatStartRow - 1; j < this.dataGridView1.RowCount - 2; j++)
+                {
+
+                    if (dataGridView1[LongitudeColumn, j].Value != null && dataGridView1[LongitudeColumn, j + 1].Value.ToString().Trim() != "" && dataGridView1[LatitudeColumn, j + 1].Value.ToString().Trim() != "")
+                    {
+                        kmldata = conplacemarkname + creatpointname(j) + "到" + creatpointname(j + 1) + condescriptiontxt + description +
+                    "</description><styleUrl>#lineshare</styleUrl><LineString><tessellate>1</tessellate><altitudeMode>" + LineModecomboBox1.Text + linemodend +
+                    dataGridView1[LongitudeColumn, j].Value.ToString() + "," + dataGridView1[LatitudeColumn, j].Value.ToString() + "," + LineHightNumbericUpdown.Value.ToString() +
+                    " " +
+
+                    dataGridView1[LongitudeColumn, j + 1].Value.ToString() + "," + dataGridView1[LatitudeColumn, j + 1].Value.ToString() + "," + LineHightNumbericUpdown.Value.ToString() + lineplaceend;
+                        linecolcet += kmldata;
+
+                    }
+                }
+
+            }
+            if (isinsamexls)
+            {
+                // Polygon rows start at the same offset as the line modes. A box value of 3 starts
+                // at row index 1.
+                for (j = LonLatStartRow - 1; j < this.dataGridView1.RowCount; j++)//更具行数添加到kmlskel里面
+                {
+                    // Rows with an empty or null coordinate cell produce neither a style nor a
+                    // placemark.
+                    if (dataGridView1[LonLatColumn, j].Value != null && dataGridView1[LonLatColumn, j].Value.ToString().Trim() != "")
+                    {
+                        for (int jj = 0; jj < pointdescriptionarray.Count; jj++)
+                        {
+                            // Each checked column adds "<hr>Header:value</hr>" onto the current
+                            // description, in checkbox order.
+                            description += "<hr>" + dataGridView1.Columns[Convert.ToInt32(pointdescriptionarray[jj])].HeaderCell.Value.ToString() + ":" + dataGridView1[Convert.ToInt32(pointdescriptionarray[jj]), j].Value.ToString() + "</hr>";//把需要添加说明的字段添加进去
+                        }
+
+                        //以上信息添加进去  
+                        //添加polygon图
+                        string polyonname = creatpointname(j);
+                        // The style id is made from the row index, such as "polygonstyle4". The
+                        // placemark below must pass the same string so that its style link
+                        // resolves.
+                        linestyletxt += creatpolygonStyle("polygonstyle" + j.ToString(),
+                            dataGridView1[PolygonOuterLineColor, j].Value.ToString(),
+                            dataGridView1[PolygonOuterLineWidth, j].Value.ToString(),
+                            dataGridView1[PolygonFillColor, j].Value.ToString());
+                        // The row's coordinate string is passed whole as the outer boundary,
+                        // together with that row's altitude cell.
+                        kmldata = creatpolygonplacemark(polyonname, description, "polygonstyle" + j.ToString(),
+                            dataGridView1[PolygonAltitude, j].Value.ToString(),
+                            dataGridView1[LonLatColumn, j].Value.ToString());
+                        linecolcet += kmldata;
+                        // In C#, null concatenates as an empty string, so the next processed row's
+                        // description holds only its own fields.
+                        description = null;
+                    }
+
+                }
+
+            }
+
+            //打开对话框，提示用户需要进行保存的操作   
+
+            if (saveFileDialog1.ShowDialog() == DialogResult.OK)
+            {
+                // The extension is added only when missing. The document name comes from the
+                // dialog file name without its extension.
+                string savepath = saveFileDialog1.FileName;
+                if (Path.GetExtension(savepath) != ".kml")
+                {
+                    savepath += ".kml";
+                }
+                // Styles are written before the placemarks that reference them, and the file is
+                // overwritten if it already exists.
+                File.WriteAllText(savepath, kmlstartconname + Path.GetFileNameWithoutExtension(saveFileDialog1.FileName) + "</name>" + linestyletxt + linecolcet + "</Document></kml>");
+            }
+        }
+        #endregion
+
+    }
+}
