@@ -9,13 +9,9 @@ using Excel = Microsoft.Office.Interop.Excel;
 using EARTHLib;
 
 
-using Bin.Zmodem;
-using xyjzproto;
-using Tusi生成模块;
 using Ionic.Zip;
 
 using System.Management;
-using 编码转换;
 using 读取EXCEL;
 
 
@@ -25,88 +21,7 @@ namespace EXCEL转KML高级模式通用版本
 {
     public partial class Form1 : Form
     {
-      #region kml重要属性码
-        
-
-        /// <summary>
-        /// These fragments are concatenated in order to form one Placemark. Each constant closes
-        /// the element opened by the one before it, so they must stay in sequence.
-        /// </summary>
-        public   const   string conplacemarkname = "<Placemark><name>";
-        public   const   string condescriptiontxt = "</name><description>";
-        public const string kmlstartconnameNoXmlHeader = "<Document><name>";
-        public   const   string advertisement = "软件作者：示例软件工作室，官方网站：http://www.software.example/  示例地理信息系统,QQ群：示例软件1（群号：000000000）（群号：000000001）（群号：000000002）";
-       
-        /// <summary>
-        /// A style id is appended right after this fragment, then conattiduemode closes the
-        /// styleUrl.
-        /// </summary>
-        public   const   string desctiptionconid = "</description><styleUrl>#";//--styleUrl
-        public   const   string conattiduemode = "</styleUrl><LineString><tessellate>1</tessellate><altitudeMode>";
-        public   const   string linemodend = "</altitudeMode><coordinates>";//</altitudeMode><coordinates>
-        public   const   string lineplaceend = "</coordinates></LineString></Placemark>";
-        #endregion
-
-        int TablehasLonStart;
-        int LonLatStartRow;
-        int LongitudeColumn;//经度
-        int LatitudeColumn;//纬度
-        int NormalIconColor;//图标颜色
-        int NormalIconScal;//图标比例
-        int HighlightIconColor;
-        int HighlightLabelColor;
-
-        int NormalIconHref;
-        int HighlightIconHref;
-
-        private int NormalLabelScal;
-        private int HighlightIconScale;
-
-        int NormalLabelColor;
-        int HighlightLabelScale;
-        int LonLatColumn;
-        string description;
-        string kmldata;
-        public string linecolcet;//线的kml数据;
-        public string linestyletxt;
-        public string linestyleurl;
-        public int NormalLineColor;
-        public int NormalLineScale;
-
-        public int HighlightLineColor;
-        public int HighlightLineScale;
-
-        public int LineHight;
-        public int LineHightMode;
-
-        public string NormalLineColord;
-        public string NormalLineScaled;
-
-        public string HighlightLineColord;
-        public string HighlightLineScaled;
-
-
-        public string LineHightd;
-        public string LineHightModed;
-
-
-
-        public int endLongitudeColumn;
-        public int endLatitudeColumn;
-
-        public bool isreg;
-        public bool cantuse;
-
-        bool isSameRow;
-        bool isinsamexls;
-       public ArrayList pointnamearray;
-        public ArrayList pointdescriptionarray;
-        public ArrayList pointpicturearray;
-        private bool sameicon;
-
-        读取EXCEL.creatsimplepointarray cr;
                           #region 创建线的kml
-                          bool isSameColumn;
 
                           public string createline2015627noxmlheader(string savepath)
                           {

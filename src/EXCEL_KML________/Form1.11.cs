@@ -6,16 +6,12 @@ using System.Windows.Forms;
 using System.Data.OleDb;
 using System.IO;
 using System.Drawing.Drawing2D;
-using WindowsApplication1;
-using ACCESSwl;
 using System.ServiceModel;
-using GMap.NET.WindowsForms;
 using KML处理专家;
 using Ionic.Zip;
 using System.Timers;
 using System.Media;
 using System.Management;
-using GMap.NET.Internals;
 
 namespace EXCEL转KML高级模式通用版本
 {

@@ -88,7 +88,7 @@ namespace EXCEL转KML高级模式通用版本
         // description to null after its first use or before its loop.
         string description = "";
         if (!this.isreg)
-          description += this.advertisement;
+          description += advertisement;
         // All rows with a longitude value form one polygon, with one vertex per row in grid order.
         if (this.isSameColumn)
         {
@@ -339,7 +339,7 @@ namespace EXCEL转KML高级模式通用版本
         // kmlstartconname has to leave a name element open, because "</name>" is appended right
         // after it. Styles are written before placemarks, and WriteAllText replaces any existing
         // file.
-        System.IO.File.WriteAllText(path, this.kmlstartconname + System.IO.Path.GetFileNameWithoutExtension(this.saveFileDialog1.FileName) + "</name>" + this.linestyletxt + this.linecolcet + "</Document></kml>");
+        System.IO.File.WriteAllText(path, kmlstartconname + System.IO.Path.GetFileNameWithoutExtension(this.saveFileDialog1.FileName) + "</name>" + this.linestyletxt + this.linecolcet + "</Document></kml>");
       }
     }
 
@@ -415,7 +415,7 @@ namespace EXCEL转KML高级模式通用版本
         }
         string description = "";
         if (!this.isreg)
-          description += this.advertisement;
+          description += advertisement;
         for (int index1 = this.LonLatStartRow - 1; index1 < this.dataGridView1.RowCount; ++index1)
         {
           description = (string) null;
@@ -517,7 +517,7 @@ namespace EXCEL转KML高级模式通用版本
         // with nothing written.
         if (this.ShareIconCheckedBox.Checked)
           this.linestyletxt = this.creatpolygonStyle("polygonstyleshare", this.ToHexColor(this.outerlinecolorbutton21.BackColor), this.outerlinescalenumericUpDown6.Value.ToString(), this.ToHexColor(this.pfillcolorbutton20.BackColor));
-        System.IO.File.WriteAllText(path, this.kmlstartconname + System.IO.Path.GetFileNameWithoutExtension(this.saveFileDialog1.FileName) + "</name>" + this.linestyletxt + this.kmldata + "</Document></kml>");
+        System.IO.File.WriteAllText(path, kmlstartconname + System.IO.Path.GetFileNameWithoutExtension(this.saveFileDialog1.FileName) + "</name>" + this.linestyletxt + this.kmldata + "</Document></kml>");
       }
     }
 

@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using System.Management;
 using ACCESS连接类;
 using System.Data.OleDb;
-using DXJ.Teresa.GIS;
 
 namespace EXCEL转KML高级模式通用版本
 {

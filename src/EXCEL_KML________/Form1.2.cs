@@ -3,6 +3,7 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using EARTHLib;
+using Excel = Microsoft.Office.Interop.Excel;
 
 namespace EXCEL转KML高级模式通用版本
 {

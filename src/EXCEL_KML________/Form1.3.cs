@@ -7,15 +7,7 @@ using System.Windows.Forms;
 using Ionic.Zip;
 using Microsoft.Win32;
 using Microsoft.Office.Interop.Excel;
-using GMap.NET.Internals;
-using GMap.NET.MapProviders;
-using GMap.NET.WindowsForms;
-using 基站工参生成器原始坐标脚本;
 using ACCESS连接类;
-using 扇区生成实心模块;
-using 大地坐标解算基站扇区坐标生成2014._4._12;
-using PhotoSpriteV5._0测试版;
-using GMap.NET.WindowsForms.Markers;
 
 namespace EXCEL转KML高级模式通用版本
 {

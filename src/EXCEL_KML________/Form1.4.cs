@@ -1,163 +1,17 @@
-using PhotoSprite.Resource;
 using System;
-using 大地坐标解算基站扇区坐标生成2014._4._12.AccessDB;
 using System.Management;
-using 大地坐标解算基站扇区坐标生成2014._4._12.创建XML脚本文件;
-using GMap.NET; 
-using GMap.NET.MapProviders;
 using System.Net.Sockets;
 using System.Net.NetworkInformation;
 using System.IO;
 using System.Windows.Forms;
-using EXCEL转KML高级模式通用版本.RSAfunc;
-using MapMapPolygon;
-using MapBuffer;
 using System.Collections;
 using System.Data.OleDb;
-using 大地坐标解算基站扇区坐标生成2014._4._12.GEO视图;
 
 namespace EXCEL转KML高级模式通用版本
 {
     public partial class Form1 : Form
     {
 
-        /// <summary>
-        /// This and the next constant open a placemark. The name is inserted between them, and the
-        /// description text follows the second.
-        /// </summary>
-        public const string conplacemarkname = @"<Placemark><name>";
-        public const string condescriptiontxt = @"</name><description>";
-        /// <summary>
-        /// Leaves the Document name open. Every writer appends the file name, then "&lt;/name&gt;",
-        /// the styles, the placemarks, and finally "&lt;/Document&gt;&lt;/kml&gt;".
-        /// </summary>
-        public const string kmlstartconname = @"<?xml version=""1.0"" encoding=""UTF-8""?><kml xmlns=""http://www.opengis.net/kml/2.2"" xmlns:gx=""http://www.google.com/kml/ext/2.2"" xmlns:kml=""http://www.opengis.net/kml/2.2"" xmlns:atom=""http://www.w3.org/2005/Atom""><Document><name>";
-        public const string advertisement = @"软件作者：示例软件工作室，官方网站：http://www.studio.example/  示例地理信息系统,QQ群：示例软件1（群号：000000001）（群号：000000002）（群号：000000003）";
-        /// <summary>
-        /// Closes the styleUrl and opens a tessellated LineString. The altitude mode text must
-        /// follow before linemodend.
-        /// </summary>
-        public const string conattiduemode = @"</styleUrl><LineString><tessellate>1</tessellate><altitudeMode>";
-        public const string linemodend = @"</altitudeMode><coordinates>";
-        /// <summary>
-        /// Closes both the LineString and the Placemark, so a placemark built from these constants
-        /// needs nothing after its coordinates.
-        /// </summary>
-        public const string lineplaceend = @"</coordinates></LineString></Placemark>";
-
-  
-        #region KMLDEF变量定义
-        /// <summary>
-        /// Combo box SelectedIndex values below are used directly as column indexes into this grid.
-        /// Each combo's item order must therefore match the grid's column order.
-        /// </summary>
-        public DataGridView dataGridView1;
-
-        public System.Windows.Forms.SaveFileDialog saveFileDialog1;
-        public System.Windows.Forms.Button button4;
-        public System.Windows.Forms.ComboBox NormalIconHrefcomboBox5;
-        public System.Windows.Forms.ComboBox NormalIconScalcomboBox6;
-        public System.Windows.Forms.ComboBox NormalIconColorcomboBox7;
-        public System.Windows.Forms.ComboBox NormalLabelScalcomboBox3;
-        public System.Windows.Forms.ComboBox NormalLabelColorcomboBox1;
-        public System.Windows.Forms.ComboBox HighlightIconHrefcomboBox4;
-        public System.Windows.Forms.ComboBox HighlightIconScalecomboBox8;
-        public System.Windows.Forms.ComboBox HighlightIconColorcomboBox9;
-        public System.Windows.Forms.ComboBox HighlightLabelScalecomboBox10;
-        public System.Windows.Forms.ComboBox HighlightLabelColorcomboBox11;
-
-        public System.Windows.Forms.ComboBox HightlightLineScalecomboBox14;//线段高亮宽度
-        public System.Windows.Forms.ComboBox HighlightLineColorcomboBox15;//线段高亮颜色
-        public System.Windows.Forms.ComboBox NormalLineScalecomboBox12;//线段普通宽度
-        public System.Windows.Forms.ComboBox NormalLineColorcomboBox13;//线段普通颜色
-        public System.Windows.Forms.ComboBox LineModecomboBox1;//线段模式
-        public System.Windows.Forms.NumericUpDown LineHightNumbericUpdown;//线段海拔 
-
-        public System.Windows.Forms.NumericUpDown HighlighLineScalnumericUpDown8;//高亮线段宽度
-        public System.Windows.Forms.Button HighLightLineColorbutton9;//高亮线段颜色
-
-        public System.Windows.Forms.NumericUpDown NormalLineScalnumericUpDown6;//普通线段宽度
-        public System.Windows.Forms.Button NormalLineColorButton8;//普通线段颜色
-
-        public System.Windows.Forms.CheckedListBox IconInnerImageColumns;
-        public System.Windows.Forms.CheckedListBox IconInnerTextColumns;
-        public System.Windows.Forms.CheckedListBox IconNameColumns;
-
-        public System.Windows.Forms.TextBox textBox6;
-        public System.Windows.Forms.TextBox textBox1;
-
-        public System.Windows.Forms.ComboBox LatitudeColumncomboBox1;
-        public System.Windows.Forms.ComboBox LongitudeColumncomboBox1;
-        public System.Windows.Forms.ComboBox LatitudeColumncomboBox2;//结束点纬度
-        public System.Windows.Forms.ComboBox LongitudeColumncomboBox2;//结束点经度
-        public System.Windows.Forms.ComboBox comboBox1LonLatarray;//经纬度坐标列 
-        public System.Windows.Forms.ComboBox comboBoxLineHight;//线段高度
-        public System.Windows.Forms.ComboBox comboBox1LineMode;//线段模式，绝对海拔或者相对 
-
-        public System.Windows.Forms.ComboBox comboBox1PolygonDes;//多边形描述列
-        public System.Windows.Forms.ComboBox comboBox1PolygonName;//多边形名称列
-        public System.Windows.Forms.ComboBox comboBox4PolygonAltitude;//多边形海拔
-        public System.Windows.Forms.ComboBox comboBox5PolyonLineWidth;//多边形线段宽度
-        public System.Windows.Forms.ComboBox comboBox3PolygonOutColor;//多边形行段颜色
-        public System.Windows.Forms.ComboBox comboBox2PolygonOuter;//多边形外边框坐标
-        public System.Windows.Forms.ComboBox comboBox6PolorFillColor;//多边形填充颜色
-
-        #endregion
-        /// <summary>
-        /// The int fields below hold combo SelectedIndex values, which are grid column indexes and
-        /// not style values. A combo with no selection gives -1, and the grid indexer throws on it.
-        /// </summary>
-        private int TablehasLonStart;
-        private int LonLatStartRow;
-        private int LongitudeColumn;
-        private int LatitudeColumn;
-        private int NormalIconColor;
-        private int NormalIconScal;
-        private int HighlightIconColor;
-        private int HighlightLabelColor;
-        private int NormalIconHref;
-        private int HighlightIconHref;
-
-        private int NormalLabelScal;
-        private int HighlightIconScale;
-        private int NormalLabelColor;
-        private int HighlightLabelScale;
-        /// <summary>
-        /// Column whose cell already holds a whole KML coordinate string. It is written into
-        /// &lt;coordinates&gt; unchanged.
-        /// </summary>
-        private int LonLatColumn;//经纬度坐标列
-        private string description;
-        private string kmldata;
-        private int aa;//行索引
-        public string linecolcet;
-        public string linestyletxt;
-        public int NormalLineColor;
-        public int NormalLineScale;
-        public int HighlightLineColor;
-        public int HighlightLineScale;
-        public int LineHight;
-        public int LineHightMode;//线段高度模式，绝对海拔或者相对地面
-        public int endLongitudeColumn;
-        public int endLatitudeColumn;
-        public bool isreg;//是否注册
-        public bool cantuse;//是否可使用
-        /// <summary>
-        /// These two flags and isSameColumn pick which branches run. In createlinesegmentnew,
-        /// createlinesegmentnewreturn and createpolygon more than one can be true, and every branch
-        /// appends to the same output.
-        /// </summary>
-        private bool isSameRow;
-        private bool isinsamexls;
-        #region kmlpolydef多边形定义
-        private int PolygonNameColumn;//多边形名称列
-        private int PolygonDescrtionColumn;//多边形描述列
-        private int PolygonOuterCoordnateColumn;//多边形外边框坐标列
-        private int PolygonOuterLineColor;//多边形边框颜色
-        private int PolygonOuterLineWidth;//多边形边框线宽度
-        private int PolygonFillColor;//多边形填充颜色
-        private int PolygonAltitude;//多边形海拔高度
-        #endregion
         #region kmlpointdef点线面生成变量定义
         /// <summary>
         /// The three lists hold checked item indexes as strings, and they are converted back with

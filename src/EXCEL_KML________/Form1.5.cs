@@ -2,11 +2,9 @@
 using System;
 using System.Windows.Forms;
 using System.IO;
-using ICSharpCode.SharpZipLib.Zip;
 using EXCEL转KML高级模式通用版本;
 using 读取EXCEL;
 using Ionic.Zip;
-using 大地坐标解算基站扇区坐标生成2014._4._12;
 using System.Data.OleDb;
 #endregion
 #region 设置项

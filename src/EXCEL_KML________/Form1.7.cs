@@ -1,28 +1,17 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using GMap.NET;
-using GMap.NET.WindowsForms;
 using Excel = Microsoft.Office.Interop.Excel;
-using GMap.NET.WindowsForms.Markers;
 using System.IO;
 using System.Collections;
 using System.Management;
 using Message = System.String;
 using Subject = System.String;
-using pms = GMap.NET.MapProviders.BingSatelliteMapProvider;
-using accesssqllibsqln;
 using 读取EXCEL;
-using ICSharpCode.SharpZipLib.Zip;
-using EryuanZhuanKML;
-using 大地坐标解算生成站点坐标2016;
 using System.Security.Cryptography;
-using 大地坐标解算基站扇区坐标生成2014._4._12;
 using EARTHLib;
 using System.ServiceModel;
-using EXCEL转KML高级模式通用版本.PhotoSprite;
 using System.Linq;
-using DXJ.Teresa.GIS;
 using Ionic.Zip;
 
 namespace EXCEL转KML高级模式通用版本

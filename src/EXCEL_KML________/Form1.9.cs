@@ -1,7 +1,6 @@
 using 读取EXCEL;
 
 using ACCESS连接类;
-using MAP模式;
 using System;
 using System.Drawing;
 using System.Drawing.Imaging;
@@ -10,7 +9,6 @@ using System.Linq;
 using System.Management;
 using System.Security.Cryptography;
 using System.Windows.Forms;
-using DXJ.Teresa.GIS;
 
 namespace EXCEL转KML高级模式通用版本
 {

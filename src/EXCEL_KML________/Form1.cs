@@ -4,8 +4,6 @@ using System.Windows.Forms;
 using Microsoft.Office.Interop.Excel;
 using Ionic.Zip;
 using System.Management;
-using PhotoSprite.NTFSDisploader;
-using SOLDAVIK.GIS;
 
 
 namespace EXCEL转KML高级模式通用版本
@@ -540,6 +538,30 @@ namespace EXCEL转KML高级模式通用版本
 
         public string LonLatColumnd, NormalLineColorColumnd, NormalLineScaleColumnd, HightlightLineColorColumnd, HightlightScaleColumnd;
 
+        /// <summary>
+        /// 缩略图路径，打包到kmz的files目录
+        /// </summary>
+        public System.Collections.ArrayList pics = new System.Collections.ArrayList();
+        public bool isHightlightMode, isShare3dModel;
+        /// <summary>
+        /// 共用图标：由ShareIconCheckedBox决定
+        /// </summary>
+        public bool IsShareIconMode { get { return ShareIconCheckedBox.Checked; } }
+        public System.Text.StringBuilder pointcolect = new System.Text.StringBuilder(), linefolder = new System.Text.StringBuilder(), linecolectbuilder = new System.Text.StringBuilder();
+        public System.Collections.ArrayList htmltablelist = new System.Collections.ArrayList(), targetexcellist = new System.Collections.ArrayList(), modelist = new System.Collections.ArrayList(), DatagridViewHeadText = new System.Collections.ArrayList();
+        /// <summary>
+        /// 批量转换时各表的首点与连接点，用于断点线
+        /// </summary>
+        public System.Collections.ArrayList firstxlsname = new System.Collections.ArrayList(), firstlon = new System.Collections.ArrayList(), firstlat = new System.Collections.ArrayList(), startlon = new System.Collections.ArrayList(), startlat = new System.Collections.ArrayList(), xlsnametag = new System.Collections.ArrayList();
+        public System.Collections.Generic.List<PointF> p = new System.Collections.Generic.List<PointF>();
+        /// <summary>
+        /// ACCESS连接，首次使用时创建
+        /// </summary>
+        private System.Data.OleDb.OleDbConnection connection;
+        private System.Data.OleDb.OleDbConnection conn => connection ?? (connection = new System.Data.OleDb.OleDbConnection());
+        private System.Data.DataTable dtexcel, dtdatabase, dt1 = new System.Data.DataTable();
+        private KML处理专家.KmlModel km = new KML处理专家.KmlModel();
+
         #endregion
 
         #region 定义常量控制变量
@@ -650,6 +672,76 @@ namespace EXCEL转KML高级模式通用版本
 
         string newLon, newlat, oldLon, oldLat;
         private string newLonLat;
+
+        public Form1()
+        {
+            InitializeComponent();
+            cr = new 读取EXCEL.creatsimplepointarray();
+            pointnamearray = new System.Collections.ArrayList();
+            pointdescriptionarray = new System.Collections.ArrayList();
+            pointpicturearray = new System.Collections.ArrayList();
+        }
+
+        private void button2_Click(object sender, System.EventArgs e)
+        {
+            openFileDialog1.Filter = "EXCEL文件|*.xls;*.xlsx";
+            if (openFileDialog1.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+            {
+                filename = openFileDialog1.FileName;
+                openxlsbuttonclic(filename);
+            }
+        }
+
+        private void button3_Click(object sender, System.EventArgs e)
+        {
+            saveFileDialog1.Filter = "KML或KMZ文件|*.kml";
+            if (saveFileDialog1.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+            {
+                createpoint2015627(saveFileDialog1.FileName);
+            }
+        }
+
+        private void button4_Click(object sender, System.EventArgs e)
+        {
+            saveFileDialog1.Filter = "KML文件|*.kml";
+            if (saveFileDialog1.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+            {
+                createline2015627(saveFileDialog1.FileName);
+            }
+        }
+
+        private void CreatModelButton_Click(object sender, System.EventArgs e)
+        {
+            saveFileDialog1.Filter = "KML或KMZ文件|*.kml";
+            if (saveFileDialog1.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+            {
+                CreatModelButton_Click(sender, e, saveFileDialog1.FileName);
+            }
+        }
+
+        /// <summary>
+        /// The colour buttons whose BackColor the writers read; like NormalLineColorButton8_Click.
+        /// </summary>
+        private void ColorButton_Click(object sender, System.EventArgs e)
+        {
+            if (colorDialog1.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+            {
+                ((System.Windows.Forms.Button)sender).BackColor = colorDialog1.Color;
+            }
+        }
+
+        /// <summary>
+        /// NormalIcon, HiglightIcon: the point writers take the icon href from BackgroundImage.Tag.
+        /// </summary>
+        private void IconButton_Click(object sender, System.EventArgs e)
+        {
+            openFileDialog1.Filter = "图标|*.png;*.jpg;*.gif;*.bmp";
+            if (openFileDialog1.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+            {
+                ((System.Windows.Forms.Button)sender).BackgroundImage = System.Drawing.Image.FromFile(openFileDialog1.FileName);
+                ((System.Windows.Forms.Button)sender).BackgroundImage.Tag = openFileDialog1.FileName;
+            }
+        }
 
         /// <summary>
         /// The disposing flag is true only when called from Dispose(), not from the finalizer.

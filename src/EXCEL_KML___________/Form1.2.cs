@@ -5,14 +5,8 @@ using System.Management;
 using System.Windows.Forms;
 
 
-using 大地坐标解算基站扇区坐标生成2014._4._12;
-using 读取EXCEL;
 
-using PhotoSprite;
-using EXCEL转KML高级模式通用版本高尔夫;
-using ICSharpCode.SharpZipLib.Zip;
 
-using System.Runtime.Remoting;
 
 
 namespace EXCEL转KML高级模式通用版本高尔夫

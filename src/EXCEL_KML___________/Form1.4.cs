@@ -1,25 +1,3 @@
-using System.Drawing.Text;
-using System.Drawing.Drawing2D;
-using System.Windows.Forms;
-using System.Runtime.InteropServices;using System.IO;
-using System.Management;
-using Excel;
-using GMap.NET;
-using GMap.NET.Projections;
-using GMap.NET.MapProviders;
-using DXJ.Teresa.GIS;
-using System.Net.NetworkInformation;
-using System.Drawing.Imaging;
-using ICSharpCode.SharpZipLib;
-using ICSharpCode.SharpZipLib.Zip;
-using System.Security.Cryptography;
-using System.Data.OleDb;
-using System.Data.Common;
-using System.ServiceModel;
-using System.IO.Pipes;
-using Microsoft.Win32;
-using ACCESS连接类;
-using EXCEL转KML高级模式通用版本高尔夫;
 
 
 namespace EXCEL转KML高级模式通用版本高尔夫

@@ -5,10 +5,7 @@ using System.Windows.Forms;
 
 namespace EXCEL转KML高级模式通用版本高尔夫
 
-{   using GMap.NET;
-    using EXCEL转KML高级模式通用版本高尔夫;
-    using excel转kml高级模式通用版;
-    using ACCESS连接类;
+{
 
     public partial class Form1 : Form
 

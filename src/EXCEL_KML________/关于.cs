@@ -1,0 +1,42 @@
+namespace EXCEL转KML高级模式通用版本
+{
+    /// <summary>
+    /// 关于：程序名称和注册信息。
+    /// </summary>
+    public class 关于 : System.Windows.Forms.Form
+    {
+        private System.Windows.Forms.Label label1;
+
+        public 关于()
+        {
+            InitializeComponent();
+        }
+
+        private void InitializeComponent()
+        {
+            this.label1 = new System.Windows.Forms.Label();
+            this.SuspendLayout();
+            // 
+            // label1
+            // 
+            this.label1.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.label1.Location = new System.Drawing.Point(0, 0);
+            this.label1.Name = "label1";
+            this.label1.Padding = new System.Windows.Forms.Padding(12);
+            this.label1.Size = new System.Drawing.Size(420, 160);
+            this.label1.TabIndex = 0;
+            this.label1.Text = "EXCEL转KML高级模式通用版本\r\n\r\n" + Form1.advertisement;
+            // 
+            // 关于
+            // 
+            this.ClientSize = new System.Drawing.Size(420, 160);
+            this.Controls.Add(this.label1);
+            this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
+            this.MaximizeBox = false;
+            this.MinimizeBox = false;
+            this.Name = "关于";
+            this.Text = "关于";
+            this.ResumeLayout(false);
+        }
+    }
+}
