@@ -686,6 +686,7 @@ namespace EXCEL转KML高级模式通用版本高尔夫
             if (isSameRow)//如果要求数据是同一行，就用timer定时生成数据
             {
                 timer1.Interval = 4000;   //已经实现逻辑功能，不需要其他修正了。
+                r = LonLatStartRow - 1;
                 timer1.Enabled = true;
                
             }

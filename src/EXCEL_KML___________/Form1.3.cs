@@ -349,7 +349,6 @@ namespace EXCEL转KML高级模式通用版本高尔夫
         /// </summary>
         public void setcam()
         {
-            camera = ge.GetCamera(1);
             camera.FocusPointAltitude = 0d;
             camera.FocusPointAltitudeMode = AltitudeModeGE.AbsoluteAltitudeGE;
             camera.Tilt = 0d;
@@ -369,7 +368,7 @@ namespace EXCEL转KML高级模式通用版本高尔夫
             File.WriteAllText("G:\\PPP\\" + creatpointname(r, ";") + ".kml",
                 cr.creatimageoverlay(r.ToString(), "ffffffff", imagePath, "0", "clamptoground",
                     extents.North.ToString(), extents.South.ToString(), extents.East.ToString(), extents.West.ToString(),
-                    camera.Azimuth.ToString()));
+                    (-camera.Azimuth).ToString()));
         }
 
         /// <summary>
@@ -400,10 +399,11 @@ namespace EXCEL转KML高级模式通用版本高尔夫
                         + cr.creatpointplacemark("", "", "", endLongitude + "," + endLatitude + "," + height);
                     // The scratch file is overwritten on each tick, so only the current segment
                     // and its two end points are shown.
-                    File.WriteAllText("c:\\temp.kml", kmlstartconname + "KmlFile</name>" + endPoints + kmldata + "</Document></kml>");
+                    File.WriteAllText("c:\\temp.kml", kmlstartconname + "KmlFile</name>" + linestyletxt + endPoints + kmldata + "</Document></kml>");
                     ge.OpenKmlFile("c:\\temp.kml", 1);
                     // The focus point is the plain average of the endpoints. 113.0 and 113.2 give
                     // a focus longitude of 113.1.
+                    camera = ge.GetCamera(1);
                     camera.FocusPointLongitude = (double.Parse(startLongitude) + double.Parse(endLongitude)) / 2d;
                     camera.FocusPointLatitude = (double.Parse(startLatitude) + double.Parse(endLatitude)) / 2d;
                     p1.Lng = double.Parse(startLongitude);

@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Drawing.Imaging;
+using System.IO;
 using System.Windows.Forms;
 
 namespace EXCEL转KML高级模式通用版本高尔夫
@@ -16,7 +17,10 @@ namespace EXCEL转KML高级模式通用版本高尔夫
             using (Bitmap image = new Bitmap(window.Width, window.Height))
             {
                 window.DrawToBitmap(image, new Rectangle(0, 0, window.Width, window.Height));
-                image.Save(filename, format);
+                using (FileStream stream = File.Create(filename))
+                {
+                    image.Save(stream, format);
+                }
             }
         }
     }
