@@ -65,6 +65,7 @@ namespace EXCEL转KML高级模式通用版本
         this.kmldata = "";
         this.linecolcet = "";
         this.linestyletxt = "";
+        this.linefolder.Clear();
         this.sameicon = true;
         // Checked positions are stored as strings and parsed back with Convert.ToInt32 later. Each
         // position is used directly as a grid column index, so the list items must be in grid
@@ -101,12 +102,12 @@ namespace EXCEL转KML高级模式通用版本
               // text.
               if (this.comboBox6PolorFillColor.Text == "无")
                 this.PolygonFillColord = this.ToHexColor(this.pfillcolorbutton20.BackColor);
-              else if (this.dataGridView1[this.PolygonFillColor, this.aa].Value.ToString().Trim() != "")
+              else if (this.dataGridView1[this.PolygonFillColor, index1].Value.ToString().Trim() != "")
               {
                 if (this.checkBox5.Checked)
-                  this.PolygonFillColord = this.getColorFromLevelNumber(this.dataGridView1[this.PolygonFillColor, this.aa].Value.ToString());
+                  this.PolygonFillColord = this.getColorFromLevelNumber(this.dataGridView1[this.PolygonFillColor, index1].Value.ToString());
                 else
-                  this.PolygonFillColord = this.dataGridView1[this.PolygonFillColor, this.aa].Value.ToString();
+                  this.PolygonFillColord = this.dataGridView1[this.PolygonFillColor, index1].Value.ToString();
               }
               else
                 this.PolygonFillColord = this.ToHexColor(this.pfillcolorbutton20.BackColor);
@@ -220,6 +221,7 @@ namespace EXCEL转KML高级模式通用版本
               }
             }
           }
+          this.linecolcet = this.linecolcet + this.creatpolygonplacemark(this.temp1, description, "polygonstyleshare", this.PolygonAltituded, this.polygoncoordnates + " \r\n");
           // Every group shares this single style, built from the last data row's values.
           this.linestyletxt = this.creatpolygonStyle("polygonstyleshare", this.PolygonOuterLineColord, this.PolygonOuterLineWidthd, this.PolygonFillColord);
         }
@@ -270,13 +272,11 @@ namespace EXCEL转KML高级模式通用版本
               else
                 this.PolygonAltituded = this.dataGridView1[this.PolygonAltitude, index1].Value.ToString();
               // Per-row styles are named "polygonstyle" plus the row index, which keeps the ids
-              // unique within one run. They use NormalLineColord, NormalLineScaled,
-              // HighlightLineColord and HighlightLineScaled as those fields currently stand; this
-              // method does not assign them.
+              // unique within one run, and take the outline and fill worked out above.
               if (!this.checkBoxXmlStyle.Checked)
               {
                 this.linestyleurl = "polygonstyle" + index1.ToString();
-                this.linestyletxt = this.linestyletxt + this.cr.creatlinearraystyle("polygonstyle" + index1.ToString(), this.NormalLineColord, this.NormalLineScaled, this.HighlightLineColord, this.HighlightLineScaled);
+                this.linestyletxt = this.linestyletxt + this.creatpolygonStyle("polygonstyle" + index1.ToString(), this.PolygonOuterLineColord, this.PolygonOuterLineWidthd, this.PolygonFillColord);
               }
               else
               {
@@ -457,8 +457,8 @@ namespace EXCEL转KML高级模式通用版本
               this.coordsector = class1.getcoordslist(Convert.ToDouble(this.dmf2d(this.dataGridView1[this.LongitudeColumn, index1].Value.ToString())), Convert.ToDouble(this.dmf2d(this.dataGridView1[this.LatitudeColumn, index1].Value.ToString())), this.h_default, this.r_default, this.ang_default, this.theta_default, 0.0, this.h_default);
               if (this.checkBox5基站重复.Checked)
               {
-                this.coordsector1 = class1.getcoordslist(Convert.ToDouble(this.dmf2d(this.dataGridView1[this.LongitudeColumn, index1].Value.ToString())), Convert.ToDouble(this.dmf2d(this.dataGridView1[this.LatitudeColumn, index1].Value.ToString())), this.h_default, this.r_default, this.ang_default, this.theta_default, 0.0, this.h_default);
-                this.coordsector2 = class1.getcoordslist(Convert.ToDouble(this.dmf2d(this.dataGridView1[this.LongitudeColumn, index1].Value.ToString())), Convert.ToDouble(this.dmf2d(this.dataGridView1[this.LatitudeColumn, index1].Value.ToString())), this.h_default, this.r_default, this.ang_default, this.theta_default, 240.0, this.h_default);
+                this.coordsector1 = class1.getcoordslist(Convert.ToDouble(this.dmf2d(this.dataGridView1[this.LongitudeColumn, index1].Value.ToString())), Convert.ToDouble(this.dmf2d(this.dataGridView1[this.LatitudeColumn, index1].Value.ToString())), this.h_default, this.r_default, 0.0, this.theta_default, 0.0, this.h_default);
+                this.coordsector2 = class1.getcoordslist(Convert.ToDouble(this.dmf2d(this.dataGridView1[this.LongitudeColumn, index1].Value.ToString())), Convert.ToDouble(this.dmf2d(this.dataGridView1[this.LatitudeColumn, index1].Value.ToString())), this.h_default, this.r_default, 240.0, this.theta_default, 240.0, this.h_default);
               }
             }
             // Every ",0" in the returned text is rewritten with the row height, or with
@@ -484,26 +484,25 @@ namespace EXCEL转KML高级模式通用版本
             // The site point is placed at both ends of the sector, so the ring starts and ends at
             // the base station and is closed as KML requires. For example, with site 113.25,23.1
             // and height 30 the text begins and ends with "113.25,23.1,30".
-            this.coordsector = this.dataGridView1[this.LongitudeColumn, index1].Value.ToString() + "," + this.dataGridView1[this.LatitudeColumn, index1].Value.ToString() + "," + this.h_default.ToString() + " " + this.coordsector;
-            this.coordsector = this.coordsector + " " + this.dataGridView1[this.LongitudeColumn, index1].Value.ToString() + "," + this.dataGridView1[this.LatitudeColumn, index1].Value.ToString() + "," + this.h_default.ToString();
+            string site = this.checkBox5DMS.Checked ? this.dmf2d(this.dataGridView1[this.LongitudeColumn, index1].Value.ToString()) + "," + this.dmf2d(this.dataGridView1[this.LatitudeColumn, index1].Value.ToString()) : this.dataGridView1[this.LongitudeColumn, index1].Value.ToString() + "," + this.dataGridView1[this.LatitudeColumn, index1].Value.ToString();
+            this.coordsector = site + "," + this.h_default.ToString() + " " + this.coordsector;
+            this.coordsector = this.coordsector + " " + site + "," + this.h_default.ToString();
             if (this.checkBox5基站重复.Checked)
             {
-              this.coordsector1 = this.dataGridView1[this.LongitudeColumn, index1].Value.ToString() + "," + this.dataGridView1[this.LatitudeColumn, index1].Value.ToString() + "," + this.h_default.ToString() + " " + this.coordsector1;
-              this.coordsector1 = this.coordsector1 + " " + this.dataGridView1[this.LongitudeColumn, index1].Value.ToString() + "," + this.dataGridView1[this.LatitudeColumn, index1].Value.ToString() + "," + this.h_default.ToString();
-              this.coordsector2 = this.dataGridView1[this.LongitudeColumn, index1].Value.ToString() + "," + this.dataGridView1[this.LatitudeColumn, index1].Value.ToString() + "," + this.h_default.ToString() + " " + this.coordsector2;
-              this.coordsector2 = this.coordsector2 + " " + this.dataGridView1[this.LongitudeColumn, index1].Value.ToString() + "," + this.dataGridView1[this.LatitudeColumn, index1].Value.ToString() + "," + this.h_default.ToString();
+              this.coordsector1 = site + "," + this.h_default.ToString() + " " + this.coordsector1;
+              this.coordsector1 = this.coordsector1 + " " + site + "," + this.h_default.ToString();
+              this.coordsector2 = site + "," + this.h_default.ToString() + " " + this.coordsector2;
+              this.coordsector2 = this.coordsector2 + " " + site + "," + this.h_default.ToString();
             }
             // Without shared styling, each row gets its own style from its line colour, width and
-            // fill columns, plus one placemark. With shared styling, three placemarks are written
-            // per row, and coordsector1 and coordsector2 stay null unless the repeat box is
-            // checked.
+            // fill columns. Either way the repeat box adds the row's two other sectors.
             if (!this.ShareIconCheckedBox.Checked)
             {
               this.linestyletxt = this.linestyletxt + this.creatpolygonStyle("polygonstyle" + index1.ToString(), this.dataGridView1[this.PolygonOuterLineColor, index1].Value.ToString(), this.dataGridView1[this.PolygonOuterLineWidth, index1].Value.ToString(), this.dataGridView1[this.PolygonFillColor, index1].Value.ToString());
-              this.kmldata = this.kmldata + this.creatpolygonplacemark(this.creatpointname(index1), description, "polygonstyle" + index1.ToString(), this.polygonHeightModecomboBox1.Text, this.coordsector);
+              this.kmldata = this.kmldata + this.creatpolygonplacemark(this.creatpointname(index1), description, "polygonstyle" + index1.ToString(), this.polygonHeightModecomboBox1.Text, this.coordsector) + (this.checkBox5基站重复.Checked ? this.creatpolygonplacemark(this.creatpointname(index1), description, "polygonstyle" + index1.ToString(), this.polygonHeightModecomboBox1.Text, this.coordsector1) + this.creatpolygonplacemark(this.creatpointname(index1), description, "polygonstyle" + index1.ToString(), this.polygonHeightModecomboBox1.Text, this.coordsector2) : "");
             }
             else
-              this.kmldata = this.kmldata + this.creatpolygonplacemark(this.creatpointname(index1), description, "polygonstyleshare", this.polygonHeightModecomboBox1.Text, this.coordsector) + this.creatpolygonplacemark(this.creatpointname(index1), description, "polygonstyleshare", this.polygonHeightModecomboBox1.Text, this.coordsector1) + this.creatpolygonplacemark(this.creatpointname(index1), description, "polygonstyleshare", this.polygonHeightModecomboBox1.Text, this.coordsector2);
+              this.kmldata = this.kmldata + this.creatpolygonplacemark(this.creatpointname(index1), description, "polygonstyleshare", this.polygonHeightModecomboBox1.Text, this.coordsector) + (this.checkBox5基站重复.Checked ? this.creatpolygonplacemark(this.creatpointname(index1), description, "polygonstyleshare", this.polygonHeightModecomboBox1.Text, this.coordsector1) + this.creatpolygonplacemark(this.creatpointname(index1), description, "polygonstyleshare", this.polygonHeightModecomboBox1.Text, this.coordsector2) : "");
           }
         }
         this.saveFileDialog1.Filter = "KML文件|*.kml";

@@ -734,7 +734,7 @@ namespace EXCEL转KML高级模式通用版本
                     oldLat = dataGridView1[LatitudeColumn, a].Value.ToString();
                     // ConvertDistanceToLogLat returns "lon,lat". The string is split on the comma
                     // and written back into the two source columns.
-                    newLonLat = ConvertDistanceToLogLat(0.00824f, oldLon, oldLat, 84.15, true);
+                    newLonLat = ConvertDistanceToLogLat(0.00824f, oldLon, oldLat, 84.15, checkBox5DMS.Checked);
 
                     dataGridView1[LongitudeColumn, a].Value = newLonLat.Split(',')[0];
                     dataGridView1[LatitudeColumn, a].Value = newLonLat.Split(',')[1];
