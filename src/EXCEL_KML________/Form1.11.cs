@@ -63,6 +63,7 @@ namespace EXCEL转KML高级模式通用版本
             kmldata = "";
             IconSyle = "";
             plackname = "";
+            modelcollection = "";
 
             // A list left from an earlier run would pull its files into this archive.
             modelist.Clear();
@@ -115,7 +116,7 @@ namespace EXCEL转KML高级模式通用版本
                     }//共用一个模型
                     else
                     {
-                        modelforldertemp = modelforlder + "\\" + dataGridView1[ModelColumnscomboBox1.SelectedIndex, row].Value.ToString() ;
+                        modelforldertemp = Path.Combine(modelforlder, dataGridView1[ModelColumnscomboBox1.SelectedIndex, row].Value.ToString());
                         // Rows naming the same model share one archive entry. Blank model cells
                         // add nothing to the list.
                         if (!(modelist.Contains(modelforldertemp)) && dataGridView1[ModelColumnscomboBox1.SelectedIndex, row].Value.ToString().Trim()!="")
@@ -159,16 +160,13 @@ namespace EXCEL转KML高级模式通用版本
             
             
             
-            string[] seloperate = ShareModePathtextBox2.Text.Split('\\');//划分dae的路径结构
+            string seloperate = isShare3dModel ? Path.GetDirectoryName(ShareModePathtextBox2.Text) : modelforlder;//dae所在的文件夹
 
-            // Length - 2 is the folder name just above the .dae, so the shared-model path needs at
-            // least one backslash. With no backslash the index is -1 and this throws. Only that
-            // folder name is kept, not its full path.
-            modelist.Add(seloperate[seloperate.Length - 2] + "\\texture0.png");
-            modelist.Add(seloperate[seloperate.Length - 2] + "\\texture1.png");
-            modelist.Add(seloperate[seloperate.Length - 2] + "\\texture2.png");
-            modelist.Add(seloperate[seloperate.Length - 2] + "\\texture3.png");
-            modelist.Add(seloperate[seloperate.Length - 2] + "\\texture4.png");
+            modelist.Add(Path.Combine(seloperate, "texture0.png"));
+            modelist.Add(Path.Combine(seloperate, "texture1.png"));
+            modelist.Add(Path.Combine(seloperate, "texture2.png"));
+            modelist.Add(Path.Combine(seloperate, "texture3.png"));
+            modelist.Add(Path.Combine(seloperate, "texture4.png"));
             ZipFile zipFileMain = new ZipFile();
             #region 压缩包,压缩方式二
             // OfType<string> gives the IEnumerable<string> that AddFiles takes, dropping any entry
@@ -421,7 +419,7 @@ namespace EXCEL转KML高级模式通用版本
             DialogResult result = folderBrowserDialog1.ShowDialog();
             if (result == DialogResult.OK)
             { 
-
+                foreach (System.Collections.ArrayList list in new[] { firstxlsname, firstlon, firstlat, startlon, startlat, xlsnametag }) list.Clear();//断点线只连本次的表格
                 searthcsvtokml(folderBrowserDialog1.SelectedPath);
                 
             }  

@@ -656,7 +656,7 @@ namespace EXCEL转KML高级模式通用版本
                 }
 
                 // Only kmldata goes to disk in this variant.
-                kmldata = kmlstartconname + System.IO.Path.GetFileNameWithoutExtension(saveFileDialog1.FileName) + "</name>" + IconSyle + kmldata + "</Document></kml>";//生成最终kml数据
+                kmldata = kmlstartconname + System.IO.Path.GetFileNameWithoutExtension(savefilename) + "</name>" + IconSyle + kmldata + "</Document></kml>";//生成最终kml数据
                 //自动补全扩展名
                 if (System.IO.Path.GetExtension(savefilename) != ".kml")
                 {
