@@ -235,7 +235,7 @@ namespace EXCEL转KML高级模式通用版本
                     System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(picpath) + System.IO.Path.DirectorySeparatorChar + "thumbnail");
                     imageThumbnail.KiResizeImage(picpath, System.IO.Path.GetDirectoryName(picpath) + System.IO.Path.DirectorySeparatorChar + "thumbnail" + System.IO.Path.DirectorySeparatorChar + System.IO.Path.GetFileNameWithoutExtension(picpath) + "Thumbnail" + ".jpg", 320, 480, 1);
                     picpath = System.IO.Path.GetDirectoryName(picpath) + System.IO.Path.DirectorySeparatorChar + "thumbnail" + System.IO.Path.DirectorySeparatorChar + System.IO.Path.GetFileNameWithoutExtension(picpath) + "Thumbnail" + ".jpg";
-                    pics.Add(picpath);
+                    if (!pics.Contains(picpath)) pics.Add(picpath);
                     s = s + "<img  src=\"./files/" + System.IO.Path.GetFileName(picpath) + imgend;
                 }
                 else

@@ -83,6 +83,7 @@ namespace EXCEL转KML高级模式通用版本
             kmldata2 = "";
             IconSyle = "";
             plackname = "";
+            pointcolect.Clear();
 
             int i;
             int j;
@@ -139,9 +140,9 @@ namespace EXCEL转KML高级模式通用版本
             // value share a folder, so sort the sheet by category first.
             if (this.comboBox1kindtag.Text != "无")
             {
-                // The first folder's name comes from grid row index 1 of the category column,
-                // whatever the start row is.
-                temp1 = dataGridView1[kindtag, 1].Value.ToString();
+                // The first folder's name comes from the start row of the category column.
+                temp1 = dataGridView1[kindtag, LonLatStartRow - 1].Value.ToString();
+                System.Text.StringBuilder pointcolect2 = new System.Text.StringBuilder();
                 // This branch stops one row before RowCount - 1, while the ungrouped loop below
                 // runs to RowCount - 1.
                 for (i = LonLatStartRow - 1; i < dataGridView1.RowCount - 1; i++)
@@ -545,18 +546,22 @@ namespace EXCEL转KML高级模式通用版本
                     {
                         // The category changed: the gathered placemarks are wrapped in a Folder
                         // for the previous category and the next folder's name is taken from this
-                        // row.
+                        // row, which is then read again into that folder.
                         kmldata = "<Folder><name>" + temp1 + "</name>" + kmldata + "</Folder>";
+                        pointcolect2.Append("<Folder><name>" + temp1 + "</name>" + kmldata2 + "</Folder>");
                         temp1 = dataGridView1[kindtag, i].Value.ToString();
                         pointcolect.Append(kmldata);
                         // Concatenating with null yields the text alone in C#, so setting null
                         // here starts the next folder empty.
                         kmldata = null;
+                        kmldata2 = null;
+                        i--;
 
                     }
                 }
                 // Closes the last folder, since no later category change would close it.
                 kmldata = "<Folder><name>" + temp1 + "</name>" + kmldata + "</Folder>";
+                pointcolect2.Append("<Folder><name>" + temp1 + "</name>" + kmldata2 + "</Folder>");
 
                 pointcolect.Append(kmldata);
                 // The document name comes from the save dialog's file name, not from the
@@ -565,7 +570,7 @@ namespace EXCEL转KML高级模式通用版本
                 kmldata3 = kmlstartconname + Path.GetFileNameWithoutExtension(saveFileDialog1.FileName) +
                     "</name>" + IconSyle + pointcolect.ToString() + "</Document></kml>";
                 kmldata2 = kmlstartconname + Path.GetFileNameWithoutExtension(saveFileDialog1.FileName) +
-                    "</name>" + IconSyle + pointcolect.ToString() + "</Document></kml>";
+                    "</name>" + IconSyle + pointcolect2.ToString() + "</Document></kml>";
 
 
                 // The extension comparison is case-sensitive, so "x.KML" becomes "x.KML.kml".
