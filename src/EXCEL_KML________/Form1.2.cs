@@ -61,6 +61,11 @@ namespace EXCEL转KML高级模式通用版本
                 this.IconInnerImageColumns.Items.Clear();//清除正常内部图片窗口中的复选框。
                 this.ModelColumnscomboBox1.Items.Clear();//清除3D模型地址列下拉列表中。
                 this.targetexcelname.Items.Clear();
+                this.checkedListBoxTable.Items.Clear();
+                this.comboBoxPairStyle.Items.Clear();
+                this.comboBoxNormalStyrl.Items.Clear();
+                this.comboBoxHightligtStyle.Items.Clear();
+                this.comboBoxPairStyletag.Items.Clear();
   
                 this.comboBox1半径.Items.Clear();
                 this.comboBox2高度.Items.Clear();
