@@ -11,16 +11,16 @@ using Golf = EXCEL转KML高级模式通用版本高尔夫;
 /// <summary>The golf program's jobs, through its own buttons on a loaded sheet.</summary>
 public class GolfTests
 {
-    static readonly XNamespace K = "http://www.opengis.net/kml/2.2";
+    static readonly XNamespace K = Ui.K;
 
-    static void Open(Golf.Form1 f, string path)
+    // Opens the file (the fixture unless given), picks 经度/纬度 and names placemarks by 名称.
+    static void Load(Golf.Form1 f, string path = null)
     {
-        f.openFileDialog1.FileName = path;
-        f.button2.PerformClick();
+        Ui.Open(f, path ?? Ui.Data("fixture.xls"));
+        Ui.Pick(f.LongitudeColumncomboBox1, "经度");
+        Ui.Pick(f.LatitudeColumncomboBox1, "纬度");
+        Ui.Check(f.IconNameColumns, "名称");
     }
-
-    static void Pick(ComboBox box, string header) { box.SelectedIndex = box.Items.IndexOf(header); }
-    static void Check(CheckedListBox list, string header) { list.SetItemChecked(list.Items.IndexOf(header), true); }
 
     static XDocument Save(Golf.Form1 f, Button button, string dir, string name)
     {
@@ -31,12 +31,11 @@ public class GolfTests
 
     static string[] Texts(XDocument doc, string element) { return doc.Descendants(K + element).Select(e => e.Value).ToArray(); }
 
-    // Every styleUrl names a Style or StyleMap of the same document.
+    // There are styleUrls, and each names a Style or StyleMap of the same document (or is a bare "#").
     static void StylesResolve(XDocument doc)
     {
-        var ids = doc.Descendants().Where(e => e.Name == K + "Style" || e.Name == K + "StyleMap").Select(e => (string)e.Attribute("id")).ToList();
         Assert.NotEmpty(Texts(doc, "styleUrl"));
-        foreach (string url in Texts(doc, "styleUrl").Where(u => u != "#")) Assert.Contains(url.Substring(1), ids);
+        Ui.StylesResolve(doc, bareAllowed: true);
     }
 
     static double D(string s) { return double.Parse(s, CultureInfo.InvariantCulture); }
@@ -47,15 +46,12 @@ public class GolfTests
         string dir = Ui.TempDir();
         Ui.Run<Golf.Form1>(f =>
         {
-            Open(f, Ui.Data("fixture.xls"));
-            Pick(f.LongitudeColumncomboBox1, "经度");
-            Pick(f.LatitudeColumncomboBox1, "纬度");
-            Pick(f.NormalIconColorcomboBox7, "图标颜色");
-            Pick(f.NormalIconScalcomboBox6, "图标大小");
-            Check(f.IconNameColumns, "名称");
-            Check(f.IconInnerTextColumns, "描述");
+            Load(f);
+            Ui.Pick(f.NormalIconColorcomboBox7, "图标颜色");
+            Ui.Pick(f.NormalIconScalcomboBox6, "图标大小");
+            Ui.Check(f.IconInnerTextColumns, "描述");
             var doc = Save(f, f.button3, dir, "点");
-            Assert.Equal(new[] { "A站", "B站", "C站" }, doc.Descendants(K + "Placemark").Select(p => p.Element(K + "name").Value));
+            Assert.Equal(new[] { "A站", "B站", "C站" }, Ui.Names(doc));
             Assert.Equal("116.39,39.91,0", Texts(doc, "coordinates")[0]);
             Assert.Contains("<hr>描述:东城</hr>", Texts(doc, "description")[0]);
             StylesResolve(doc);
@@ -73,10 +69,7 @@ public class GolfTests
         string dir = Ui.TempDir();
         Ui.Run<Golf.Form1>(f =>
         {
-            Open(f, Ui.Data("fixture.xls"));
-            Pick(f.LongitudeColumncomboBox1, "经度");
-            Pick(f.LatitudeColumncomboBox1, "纬度");
-            Check(f.IconNameColumns, "名称");
+            Load(f);
             foreach (bool share in new[] { false, true })
                 foreach (bool highlight in new[] { false, true })
                 {
@@ -96,24 +89,21 @@ public class GolfTests
         string dir = Ui.TempDir();
         Ui.Run<Golf.Form1>(f =>
         {
-            Open(f, Ui.Data("fixture.xls"));
-            Pick(f.LongitudeColumncomboBox1, "经度");
-            Pick(f.LatitudeColumncomboBox1, "纬度");
-            Check(f.IconNameColumns, "名称");
+            Load(f);
             f.InSameColumnradioButton.Checked = true;
             var doc = Save(f, f.button4, dir, "同列");
-            Assert.Equal(new[] { "A站到B站", "B站到C站" }, doc.Descendants(K + "Placemark").Select(p => p.Element(K + "name").Value));
+            Assert.Equal(new[] { "A站到B站", "B站到C站" }, Ui.Names(doc));
             Assert.Equal("116.41,39.92,0 116.43,39.9,0", Texts(doc, "coordinates")[1]);
             StylesResolve(doc);
             Assert.Equal("ff0000ff", doc.Descendants(K + "Style").First().Descendants(K + "color").First().Value);
 
             f.radioButton1isinsamexls.Checked = true;
-            Pick(f.comboBox1LonLatarray, "坐标串");
-            Pick(f.NormalLineColorcomboBox13, "线颜色");
-            Pick(f.NormalLineScalecomboBox12, "线宽");
-            Pick(f.HighlightLineColorcomboBox15, "线颜色");
-            Pick(f.HightlightLineScalecomboBox14, "线宽");
-            Pick(f.comboBox1LineMode, "无");
+            Ui.Pick(f.comboBox1LonLatarray, "坐标串");
+            Ui.Pick(f.NormalLineColorcomboBox13, "线颜色");
+            Ui.Pick(f.NormalLineScalecomboBox12, "线宽");
+            Ui.Pick(f.HighlightLineColorcomboBox15, "线颜色");
+            Ui.Pick(f.HightlightLineScalecomboBox14, "线宽");
+            Ui.Pick(f.comboBox1LineMode, "无");
             doc = Save(f, f.button4, dir, "坐标串");
             Assert.Equal(3, doc.Descendants(K + "LineString").Count());
             Assert.StartsWith("116.43,39.90,0 116.44,39.90,0", Texts(doc, "coordinates")[2]);
@@ -139,12 +129,9 @@ public class GolfTests
         {
             Ui.Run<Golf.Form1>(f =>
             {
-                Open(f, Path.Combine(dir, "线.csv"));
-                Pick(f.LongitudeColumncomboBox1, "经度");
-                Pick(f.LatitudeColumncomboBox1, "纬度");
-                Pick(f.LongitudeColumncomboBox2, "终点经度");
-                Pick(f.LatitudeColumncomboBox2, "终点纬度");
-                Check(f.IconNameColumns, "名称");
+                Load(f, Path.Combine(dir, "线.csv"));
+                Ui.Pick(f.LongitudeColumncomboBox2, "终点经度");
+                Ui.Pick(f.LatitudeColumncomboBox2, "终点纬度");
                 f.InSameRowradioButton2.Checked = true;
                 f.r = 8;
                 Save(f, f.button4, dir, "同行");
@@ -196,9 +183,9 @@ public class GolfTests
         string dir = Ui.TempDir();
         Ui.Run<Golf.Form1>(f =>
         {
-            Open(f, Ui.Data("fixture.xls"));
-            Pick(f.LongitudeColumncomboBox1, "经度");
-            Pick(f.LatitudeColumncomboBox1, "纬度");
+            Ui.Open(f, Ui.Data("fixture.xls"));
+            Ui.Pick(f.LongitudeColumncomboBox1, "经度");
+            Ui.Pick(f.LatitudeColumncomboBox1, "纬度");
             var doc = Save(f, f.button5, dir, "连线");
             Assert.Equal("连线", doc.Descendants(K + "Placemark").Single().Element(K + "name").Value);
             Assert.Equal(new[] { "116.39,39.91,0", "116.41,39.92,0", "116.43,39.9,0" }, Texts(doc, "coordinates").Single().Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries));
@@ -212,17 +199,17 @@ public class GolfTests
         string dir = Ui.TempDir();
         Ui.Run<Golf.Form1>(f =>
         {
-            Open(f, Ui.Data("fixture.xls"));
+            Ui.Open(f, Ui.Data("fixture.xls"));
             f.radioButton1isinsamexls.Checked = true;
-            Pick(f.comboBox1LonLatarray, "坐标串");
-            Pick(f.comboBox3PolygonOutColor, "线颜色");
-            Pick(f.comboBox5PolyonLineWidth, "线宽");
-            Pick(f.comboBox6PolorFillColor, "图标颜色");
-            Pick(f.comboBox4PolygonAltitude, "无");
-            Check(f.IconNameColumns, "名称");
-            Check(f.IconInnerTextColumns, "类别");
+            Ui.Pick(f.comboBox1LonLatarray, "坐标串");
+            Ui.Pick(f.comboBox3PolygonOutColor, "线颜色");
+            Ui.Pick(f.comboBox5PolyonLineWidth, "线宽");
+            Ui.Pick(f.comboBox6PolorFillColor, "图标颜色");
+            Ui.Pick(f.comboBox4PolygonAltitude, "无");
+            Ui.Check(f.IconNameColumns, "名称");
+            Ui.Check(f.IconInnerTextColumns, "类别");
             var doc = Save(f, f.button18, dir, "面");
-            Assert.Equal(new[] { "A站", "B站", "C站" }, doc.Descendants(K + "Placemark").Select(p => p.Element(K + "name").Value));
+            Assert.Equal(new[] { "A站", "B站", "C站" }, Ui.Names(doc));
             Assert.Equal("116.41,39.92,0 116.42,39.92,0 116.42,39.93,0 116.41,39.92,0", doc.Descendants(K + "LinearRing").ElementAt(1).Value);
             Assert.Equal("类别:乙", doc.Descendants(K + "description").ElementAt(2).Element(K + "hr").Value);
             StylesResolve(doc);
@@ -237,25 +224,22 @@ public class GolfTests
         string dir = Ui.TempDir();
         Ui.Run<Golf.Form1>(f =>
         {
-            Open(f, Ui.Data("fixture.xls"));
-            Pick(f.LongitudeColumncomboBox1, "经度");
-            Pick(f.LatitudeColumncomboBox1, "纬度");
-            Pick(f.comboBox1半径, "半径");
-            Pick(f.comboBox2高度, "高度");
-            Pick(f.comboBox3方向角, "方向角");
-            Pick(f.comboBox4半功率角, "功率角");
-            Pick(f.comboBox5倾角, "无");
-            Check(f.IconNameColumns, "名称");
+            Load(f);
+            Ui.Pick(f.comboBox1半径, "半径");
+            Ui.Pick(f.comboBox2高度, "高度");
+            Ui.Pick(f.comboBox3方向角, "方向角");
+            Ui.Pick(f.comboBox4半功率角, "功率角");
+            Ui.Pick(f.comboBox5倾角, "无");
             f.checkBox5基站扇区.Checked = true;
             f.ShareIconCheckedBox.Checked = true;
             var doc = Save(f, f.button19, dir, "扇区");
             Assert.Equal(3, doc.Descendants(K + "Polygon").Count());
             StylesResolve(doc);
             // B站: 500 m, azimuth 120, beamwidth 65, height 25; the ring closes on the site.
-            var ring = doc.Descendants(K + "LinearRing").ElementAt(1).Value.Split(' ').Select(t => t.Split(',').Select(D).ToArray()).ToList();
+            var ring = Ui.Coords(doc.Descendants(K + "LinearRing").ElementAt(1).Value);
             Assert.Equal(new[] { 116.41, 39.92, 25 }, ring.First());
             Assert.Equal(ring.First(), ring.Last());
-            foreach (var p in ring.Skip(1).Take(ring.Count - 2))
+            foreach (var p in ring.Skip(1).Take(ring.Length - 2))
             {
                 double north = (p[1] - 39.92) * Math.PI / 180 * 6378137, east = (p[0] - 116.41) * Math.PI / 180 * 6378137 * Math.Cos(39.92 * Math.PI / 180);
                 Assert.InRange(Math.Sqrt(north * north + east * east), 499, 501);

@@ -10,7 +10,7 @@ using P1 = EXCEL转KML高级模式通用版本;
 /// <summary>Program 1: 3D models, the folder batch, About and the list helpers.</summary>
 public class ModelBatchTests
 {
-    static readonly XNamespace K = "http://www.opengis.net/kml/2.2";
+    static readonly XNamespace K = Ui.K;
     const string Head = "名称,经度,纬度,目标,模型\n";
 
     /// <summary>A folder with a.csv (A2 names b in 目标), b.csv, two .dae models and texture0…4.png; a.csv opened through button17.</summary>
@@ -22,11 +22,20 @@ public class ModelBatchTests
         foreach (string m in new[] { "m1", "m2" }) File.WriteAllText(Path.Combine(dir, m + ".dae"), "<COLLADA/>");
         using (var bmp = new System.Drawing.Bitmap(1, 1))
             for (int i = 0; i < 5; i++) bmp.Save(Path.Combine(dir, "texture" + i + ".png"));
-        f.openFileDialog1.FileName = Path.Combine(dir, "a.csv");
-        f.button17.PerformClick();
+        Ui.Open(f, Path.Combine(dir, "a.csv"), f.button17);
         f.LongitudeColumncomboBox1.SelectedIndex = 1;
         f.LatitudeColumncomboBox1.SelectedIndex = 2;
         f.IconNameColumns.SetItemChecked(0, true);
+        return dir;
+    }
+
+    /// <summary>Setup, then the 模型 column (index 4) and the folder as the place of the models (button8).</summary>
+    static string SetupModels(P1.Form1 f)
+    {
+        string dir = Setup(f);
+        f.ModelColumnscomboBox1.SelectedIndex = 4;
+        f.folderBrowserDialog1.SelectedPath = dir;
+        Ui.Click(f.button8);
         return dir;
     }
 
@@ -34,19 +43,11 @@ public class ModelBatchTests
     static Tuple<string[], XDocument> Export(P1.Form1 f, string dir, string name)
     {
         f.saveFileDialog1.FileName = Path.Combine(dir, name + ".kml");
-        Click(f.CreatModelButton);
+        Ui.Click(f.CreatModelButton);
         Assert.False(File.Exists(f.saveFileDialog1.FileName));
         using (var zip = ZipFile.Read(Path.Combine(dir, name + ".kmz")))
         using (var s = zip[name + ".kml"].OpenReader())
             return Tuple.Create(zip.Select(e => e.FileName).OrderBy(n => n).ToArray(), XDocument.Load(s));
-    }
-
-    /// <summary>Shows the tab pages that hold the button, as a user would, then clicks it.</summary>
-    static void Click(Button b)
-    {
-        for (Control c = b; c != null; c = c.Parent)
-            if (c is TabPage) ((TabControl)c.Parent).SelectedTab = (TabPage)c;
-        b.PerformClick();
     }
 
     static string[] Hrefs(XDocument kml) { return kml.Descendants(K + "href").Select(h => h.Value).ToArray(); }
@@ -57,10 +58,7 @@ public class ModelBatchTests
     {
         Ui.Run<P1.Form1>(f =>
         {
-            string dir = Setup(f);
-            f.ModelColumnscomboBox1.SelectedIndex = 4;
-            f.folderBrowserDialog1.SelectedPath = dir;
-            Click(f.button8);
+            string dir = SetupModels(f);
             var row = Export(f, dir, "row");
             Assert.Equal(new[] { "m1.dae", "m2.dae", "row.kml" }.Concat(Textures), row.Item1);
             Assert.Equal(new[] { "m1.dae", "m2.dae", "m1.dae" }, Hrefs(row.Item2));
@@ -72,7 +70,7 @@ public class ModelBatchTests
 
             f.ShareModelcheckBox1.Checked = true;
             f.openFileDialog1.FileName = Path.Combine(dir, "m2.dae");
-            Click(f.button9);
+            Ui.Click(f.button9);
             var shared = Export(f, dir, "shared");
             Assert.Equal(new[] { "m2.dae", "shared.kml" }.Concat(Textures), shared.Item1);
             Assert.Equal(new[] { "m2.dae", "m2.dae", "m2.dae" }, Hrefs(shared.Item2));
@@ -84,10 +82,7 @@ public class ModelBatchTests
     {
         Ui.Run<P1.Form1>(f =>
         {
-            string dir = Setup(f);
-            f.ModelColumnscomboBox1.SelectedIndex = 4;
-            f.folderBrowserDialog1.SelectedPath = dir;
-            Click(f.button8);
+            string dir = SetupModels(f);
             Export(f, dir, "first");
             var second = Export(f, dir, "second");
             Assert.Equal(new[] { "m1.dae", "m2.dae", "second.kml" }.Concat(Textures), second.Item1);
@@ -105,14 +100,14 @@ public class ModelBatchTests
             f.targetexcelnamecomboBox1.SelectedIndex = 3;
             f.InSameColumnradioButton.Checked = true;
             f.folderBrowserDialog1.SelectedPath = dir;
-            Click(f.button16);
-            Click(f.button16);
+            Ui.Click(f.button16);
+            Ui.Click(f.button16);
             Func<string, XDocument> kml = n => XDocument.Load(Path.Combine(dir, n + ".kml"));
             Func<XDocument, string[]> coords = d => d.Descendants(K + "coordinates").Select(c => c.Value.Trim()).ToArray();
 
             XDocument a = kml("a");
             var ids = a.Descendants(K + "Style").Select(s => "#" + (string)s.Attribute("id"));
-            Assert.Equal(new[] { "A1", "A2", "A3" }, a.Descendants(K + "Placemark").Select(p => p.Element(K + "name").Value));
+            Assert.Equal(new[] { "A1", "A2", "A3" }, Ui.Names(a));
             Assert.All(a.Descendants(K + "styleUrl"), u => Assert.Contains(u.Value, ids));
             Assert.Equal("a", a.Root.Element(K + "Document").Element(K + "name").Value);
             Assert.Equal(new[] { "116.50,39.80,0", "116.51,39.81,0" }, coords(kml("b")));
@@ -163,16 +158,16 @@ public class ModelBatchTests
     {
         Ui.Run<P1.Form1>(f =>
         {
-            OpenTests.Open(f, "fixture.xls");
+            Ui.Open(f, Ui.Data("fixture.xls"));
             var pairs = new[] { Tuple.Create(f.IconNameColumns, f.button10, f.button11), Tuple.Create(f.IconInnerTextColumns, f.button13, f.button12),
                 Tuple.Create(f.IconInnerImageColumns, f.button15, f.button14), Tuple.Create(f.checkedListBoxTable, f.button33, f.button32) };
             foreach (var p in pairs)
             {
                 Assert.Equal(16, p.Item1.Items.Count);
-                Click(p.Item2);
+                Ui.Click(p.Item2);
                 Assert.Equal(16, p.Item1.CheckedIndices.Count);
                 p.Item1.SetItemChecked(2, false);
-                Click(p.Item3);
+                Ui.Click(p.Item3);
                 Assert.Equal(new[] { 2 }, p.Item1.CheckedIndices.Cast<int>());
             }
         });

@@ -14,9 +14,7 @@ public class OptionTests
             f.colorDialog1.Color = Color.Purple;
             foreach (var b in new[] { f.NormalIconColorButton8, f.HiglightLabelColorbutton, f.firstline, f.button20 })
             {
-                for (var c = b.Parent; c != null; c = c.Parent)
-                    if (c is System.Windows.Forms.TabPage) ((System.Windows.Forms.TabControl)c.Parent).SelectedTab = (System.Windows.Forms.TabPage)c;
-                b.PerformClick();
+                Ui.Click(b);
                 Assert.Equal(Color.Purple.ToArgb(), b.BackColor.ToArgb());
             }
 

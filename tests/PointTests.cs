@@ -10,17 +10,6 @@ public class PointTests
 {
     static int n;
 
-    static void Load(P1.Form1 f, int sheet)
-    {
-        OpenTests.Open(f, "fixture.xls");
-        f.listBox1.SelectedIndex = sheet;
-        OpenTests.DoubleClick(f.listBox1);
-    }
-
-    static void Pick(System.Windows.Forms.ComboBox c, string head) { c.SelectedIndex = c.Items.IndexOf(head); }
-
-    static void Check(System.Windows.Forms.CheckedListBox c, string head) { c.SetItemChecked(c.Items.IndexOf(head), true); }
-
     static XElement[] All(XDocument d, string name) { return d.Descendants().Where(e => e.Name.LocalName == name).ToArray(); }
 
     static string Val(XElement e, string name) { return All(new XDocument(e), name).First().Value; }
@@ -38,11 +27,9 @@ public class PointTests
         XDocument d = XDocument.Parse(kml);
         var ids = All(d, "Style").Concat(All(d, "StyleMap")).Select(e => "#" + (string)e.Attribute("id")).ToList();
         Assert.Equal(ids.Count, ids.Distinct().Count());
-        Assert.All(All(d, "styleUrl"), u => Assert.Contains(u.Value, ids));
+        Ui.StylesResolve(d);
         return d;
     }
-
-    static string[] Names(XElement e) { return All(new XDocument(e), "Placemark").Select(p => Val(p, "name")).ToArray(); }
 
     static string[] Pictures(P1.Form1 f, string dir)
     {
@@ -51,7 +38,7 @@ public class PointTests
         string[] img = { Path.Combine(pic, "a.png"), Path.Combine(pic, "b.png") };
         foreach (string p in img) using (var b = new Bitmap(8, 6)) b.Save(p);
         for (int r = 0; r < 3; r++) f.dataGridView1[12, r].Value = img[r % 2];
-        Check(f.IconInnerImageColumns, "坐标串");
+        Ui.Check(f.IconInnerImageColumns, "坐标串");
         return img;
     }
 
@@ -61,20 +48,17 @@ public class PointTests
         string dir = Ui.TempDir();
         Ui.Run<P1.Form1>(f =>
         {
-            Load(f, 0);
+            Ui.Load(f);
             string[] img = Pictures(f, dir);
-            Pick(f.LongitudeColumncomboBox1, "经度");
-            Pick(f.LatitudeColumncomboBox1, "纬度");
-            Check(f.IconNameColumns, "名称");
-            Check(f.IconInnerTextColumns, "描述");
-            Pick(f.NormalIconColorcomboBox7, "图标颜色");
-            Pick(f.NormalIconScalcomboBox6, "图标大小");
+            Ui.Check(f.IconInnerTextColumns, "描述");
+            Ui.Pick(f.NormalIconColorcomboBox7, "图标颜色");
+            Ui.Pick(f.NormalIconScalcomboBox6, "图标大小");
             f.HighlightModeCheckedBox.Checked = true;
             XDocument d = Export(f, dir);
 
             Assert.Contains("注册后才能使用更多功能", Ui.Messages[0]);
             var pm = All(d, "Placemark");
-            Assert.Equal(new[] { "A站", "B站", "C站" }, Names(d.Root));
+            Assert.Equal(new[] { "A站", "B站", "C站" }, Ui.Names(d));
             Assert.Equal("116.39,39.91,0", Val(pm[0], "coordinates"));
             Assert.Contains("<hr>描述:东城</hr>", Val(pm[0], "description"));
             Assert.Contains("<hr>描述:</hr>", Val(pm[1], "description"));
@@ -105,12 +89,9 @@ public class PointTests
         string dir = Ui.TempDir();
         Ui.Run<P1.Form1>(f =>
         {
-            Load(f, 0);
-            Pick(f.LongitudeColumncomboBox1, "经度");
-            Pick(f.LatitudeColumncomboBox1, "纬度");
-            Check(f.IconNameColumns, "名称");
+            Ui.Load(f);
             string[] img = Pictures(f, dir);
-            Pick(f.comboBox1kindtag, "类别");
+            Ui.Pick(f.comboBox1kindtag, "类别");
             f.ShareIconCheckedBox.Checked = true;
             for (int run = 0; run < 2; run++)
             {
@@ -118,8 +99,8 @@ public class PointTests
                 XDocument d = Export(f, dir);
                 var folders = All(d, "Folder");
                 Assert.Equal(new[] { "甲", "乙" }, folders.Select(e => Val(e, "name")));
-                Assert.Equal(new[] { "A站", "B站" }, Names(folders[0]));
-                Assert.Equal(new[] { "C站" }, Names(folders[1]));
+                Assert.Equal(new[] { "A站", "B站" }, Ui.Names(folders[0]));
+                Assert.Equal(new[] { "C站" }, Ui.Names(folders[1]));
                 Assert.All(All(d, "styleUrl").Where(u => u.Parent.Name.LocalName == "Placemark"), u => Assert.Equal("#ABC", u.Value));
                 Assert.Equal(run == 1 ? "StyleMap" : "Style", All(d, "Style").Concat(All(d, "StyleMap")).Single(e => (string)e.Attribute("id") == "ABC").Name.LocalName);
                 Assert.Contains("<img  src=\"file:///" + img[0] + "\">", Val(All(d, "Placemark")[2], "description"));
@@ -127,7 +108,7 @@ public class PointTests
             f.textBox6.Text = "4";
             XDocument c = Export(f, dir);
             Assert.Equal("乙", Val(All(c, "Folder").Single(), "name"));
-            Assert.Equal(new[] { "C站" }, Names(c.Root));
+            Assert.Equal(new[] { "C站" }, Ui.Names(c));
         });
     }
 
@@ -137,13 +118,10 @@ public class PointTests
         string dir = Ui.TempDir();
         Ui.Run<P1.Form1>(f =>
         {
-            Load(f, 0);
-            Pick(f.LongitudeColumncomboBox1, "经度");
-            Pick(f.LatitudeColumncomboBox1, "纬度");
-            Check(f.IconNameColumns, "名称");
-            Pick(f.NormalIconColorcomboBox7, "数值");
-            Pick(f.NormalIconScalcomboBox6, "数值");
-            Pick(f.NormalLabelColorcomboBox1, "图标颜色");
+            Ui.Load(f);
+            Ui.Pick(f.NormalIconColorcomboBox7, "数值");
+            Ui.Pick(f.NormalIconScalcomboBox6, "数值");
+            Ui.Pick(f.NormalLabelColorcomboBox1, "图标颜色");
             f.NormalLabelColorbutton8.BackColor = Color.FromArgb(1, 2, 3);
             f.checkBox5.Checked = true;
             f.checkBox6.Checked = true;
@@ -168,17 +146,16 @@ public class PointTests
         string dir = Ui.TempDir();
         Ui.Run<P1.Form1>(f =>
         {
-            Load(f, 1);
-            Check(f.IconNameColumns, "名称");
+            Ui.Load(f, 1);
             var modes = new[] { new[] { "经度", "纬度" }, new[] { "PTK经度", "PTK纬度" }, new[] { "RTK经度", "RTK纬度" } };
             for (int m = 0; m < 3; m++)
             {
-                Pick(f.LongitudeColumncomboBox1, modes[m][0]);
-                Pick(f.LatitudeColumncomboBox1, modes[m][1]);
+                Ui.Pick(f.LongitudeColumncomboBox1, modes[m][0]);
+                Ui.Pick(f.LatitudeColumncomboBox1, modes[m][1]);
                 f.checkBox5DMS.Checked = m == 0;
                 if (m == 1) f.PTKcheckBox5.Checked = true;
                 if (m == 2) f.RTKcheckBox5.Checked = true;
-                var c = All(Export(f, dir), "coordinates").Select(e => e.Value.Split(',').Take(2).Select(double.Parse).ToArray()).ToArray();
+                var c = All(Export(f, dir), "coordinates").Select(e => Ui.Coords(e.Value)[0]).ToArray();
                 Assert.Equal(2, c.Length);
                 Assert.Equal(116.39, c[0][0], 9);
                 Assert.Equal(39.91, c[0][1], 9);

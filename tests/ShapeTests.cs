@@ -11,29 +11,13 @@ using P1 = EXCEL转KML高级模式通用版本;
 /// <summary>Program 1: polygons (button18), sectors (button19), lines (button4), three lines (button35), offset (button34).</summary>
 public class ShapeTests
 {
-    static readonly XNamespace K = "http://www.opengis.net/kml/2.2";
+    static readonly XNamespace K = Ui.K;
     static readonly CultureInfo Inv = CultureInfo.InvariantCulture;
 
-    // Opens the fixture and double-clicks the sheet (which also lists the columns in comboBox1kindtag),
-    // picks 经度/纬度 and names placemarks by 名称.
-    static void Load(P1.Form1 f, int sheet = 0)
-    {
-        OpenTests.Open(f, "fixture.xls");
-        f.listBox1.SelectedIndex = sheet; OpenTests.DoubleClick(f.listBox1);
-        f.LongitudeColumncomboBox1.SelectedItem = "经度";
-        f.LatitudeColumncomboBox1.SelectedItem = "纬度";
-        f.IconNameColumns.SetItemChecked(0, true);
-    }
-
-    static void Pick(ComboBox c, string item) { c.SelectedItem = item; }
-
-    // Shows the button's tab page, as a user would, then clicks it.
+    // Clicks the button by its field name (button34 and button35 are private) on its tab page.
     static void Click(P1.Form1 f, string button)
     {
-        var b = (Button)typeof(P1.Form1).GetField(button, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic).GetValue(f);
-        for (Control c = b; c.Parent != null; c = c.Parent)
-            if (c.Parent is TabControl) ((TabControl)c.Parent).SelectedTab = (TabPage)c;
-        b.PerformClick();
+        Ui.Click((Button)typeof(P1.Form1).GetField(button, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic).GetValue(f));
     }
 
     // Saves through the button into a fresh folder; returns the parsed KML with every styleUrl checked.
@@ -43,18 +27,13 @@ public class ShapeTests
         f.saveFileDialog1.FileName = path;
         Click(f, button);
         var doc = XDocument.Load(path);
-        var ids = doc.Descendants().Where(e => e.Name == K + "Style" || e.Name == K + "StyleMap").Select(e => (string)e.Attribute("id")).ToList();
-        foreach (var url in doc.Descendants(K + "styleUrl")) Assert.Contains(url.Value.TrimStart('#'), ids);
+        Ui.StylesResolve(doc);
         return doc;
     }
 
     static XElement[] Marks(XDocument d) { return d.Descendants(K + "Placemark").ToArray(); }
 
-    static double[][] Coords(XElement e)
-    {
-        return e.Descendants(K + "coordinates").First().Value.Split(new[] { ' ', '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries)
-            .Select(t => t.Split(',').Select(v => double.Parse(v, Inv)).ToArray()).ToArray();
-    }
+    static double[][] Coords(XElement e) { return Ui.Coords(e.Descendants(K + "coordinates").First().Value); }
 
     static XElement StyleOf(XDocument d, XElement mark)
     {
@@ -78,18 +57,18 @@ public class ShapeTests
     {
         Ui.Run<P1.Form1>(f =>
         {
-            Load(f);
+            Ui.Load(f);
             f.radioButton1isinsamexls.Checked = true;
-            Pick(f.comboBox1LonLatarray, "坐标串"); Pick(f.comboBox1kindtag, "类别");
-            Pick(f.comboBox6PolorFillColor, "图标颜色"); Pick(f.comboBox3PolygonOutColor, "线颜色");
-            Pick(f.comboBox5PolyonLineWidth, "线宽"); Pick(f.comboBox4PolygonAltitude, "无");
+            Ui.Pick(f.comboBox1LonLatarray, "坐标串"); Ui.Pick(f.comboBox1kindtag, "类别");
+            Ui.Pick(f.comboBox6PolorFillColor, "图标颜色"); Ui.Pick(f.comboBox3PolygonOutColor, "线颜色");
+            Ui.Pick(f.comboBox5PolyonLineWidth, "线宽"); Ui.Pick(f.comboBox4PolygonAltitude, "无");
             Save(f, "button18");
             var d = Save(f, "button18");   // a second run in the session writes the same, not more
             var folders = d.Descendants(K + "Folder").Where(x => x.Elements(K + "Placemark").Any()).ToArray();
             Assert.Equal(new[] { "甲", "乙" }, folders.Select(x => x.Element(K + "name").Value));
             Assert.Equal(new[] { 2, 1 }, folders.Select(x => x.Elements(K + "Placemark").Count()));
             var m = Marks(d);
-            Assert.Equal(new[] { "A站", "B站", "C站" }, m.Select(x => x.Element(K + "name").Value));
+            Assert.Equal(new[] { "A站", "B站", "C站" }, Ui.Names(d));
             Assert.Equal(new[] { 116.43, 39.90, 0 }, Coords(m[2])[0]);
             Assert.Equal("clampToGround", m[0].Descendants(K + "altitudeMode").Single().Value);
             // each polygon is styled from its row's line colour, width and fill; blank fill → the fill button
@@ -109,8 +88,8 @@ public class ShapeTests
     {
         Ui.Run<P1.Form1>(f =>
         {
-            Load(f);
-            foreach (var c in new[] { f.comboBox6PolorFillColor, f.comboBox3PolygonOutColor, f.comboBox5PolyonLineWidth, f.comboBox4PolygonAltitude }) Pick(c, "无");
+            Ui.Load(f);
+            foreach (var c in new[] { f.comboBox6PolorFillColor, f.comboBox3PolygonOutColor, f.comboBox5PolyonLineWidth, f.comboBox4PolygonAltitude }) Ui.Pick(c, "无");
             f.polygonHeightModecomboBox1.Text = "relativeToGround";
             f.InSameColumnradioButton.Checked = true;
             var d = Save(f, "button18");
@@ -124,15 +103,16 @@ public class ShapeTests
             Assert.Equal(Hex(f.pfillcolorbutton20.BackColor), s.Element(K + "PolyStyle").Element(K + "color").Value);
 
             // the fill is read from each row's own cell; the shared style takes the last row's
-            Pick(f.comboBox6PolorFillColor, "图标颜色");
+            Ui.Pick(f.comboBox6PolorFillColor, "图标颜色");
             f.dataGridView1[6, 2].Value = "80123456";
             Assert.Equal("80123456", StyleOf(d = Save(f, "button18"), Marks(d)[0]).Element(K + "PolyStyle").Element(K + "color").Value);
 
             // by name: runs of equal names in 名称 make one polygon each, the last run included
             f.dataGridView1[0, 1].Value = "A站";
             f.InSameColumnradioButtonAndName.Checked = true;
-            var g = Marks(Save(f, "button18"));
-            Assert.Equal(new[] { "A站", "C站" }, g.Select(x => x.Element(K + "name").Value));
+            d = Save(f, "button18");
+            var g = Marks(d);
+            Assert.Equal(new[] { "A站", "C站" }, Ui.Names(d));
             Assert.Equal(new[] { 2, 1 }, g.Select(x => Coords(x).Length));
         });
     }
@@ -142,13 +122,13 @@ public class ShapeTests
     {
         Ui.Run<P1.Form1>(f =>
         {
-            Load(f);
-            Pick(f.comboBox1半径, "半径"); Pick(f.comboBox2高度, "高度"); Pick(f.comboBox3方向角, "方向角"); Pick(f.comboBox4半功率角, "无");
-            Pick(f.comboBox6PolorFillColor, "图标颜色"); Pick(f.comboBox3PolygonOutColor, "线颜色"); Pick(f.comboBox5PolyonLineWidth, "线宽");
+            Ui.Load(f);
+            Ui.Pick(f.comboBox1半径, "半径"); Ui.Pick(f.comboBox2高度, "高度"); Ui.Pick(f.comboBox3方向角, "方向角"); Ui.Pick(f.comboBox4半功率角, "无");
+            Ui.Pick(f.comboBox6PolorFillColor, "图标颜色"); Ui.Pick(f.comboBox3PolygonOutColor, "线颜色"); Ui.Pick(f.comboBox5PolyonLineWidth, "线宽");
             f.textBox3默认功率角.Text = "65";
             var d = Save(f, "button19");
             var m = Marks(d);
-            Assert.Equal(new[] { "A站", "B站", "C站" }, m.Select(x => x.Element(K + "name").Value));
+            Assert.Equal(new[] { "A站", "B站", "C站" }, Ui.Names(d));
             double[] lon = { 116.39, 116.41, 116.43 }, lat = { 39.91, 39.92, 39.90 }, r = { 300, 500, 400 }, h = { 30, 25, 20 }, az = { 0, 120, 240 };
             for (int i = 0; i < 3; i++)
             {
@@ -173,8 +153,8 @@ public class ShapeTests
     {
         Ui.Run<P1.Form1>(f =>
         {
-            Load(f, 1);   // 度分秒 sheet: DMS coordinates, all sector values from the default boxes
-            foreach (var c in new[] { f.comboBox1半径, f.comboBox2高度, f.comboBox3方向角, f.comboBox4半功率角 }) Pick(c, "无");
+            Ui.Load(f, 1);   // 度分秒 sheet: DMS coordinates, all sector values from the default boxes
+            foreach (var c in new[] { f.comboBox1半径, f.comboBox2高度, f.comboBox3方向角, f.comboBox4半功率角 }) Ui.Pick(c, "无");
             f.textBox5默认方向角.Text = "120"; f.textBox3默认功率角.Text = "60";
             f.checkBox5DMS.Checked = true;
             f.ShareIconCheckedBox.Checked = true;
@@ -188,7 +168,7 @@ public class ShapeTests
             foreach (bool shared in new[] { true, false })
             {
                 f.ShareIconCheckedBox.Checked = shared;
-                Pick(f.comboBox6PolorFillColor, "无"); Pick(f.comboBox3PolygonOutColor, "无"); Pick(f.comboBox5PolyonLineWidth, "无");
+                Ui.Pick(f.comboBox6PolorFillColor, "无"); Ui.Pick(f.comboBox3PolygonOutColor, "无"); Ui.Pick(f.comboBox5PolyonLineWidth, "无");
                 var m = Marks(Save(f, "button19"));
                 Assert.Equal(6, m.Length);
                 var site = new[] { 116 + 23 / 60.0 + 24 / 3600.0, 39 + 54 / 60.0 + 36 / 3600.0 };
@@ -203,7 +183,7 @@ public class ShapeTests
     {
         Ui.Run<P1.Form1>(f =>
         {
-            Load(f);
+            Ui.Load(f);
             string path = Path.Combine(Ui.TempDir(), "lines.kml");
             f.saveFileDialog1.FileName = path;
             Click(f, "button4");
@@ -217,10 +197,10 @@ public class ShapeTests
     {
         Ui.Run<P1.Form1>(f =>
         {
-            Load(f);
+            Ui.Load(f);
             var d = Save(f, "button35");
             var m = Marks(d);
-            Assert.Equal(new[] { "三色线1", "三色线2", "三色线3" }, m.Select(x => x.Element(K + "name").Value));
+            Assert.Equal(new[] { "三色线1", "三色线2", "三色线3" }, Ui.Names(d));
             var colours = new[] { f.firstline, f.secondline, f.thirdline };
             var heights = new[] { f.line1HeightnumericUpDown16, f.line2HeightnumericUpDown17, f.line3HeightnumericUpDown18 };
             for (int i = 0; i < 3; i++)
@@ -237,7 +217,7 @@ public class ShapeTests
         foreach (int sheet in new[] { 0, 1 })
             Ui.Run<P1.Form1>(f =>
             {
-                Load(f, sheet);
+                Ui.Load(f, sheet);
                 f.checkBox5DMS.Checked = sheet == 1;
                 var before = Enumerable.Range(0, sheet == 0 ? 3 : 2).Select(i => new[] { f.dataGridView1[1, i].Value.ToString(), f.dataGridView1[2, i].Value.ToString() }
                     .Select(v => double.Parse(sheet == 0 ? v : f.dmf2d(v), Inv)).ToArray()).ToArray();
