@@ -124,6 +124,16 @@ namespace 读取EXCEL
             return table;
         }
 
+        /// <summary>
+        /// Binds the sheet to the grid. Mono's DataGridView shows a column added to the table later
+        /// (the spare "无" column) only when bound again, so each such change binds it again.
+        /// </summary>
+        public static void 绑定(System.Windows.Forms.DataGridView grid, DataTable table)
+        {
+            table.Columns.CollectionChanged += delegate { grid.DataSource = null; grid.DataSource = table; };
+            grid.DataSource = table;
+        }
+
         private static IExcelDataReader open(string path, Stream stream)
         {
             if (Path.GetExtension(path).ToLowerInvariant() == ".csv")
