@@ -61,6 +61,21 @@ public class GolfTests
         });
     }
 
+    // The pickers left on "无" hold that column's index, so the chosen sheet needs it too.
+    [Fact]
+    public void Golf_button3_writes_the_sheet_double_clicked_in_the_list()
+    {
+        string dir = Ui.TempDir();
+        Ui.Run<Golf.Form1>(f =>
+        {
+            Load(f, Ui.Data("two-sheets.xlsx"));
+            Ui.DoubleClick(f.listBox1, 1);
+            var doc = Save(f, f.button3, dir, "二号场");
+            Assert.Equal(new[] { "S1", "S2", "S3" }, Ui.Names(doc));
+            Assert.Equal("117.3,40.3,0", Texts(doc, "coordinates")[2]);
+        });
+    }
+
     // Shared ("ABC") and per-row styles, each with and without the highlight StyleMap: the id a
     // placemark names is built apart from the styles written, so both must agree in every mode.
     [Fact]

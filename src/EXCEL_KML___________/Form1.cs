@@ -136,6 +136,7 @@ namespace EXCEL转KML高级模式通用版本高尔夫
         {
             // Reloads the same file, using the sheet chosen by its index in listBox1.
             GetDataFromExcelWithAppointSheetName(filename, listBox1.SelectedIndex);
+            ((DataTable)dataGridView1.DataSource).Columns.Add("无");
 
         }
         public string creatpointname(int hang)
