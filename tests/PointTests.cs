@@ -92,6 +92,7 @@ public class PointTests
             Ui.Load(f);
             string[] img = Pictures(f, dir);
             Ui.Pick(f.comboBox1kindtag, "类别");
+            Ui.Pick(f.NormalIconScalcomboBox6, "图标大小");
             f.ShareIconCheckedBox.Checked = true;
             for (int run = 0; run < 2; run++)
             {
@@ -109,6 +110,7 @@ public class PointTests
             XDocument c = Export(f, dir);
             Assert.Equal("乙", Val(All(c, "Folder").Single(), "name"));
             Assert.Equal(new[] { "C站" }, Ui.Names(c));
+            Assert.All(Ui.Messages, m => Assert.Contains("注册后才能使用更多功能", m));
         });
     }
 
