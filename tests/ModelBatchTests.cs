@@ -121,6 +121,31 @@ public class ModelBatchTests
     }
 
     [Fact]
+    public void Batch_points_keep_each_rows_picture_and_style()
+    {
+        Ui.Run<P1.Form1>(f =>
+        {
+            string dir = Ui.TempDir(), pic = Path.Combine(dir, "p.png");
+            using (var bmp = new System.Drawing.Bitmap(8, 6)) bmp.Save(pic);
+            File.WriteAllText(Path.Combine(dir, "s.csv"), "名称,经度,纬度,图片,颜色\nA,116.39,39.91," + pic + ",ff0000ff\nA,116.40,39.92," + pic + ",ff00ff00\n");
+            Ui.Open(f, Path.Combine(dir, "s.csv"), f.button17);
+            f.LongitudeColumncomboBox1.SelectedIndex = 1;
+            f.LatitudeColumncomboBox1.SelectedIndex = 2;
+            f.IconNameColumns.SetItemChecked(0, true);
+            f.IconInnerImageColumns.SetItemChecked(3, true);
+            f.NormalIconColorcomboBox7.SelectedIndex = 4;
+            f.checkBox2.Checked = true;
+            f.folderBrowserDialog1.SelectedPath = dir;
+            Ui.Click(f.button16);
+            XDocument s = XDocument.Load(Path.Combine(dir, "s.kml"));
+            var pm = s.Descendants(K + "Placemark").ToArray();
+            Assert.All(pm, p => Assert.Contains("<img  src=\"file:///" + pic + "\">", p.Element(K + "description").Value));
+            Assert.Equal(new[] { "ff0000ff", "ff00ff00" }, pm.Select(p => s.Descendants(K + "Style")
+                .Single(st => "#" + (string)st.Attribute("id") == p.Element(K + "styleUrl").Value).Descendants(K + "color").First().Value));
+        });
+    }
+
+    [Fact]
     public void Bridge_joins_a_tagged_row_to_the_first_point_of_the_file_it_names()
     {
         Ui.Run<P1.Form1>(f =>

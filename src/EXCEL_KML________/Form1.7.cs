@@ -88,6 +88,7 @@ namespace EXCEL转KML高级模式通用版本
             kmldata2 = "";
             IconSyle = "";
             plackname = "";
+            pointcolect.Clear();
             // Checked positions are stored as strings and parsed back with Convert.ToInt32 when
             // used. The list position must equal the grid column index.
             for (int i = 0; i < IconNameColumns.Items.Count; i++)
@@ -134,9 +135,9 @@ namespace EXCEL转KML高级模式通用版本
             // folder is closed whenever the category value differs from the one being collected.
             if (comboBox1kindtag.Text != "无")
             {
-                // The first folder's name is seeded from grid row 1, not from the start row. A
-                // different category at the start row closes an empty folder first.
-                temp1 = dataGridView1[kindtag, 1].Value.ToString();//默认匹配第一列的名称
+                // The first folder's name comes from the start row of the category column.
+                temp1 = dataGridView1[kindtag, LonLatStartRow - 1].Value.ToString();//默认匹配第一列的名称
+                System.Text.StringBuilder pointcolect2 = new System.Text.StringBuilder();
 
                 //排序归类从LonLatStartRow - 1开始，因为被分离过的先出现  //
                 for (int i = LonLatStartRow - 1; i < dataGridView1.RowCount - 1; i++)
@@ -278,7 +279,6 @@ namespace EXCEL转KML高级模式通用版本
                             }
                             else if (dataGridView1[NormalIconScal, i].Value.ToString().Trim() != "")
                             {
-                                MessageBox.Show(dataGridView1[NormalIconScal, i].Value.ToString());
                                 if (checkBox6.Checked)
                                 {
                                     // Proportional scale is base + cell / divisor * factor. For
@@ -476,21 +476,26 @@ namespace EXCEL转KML高级模式通用版本
                     else
                     {
                         // A category change closes the collected placemarks into a folder named
-                        // after the previous category, then starts collecting under the new one.
+                        // after the previous category, then starts collecting under the new one
+                        // from this row, which is read again into that folder.
                         kmldata = "<Folder><name>" + temp1 + "</name>" + kmldata + "</Folder>";
+                        pointcolect2.Append("<Folder><name>" + temp1 + "</name>" + kmldata2 + "</Folder>");
                         temp1 = dataGridView1[kindtag, i].Value.ToString();
                         pointcolect.Append(kmldata);
                         kmldata = "";
+                        kmldata2 = "";
+                        i--;
                     }//是否改变类为开
                 }
                 
                 // The last group is never closed inside the loop, so it is closed here.
                 kmldata = "<Folder><name>" + temp1 + "</name>" + kmldata + "</Folder>";
+                pointcolect2.Append("<Folder><name>" + temp1 + "</name>" + kmldata2 + "</Folder>");
                 pointcolect.Append(kmldata);
-                // Both documents take their body from pointcolect. In grouped mode, the folder
-                // text is therefore identical in the plain and packed files.
+                // The packed document takes its folders from pointcolect and the plain one from
+                // pointcolect2, so only the plain file refers to pictures by their own paths.
                 kmldata3 = kmlstartconname + Path.GetFileNameWithoutExtension(saveFileDialog1.FileName) + "</name>" + IconSyle + pointcolect + "</Document></kml>";
-                kmldata2 = kmlstartconname + Path.GetFileNameWithoutExtension(saveFileDialog1.FileName) + "</name>" + IconSyle + pointcolect + "</Document></kml>";
+                kmldata2 = kmlstartconname + Path.GetFileNameWithoutExtension(saveFileDialog1.FileName) + "</name>" + IconSyle + pointcolect2 + "</Document></kml>";
                 // The extension is forced so that ChangeExtension below gives the same base name
                 // with .kmz.
                 if (Path.GetExtension(savefilename) != ".kml")
@@ -506,10 +511,12 @@ namespace EXCEL转KML高级模式通用版本
                 // pictures were collected.
                 pics.Add(savefilename);//添加没有图片时形成0KB压缩空包的问题，404错误,添加adnrid有问题亲测KMZ能打开，kml不行
 
-                Ionic.Zip.ZipFile zip3 = new Ionic.Zip.ZipFile();
                 IEnumerable<string> allFiles = pics.OfType<string>();
-                zip3.AddFiles(allFiles, "files"); // 在压缩包内加入临时目录名，加入临时目录里面的文件
-                zip3.Save(Path.ChangeExtension(savefilename, ".kmz"));
+                using (Ionic.Zip.ZipFile zip3 = new Ionic.Zip.ZipFile())
+                {
+                    zip3.AddFiles(allFiles, "files"); // 在压缩包内加入临时目录名，加入临时目录里面的文件
+                    zip3.Save(Path.ChangeExtension(savefilename, ".kmz"));
+                }
                 // The file is deleted and rewritten, so the .kml left on disk holds the plain
                 // document and the .kmz holds the packed one.
                 File.Delete(savefilename);////先保存kml了，再改成kmz,删除kml的存在，留下kmz，可使用中文名
@@ -821,10 +828,12 @@ namespace EXCEL转KML高级模式通用版本
                     File.WriteAllText(savefilename, kmldata);
                     pics.Add(savefilename);//添加没有图片时形成0KB压缩空包的问题，404错误,添加adnrid有问题亲测KMZ能打开，kml不行
 
-                Ionic.Zip.ZipFile zip3 = new Ionic.Zip.ZipFile();
                 IEnumerable<string> allFiles = pics.OfType<string>();
-                zip3.AddFiles(allFiles, "files"); // 在压缩包内加入临时目录名，加入临时目录里面的文件
-                zip3.Save(Path.ChangeExtension(savefilename, ".kmz"));
+                using (Ionic.Zip.ZipFile zip3 = new Ionic.Zip.ZipFile())
+                {
+                    zip3.AddFiles(allFiles, "files"); // 在压缩包内加入临时目录名，加入临时目录里面的文件
+                    zip3.Save(Path.ChangeExtension(savefilename, ".kmz"));
+                }
                 File.Delete(savefilename);////先保存kml了，再改成kmz,删除kml的存在，留下kmz，可使用中文名
                 File.WriteAllText(savefilename, kmldata2);
                 pics.Clear();

@@ -383,11 +383,14 @@ namespace EXCEL转KML高级模式通用版本
                 // The kml is zipped together with the collected pictures. Every entry goes under a
                 // "files" folder inside the package.
                 pics.Add(savefilename);//将kml添加到kmz打包列表
-                Ionic.Zip.ZipFile zip = new Ionic.Zip.ZipFile();  //准备ZIP到Files文件夹
                 // OfType<String> drops null entries, so AddFiles only receives real paths.
-                IEnumerable<String> filesToAdd = pics.OfType<String>(); zip.AddFiles(filesToAdd, "files");//去除列表里的null，如果不这样做，会当null不存在，抛出异常                          
-                // ChangeExtension swaps the extension, so "a.kml" is saved as "a.kmz" beside it.
-                zip.Save(System.IO.Path.ChangeExtension(savefilename, ".kmz"));//save kml into kmz 
+                IEnumerable<String> filesToAdd = pics.OfType<String>();
+                using (Ionic.Zip.ZipFile zip = new Ionic.Zip.ZipFile())  //准备ZIP到Files文件夹
+                {
+                    zip.AddFiles(filesToAdd, "files");//去除列表里的null，如果不这样做，会当null不存在，抛出异常                          
+                    // ChangeExtension swaps the extension, so "a.kml" is saved as "a.kmz" beside it.
+                    zip.Save(System.IO.Path.ChangeExtension(savefilename, ".kmz"));//save kml into kmz 
+                }
                 // The package copy is deleted and the plain variant (kmldata2, with
                 // creatpointinnerpicture bubbles) is written to the same path. The .kml left on
                 // disk is therefore not the one inside the .kmz.
@@ -488,17 +491,17 @@ namespace EXCEL转KML高级模式通用版本
                     {
                         //生成mark名称
                         plackname= creatpointname(j);
-                        // Here the style id omits the row index. Rows that share a name therefore
-                        // produce style ids with the same text.
+                        // The style id carries the row index j, so rows that share a name still
+                        // refer to their own styles.
                         if (!IsShareIconMode)
                         {
                             if (isHightlightMode)
                             {
-                                yyfg = plackname + "号塔";
+                                yyfg = plackname + j.ToString() + "号塔";
                             }
                             else
                             {
-                                yyfg = plackname + "号塔正常";
+                                yyfg = plackname + j.ToString() + "号塔正常";
                             }
                         }
                         else
@@ -524,22 +527,22 @@ namespace EXCEL转KML高级模式通用版本
                         }
                         if (checkBox5DMS.Checked )//生成坐标文本框，文本框用于生成描述气泡
                         {
-                            kmldata += cadathead + creatpointinnerpictureforkmz(j) + "<br>" + description + cadatend + yyfg + yyyy + this.dmf2d(dataGridView1[LongitudeColumn, j].Value.ToString()) + "," + this.dmf2d(dataGridView1[LatitudeColumn, j].Value.ToString()) + qjzbsj;
+                            kmldata += cadathead + creatpointinnerpicture(j) + "<br>" + description + cadatend + yyfg + yyyy + this.dmf2d(dataGridView1[LongitudeColumn, j].Value.ToString()) + "," + this.dmf2d(dataGridView1[LatitudeColumn, j].Value.ToString()) + qjzbsj;
                             kmldata2 += cadathead + creatpointinnerpicture(j) + "<br>" + description + cadatend + yyfg + yyyy + this.dmf2d(dataGridView1[LongitudeColumn, j].Value.ToString()) + "," + this.dmf2d(dataGridView1[LatitudeColumn, j].Value.ToString()) + qjzbsj; 
                         }
                         else if (PTKcheckBox5.Checked)//生成PTK坐标文本框，文本框用于生成描述气泡
                         {
-                            kmldata += cadathead + creatpointinnerpictureforkmz(j) + "<br>" + description + cadatend + yyfg + yyyy + this.PTKdmf2d(dataGridView1[LongitudeColumn, j].Value.ToString()) + "," + this.PTKdmf2d(dataGridView1[LatitudeColumn, j].Value.ToString()) + qjzbsj;
+                            kmldata += cadathead + creatpointinnerpicture(j) + "<br>" + description + cadatend + yyfg + yyyy + this.PTKdmf2d(dataGridView1[LongitudeColumn, j].Value.ToString()) + "," + this.PTKdmf2d(dataGridView1[LatitudeColumn, j].Value.ToString()) + qjzbsj;
                             kmldata2 += cadathead + creatpointinnerpicture(j) + "<br>" + description + cadatend + yyfg + yyyy + this.PTKdmf2d(dataGridView1[LongitudeColumn, j].Value.ToString()) + "," + this.PTKdmf2d(dataGridView1[LatitudeColumn, j].Value.ToString()) + qjzbsj ;
                         }
                         else if (RTKcheckBox5.Checked)//生成RTK坐标文本框
                         {
-                            kmldata += cadathead + creatpointinnerpictureforkmz(j) + "<br>" + description + cadatend + yyfg + yyyy + this.RTKdmf2d(dataGridView1[LongitudeColumn, j].Value.ToString()) + "," + this.RTKdmf2d(dataGridView1[LatitudeColumn, j].Value.ToString()) + qjzbsj;
+                            kmldata += cadathead + creatpointinnerpicture(j) + "<br>" + description + cadatend + yyfg + yyyy + this.RTKdmf2d(dataGridView1[LongitudeColumn, j].Value.ToString()) + "," + this.RTKdmf2d(dataGridView1[LatitudeColumn, j].Value.ToString()) + qjzbsj;
                             kmldata2 += cadathead + creatpointinnerpicture(j) + "<br>" + description + cadatend + yyfg + yyyy + this.RTKdmf2d(dataGridView1[LongitudeColumn, j].Value.ToString()) + "," + this.RTKdmf2d(dataGridView1[LatitudeColumn, j].Value.ToString()) + qjzbsj;
                         }
                         else
                         {
-                            kmldata += cadathead + creatpointinnerpictureforkmz(j) + "<br>" + description + cadatend + yyfg + yyyy + dataGridView1[LongitudeColumn, j].Value.ToString() + "," + dataGridView1[LatitudeColumn, j].Value.ToString() + qjzbsj ;
+                            kmldata += cadathead + creatpointinnerpicture(j) + "<br>" + description + cadatend + yyfg + yyyy + dataGridView1[LongitudeColumn, j].Value.ToString() + "," + dataGridView1[LatitudeColumn, j].Value.ToString() + qjzbsj ;
                             kmldata2 += cadathead + creatpointinnerpicture(j) + "<br>" + description + cadatend + yyfg + yyyy + dataGridView1[LongitudeColumn, j].Value.ToString() + "," + dataGridView1[LatitudeColumn, j].Value.ToString() + qjzbsj ;
                         }
                        //生成图标样式语句并添加到kml文件  #icon-1899-0288D1-nodesc-normal这种格式
@@ -631,11 +634,11 @@ namespace EXCEL转KML高级模式通用版本
                         {
                             if (isHightlightMode)
                             {  
-                                IconSyle += creatzdyiconfrom(plackname + "号塔") + creatzdyplacemarkstyle(plackname + "号塔正常", NormalIconColord, NormalIconScald, NormalIconHrefd, NormalLabelColord, NormalLabelScald) + creatzdyplacemarkstyle(plackname + "号塔高亮", HighlightIconColord, HighlightIconScaled, HighlightIconHrefd, HighlightLabelColord, HighlightLabelScaled);//在kml中生成高亮图标样式
+                                IconSyle += creatzdyiconfrom(plackname + j.ToString() + "号塔") + creatzdyplacemarkstyle(plackname + j.ToString() + "号塔正常", NormalIconColord, NormalIconScald, NormalIconHrefd, NormalLabelColord, NormalLabelScald) + creatzdyplacemarkstyle(plackname + j.ToString() + "号塔高亮", HighlightIconColord, HighlightIconScaled, HighlightIconHrefd, HighlightLabelColord, HighlightLabelScaled);//在kml中生成高亮图标样式
                             }
                             else
                             {
-                                IconSyle +=  creatzdyplacemarkstyle(plackname + "号塔正常", NormalIconColord, NormalIconScald, NormalIconHrefd, NormalLabelColord, NormalLabelScald);//在kml中生成普通模式图标样式
+                                IconSyle +=  creatzdyplacemarkstyle(plackname + j.ToString() + "号塔正常", NormalIconColord, NormalIconScald, NormalIconHrefd, NormalLabelColord, NormalLabelScald);//在kml中生成普通模式图标样式
                             }
                         }
                     }

@@ -69,8 +69,8 @@ namespace EXCEL转KML高级模式通用版本
 
 
             // These lists and strings are fields shared across runs. They are reset here so that a
-            // second run does not append to the first run's output. pointcolect and pics are not
-            // cleared at this point.
+            // second run does not append to the first run's output. pics is not cleared at this
+            // point.
             pointnamearray.Clear();
             pointdescriptionarray.Clear();
             pointpicturearray.Clear();
@@ -81,6 +81,7 @@ namespace EXCEL转KML高级模式通用版本
             kmldata2 = "";
             IconSyle = "";
             plackname = "";
+            pointcolect.Clear();
 
 
 
@@ -137,9 +138,9 @@ namespace EXCEL转KML高级模式通用版本
             if (comboBox1kindtag.Text != "无")
             {
 
-                // The first folder takes its name from grid row index 1, not from the first row
-                // the loop reads.
-                temp1 = dataGridView1[kindtag, 1].Value.ToString();
+                // The first folder takes its name from the first row the loop reads.
+                temp1 = dataGridView1[kindtag, LonLatStartRow - 1].Value.ToString();
+                System.Text.StringBuilder pointcolect2 = new System.Text.StringBuilder();
 
 
 
@@ -151,7 +152,7 @@ namespace EXCEL转KML高级模式通用版本
                 {
                     // Only rows matching the current category are turned into placemarks. The row
                     // where the category changes takes the else branch, closes the folder and
-                    // starts the next one, and is not itself turned into a placemark.
+                    // starts the next one, and is then read again into that next folder.
                     if (dataGridView1[kindtag, row].Value.ToString() == temp1)
                     {
 
@@ -465,13 +466,15 @@ namespace EXCEL转KML高级模式通用版本
                     {
 
                         // Closes the folder for the previous category and starts a new one.
-                        // Setting kmldata to null is fine because concatenating a null string
-                        // treats it as empty. kmldata2 is not split into folders here, and it is
-                        // overwritten further down.
+                        // Setting kmldata and kmldata2 to null is fine because concatenating a
+                        // null string treats it as empty.
                         kmldata = "<Folder><name>" + temp1 + "</name>" + kmldata + "</Folder>";
+                        pointcolect2.Append("<Folder><name>" + temp1 + "</name>" + kmldata2 + "</Folder>");
                         temp1 = dataGridView1[kindtag, row].Value.ToString();
                         pointcolect.Append(kmldata);
                         kmldata = null;
+                        kmldata2 = null;
+                        row--;
 
                     }
 
@@ -479,15 +482,14 @@ namespace EXCEL转KML高级模式通用版本
                 }
                 // After the loop, closes the last folder that is still open.
                 kmldata = "<Folder><name>" + temp1 + "</name>" + kmldata + "</Folder>";
+                pointcolect2.Append("<Folder><name>" + temp1 + "</name>" + kmldata2 + "</Folder>");
                 pointcolect.Append(kmldata);
 
 
-                // Both outputs are built from pointcolect, which holds the ...forkmz picture
-                // markup. So in grouped mode the plain KML gets the same body as the KMZ.
-                // pointcolect is never cleared here, so a second run also includes the first run's
-                // folders.
+                // The KMZ is built from pointcolect, which holds the ...forkmz picture markup,
+                // and the plain KML from pointcolect2, which holds the other picture markup.
                 kmldata3 = kmlstartconname + Path.GetFileNameWithoutExtension(savefilename) + "</name>" + IconSyle + pointcolect.ToString() + "</Document></kml>";
-                kmldata2 = kmlstartconname + Path.GetFileNameWithoutExtension(savefilename) + "</name>" + IconSyle + pointcolect.ToString() + "</Document></kml>";
+                kmldata2 = kmlstartconname + Path.GetFileNameWithoutExtension(savefilename) + "</name>" + IconSyle + pointcolect2.ToString() + "</Document></kml>";
 
 
                 // The extension comparison is case-sensitive, so "x.KML" becomes "x.KML.kml".
@@ -504,18 +506,20 @@ namespace EXCEL转KML高级模式通用版本
                 pics.Add(savefilename);
 
 
-                ZipFile zipo2 = new ZipFile();
+                using (ZipFile zipo2 = new ZipFile())
+                {
 
 
-                var filesin2 = pics.OfType<string>();
+                    var filesin2 = pics.OfType<string>();
 
-                // Every file goes under the "files" folder inside the archive, and the picture
-                // references made by the ...forkmz markup have to match that layout.
-                zipo2.AddFiles(filesin2, "files");
+                    // Every file goes under the "files" folder inside the archive, and the picture
+                    // references made by the ...forkmz markup have to match that layout.
+                    zipo2.AddFiles(filesin2, "files");
 
-                // The KMZ takes the same base name as the KML. An existing file at that path is
-                // overwritten when the archive is saved.
-                zipo2.Save(Path.ChangeExtension(savefilename, ".kmz"));
+                    // The KMZ takes the same base name as the KML. An existing file at that path is
+                    // overwritten when the archive is saved.
+                    zipo2.Save(Path.ChangeExtension(savefilename, ".kmz"));
+                }
                 File.Delete(savefilename);
                 File.WriteAllText(savefilename, kmldata2);
 
@@ -808,10 +812,12 @@ namespace EXCEL转KML高级模式通用版本
             // the kmldata body and the KML left on disk gets kmldata2.
             File.WriteAllText(savefilename, kmldata);
             pics.Add(savefilename);
-            var zipo = new ZipFile();
-            var filesin = pics.OfType<string>();
-            zipo.AddFiles(filesin, "files");
-            zipo.Save(Path.ChangeExtension(savefilename, ".kmz"));
+            using (var zipo = new ZipFile())
+            {
+                var filesin = pics.OfType<string>();
+                zipo.AddFiles(filesin, "files");
+                zipo.Save(Path.ChangeExtension(savefilename, ".kmz"));
+            }
             File.Delete(savefilename);
             File.WriteAllText(savefilename, kmldata2);
 
