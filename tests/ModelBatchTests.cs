@@ -121,6 +121,31 @@ public class ModelBatchTests
     }
 
     [Fact]
+    public void Batch_segments_leave_out_rows_with_a_blank_start_or_end_point_in_both_modes()
+    {
+        Ui.Run<P1.Form1>(f =>
+        {
+            string dir = Ui.TempDir(), csv = Path.Combine(dir, "c.csv");
+            File.WriteAllText(csv, "名称,经度,纬度,终经,终纬\nA1,116.39,39.91,116.40,39.92\nA2,,,116.41,39.93\nA3,116.41,39.93,,\nA4,116.42,39.94,116.43,39.95\n");
+            Ui.Open(f, csv, f.button17);
+            f.LongitudeColumncomboBox1.SelectedIndex = 1;
+            f.LatitudeColumncomboBox1.SelectedIndex = 2;
+            f.LongitudeColumncomboBox2.SelectedIndex = 3;
+            f.LatitudeColumncomboBox2.SelectedIndex = 4;
+            f.checkBox4.Checked = true;
+            f.folderBrowserDialog1.SelectedPath = dir;
+            Func<string[]> segments = () => XDocument.Load(Path.Combine(dir, "c线段.kml")).Descendants(K + "coordinates").Select(c => c.Value.Trim()).ToArray();
+
+            f.InSameColumnradioButton.Checked = true;
+            Ui.Click(f.button16);
+            Assert.Equal(new[] { "116.41,39.93,0 116.42,39.94,0" }, segments());
+            f.InSameRowradioButton2.Checked = true;
+            Ui.Click(f.button16);
+            Assert.Equal(new[] { "116.39,39.91,0 116.40,39.92,0", "116.42,39.94,0 116.43,39.95,0" }, segments());
+        });
+    }
+
+    [Fact]
     public void Bridge_joins_a_tagged_row_to_the_first_point_of_the_file_it_names()
     {
         Ui.Run<P1.Form1>(f =>

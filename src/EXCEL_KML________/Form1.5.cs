@@ -95,10 +95,10 @@ namespace EXCEL转KML高级模式通用版本
                 // of a segment.
                 for (int row = LonLatStartRow - 1; row < dataGridView1.RowCount - 2; row++)
                 {
-                    // A segment is written only when the next row has non-blank longitude and
-                    // latitude; a blank row there splits the points into separate runs instead of
-                    // joining across it.
-                    if (dataGridView1[LongitudeColumn, row].Value != null && dataGridView1[LongitudeColumn, row + 1].Value.ToString().Trim() != "" && dataGridView1[LatitudeColumn, row + 1].Value.ToString().Trim() != "")//不串起来
+                    // A segment is written only when this row and the next both have non-blank
+                    // longitude and latitude; a blank row splits the points into separate runs
+                    // instead of joining across it.
+                    if (Convert.ToString(dataGridView1[LongitudeColumn, row].Value).Trim() != "" && Convert.ToString(dataGridView1[LatitudeColumn, row].Value).Trim() != "" && Convert.ToString(dataGridView1[LongitudeColumn, row + 1].Value).Trim() != "" && Convert.ToString(dataGridView1[LatitudeColumn, row + 1].Value).Trim() != "")//不串起来
                     {
                         // kmldata holds only this one segment; linecolcet is what collects all of
                         // them.
@@ -131,7 +131,7 @@ namespace EXCEL转KML高级模式通用版本
                             linestyletxt += creatpolygonStyle("polygonstyle" + jj.ToString(), dataGridView1[PolygonOuterLineColor, jj].Value.ToString(),
                                 dataGridView1[PolygonOuterLineWidth, jj].Value.ToString(), dataGridView1[PolygonFillColor, jj].Value.ToString());
                             //坐标
-                            kmldata += creatpolygonplacemark(creatpointname(jj), desc, "polygonstyle" + jj.ToString(), dataGridView1[PolygonAltitude, jj].Value.ToString(), dataGridView1[LonLatColumn, jj].Value.ToString());//第n行加入。
+                            linecolcet += creatpolygonplacemark(creatpointname(jj), desc, "polygonstyle" + jj.ToString(), dataGridView1[PolygonAltitude, jj].Value.ToString(), dataGridView1[LonLatColumn, jj].Value.ToString());//第n行加入。
 
                             // Reset so the next polygon does not carry this row's fields.
                             desc = isreg ? "" : advertisement;//变更回原始描述，下一次进入的时候可用。
@@ -143,7 +143,7 @@ namespace EXCEL转KML高级模式通用版本
 
             // Styles go before placemarks, and each polygon points to its own style id by row
             // number.
-            return linestyletxt + kmldata;
+            return linestyletxt + linecolcet;
 
             #endregion
         }
