@@ -117,10 +117,11 @@ namespace EXCEL转KML高级模式通用版本
                                     // end point.
                                     for (int i = this.LonLatStartRow - 1; i < this.dataGridView1.RowCount - 2; i++)
                                     {
-                                        // A segment is only made when the next row has a non-blank
-                                        // longitude and latitude. A gap in the data therefore ends
-                                        // one chain, and the following rows start a new one.
-                                        if (this.dataGridView1[this.LongitudeColumn, i].Value != null && dataGridView1[LongitudeColumn, i + 1].Value.ToString().Trim() != "" && dataGridView1[LatitudeColumn, i + 1].Value.ToString().Trim() != "")
+                                        // A segment is only made when row i has a non-blank
+                                        // longitude and the next row a non-blank longitude and
+                                        // latitude. A gap in the data therefore ends one chain,
+                                        // and the following rows start a new one.
+                                        if (this.dataGridView1[this.LongitudeColumn, i].Value != null && this.dataGridView1[this.LongitudeColumn, i].Value.ToString().Trim() != "" && dataGridView1[LongitudeColumn, i + 1].Value.ToString().Trim() != "" && dataGridView1[LatitudeColumn, i + 1].Value.ToString().Trim() != "")
                                         {
                                             // In this mode the description is rebuilt for every
                                             // segment. Any advertisement text set at line 177 is
@@ -129,8 +130,8 @@ namespace EXCEL转KML高级模式通用版本
                                             for (int j = 0; j < pointdescriptionarray.Count; j++)
                                             {
                                                 // Each chosen column adds its header text and the
-                                                // value from row i, wrapped in hr tags.
-                                                description += "<hr>" + this.dataGridView1.Columns[Convert.ToInt32(pointdescriptionarray[j])].HeaderCell.Value.ToString() + ":" + dataGridView1[Convert.ToInt32(pointdescriptionarray[j]), i].Value.ToString() + "</hr>";
+                                                // value from row i, XML-escaped, wrapped in hr tags.
+                                                description += "<hr>" + System.Security.SecurityElement.Escape(this.dataGridView1.Columns[Convert.ToInt32(pointdescriptionarray[j])].HeaderCell.Value.ToString()) + ":" + System.Security.SecurityElement.Escape(dataGridView1[Convert.ToInt32(pointdescriptionarray[j]), i].Value.ToString()) + "</hr>";
                                             }
                                             if (checkBox5DMS.Checked == true)
                                             {
@@ -175,7 +176,7 @@ namespace EXCEL转KML高级模式通用版本
                                         {
                                             for (int j = 0; j < pointdescriptionarray.Count; j++)
                                             {
-                                                description += "<hr>" + this.dataGridView1.Columns[Convert.ToInt32(pointdescriptionarray[j])].HeaderCell.Value.ToString() + ":" + dataGridView1[Convert.ToInt32(pointdescriptionarray[j]), i].Value.ToString() + "</hr>";
+                                                description += "<hr>" + System.Security.SecurityElement.Escape(this.dataGridView1.Columns[Convert.ToInt32(pointdescriptionarray[j])].HeaderCell.Value.ToString()) + ":" + System.Security.SecurityElement.Escape(dataGridView1[Convert.ToInt32(pointdescriptionarray[j]), i].Value.ToString()) + "</hr>";
                                             }
                                             // "无" in a column selector means no column was chosen.
                                             // The value then comes from the matching colour button
@@ -278,22 +279,24 @@ namespace EXCEL转KML高级模式通用版本
                                             }
                                             else if (PTKcheckBox5.Checked == true)
                                             {
-                                                kmldata = conplacemarkname + creatpointname(i) + condescriptiontxt + description + desctiptionconid + linestyleurl + conattiduemode + PTKdmf2d(this.LineHightModed) + linemodend + PTKdmf2d(this.dataGridView1[LonLatColumn, i].Value.ToString()) + lineplaceend;
+                                                kmldata = conplacemarkname + creatpointname(i) + condescriptiontxt + description + desctiptionconid + linestyleurl + conattiduemode + this.LineHightModed + linemodend + PTKdmf2d(this.dataGridView1[LonLatColumn, i].Value.ToString()) + lineplaceend;
                                             }
                                             else if (RTKcheckBox5.Checked == true)
                                             {
-                                                kmldata = conplacemarkname + creatpointname(i) + condescriptiontxt + description + desctiptionconid + linestyleurl + conattiduemode + RTKdmf2d(this.LineHightModed) + linemodend + RTKdmf2d(this.dataGridView1[LonLatColumn, i].Value.ToString()) + lineplaceend;
+                                                kmldata = conplacemarkname + creatpointname(i) + condescriptiontxt + description + desctiptionconid + linestyleurl + conattiduemode + this.LineHightModed + linemodend + RTKdmf2d(this.dataGridView1[LonLatColumn, i].Value.ToString()) + lineplaceend;
                                             }
                                             else
                                             {
-                                                kmldata = conplacemarkname + creatpointname(i) + condescriptiontxt + description + desctiptionconid + linestyleurl + conattiduemode + dmf2d(this.LineHightModed) + linemodend + dmf2d(this.dataGridView1[LonLatColumn, i].Value.ToString()) + lineplaceend;
+                                                kmldata = conplacemarkname + creatpointname(i) + condescriptiontxt + description + desctiptionconid + linestyleurl + conattiduemode + this.LineHightModed + linemodend + dmf2d(this.dataGridView1[LonLatColumn, i].Value.ToString()) + lineplaceend;
                                             }
-                                            // Every ",0" in the placemark is replaced by the line
-                                            // height. For example, "116.1,39.9,0 116.2,39.95,0"
+                                            // Every zero altitude (",0" before a space or the
+                                            // closing tag) in the coordinates is replaced by the
+                                            // line height. For example, "116.1,39.9,0 116.2,39.95,0"
                                             // with height 50 becomes "116.1,39.9,50
-                                            // 116.2,39.95,50". So zero altitudes in the coordinate
-                                            // list take the chosen height.
-                                            kmldata = kmldata.Replace(",0", "," + this.LineHightd);
+                                            // 116.2,39.95,50". Name, description, ",0.5" and
+                                            // ",05" are left as they are.
+                                            int coordstart = kmldata.LastIndexOf(linemodend);
+                                            kmldata = kmldata.Substring(0, coordstart) + System.Text.RegularExpressions.Regex.Replace(kmldata.Substring(coordstart), ",0(?=\\s|<)", "," + this.LineHightd);
                                             // The description is cleared after each row so the
                                             // next row does not inherit these columns.
                                             description = "";
@@ -308,12 +311,12 @@ namespace EXCEL转KML高级模式通用版本
                                 {
                                     for (int i = this.LonLatStartRow - 1; i < this.dataGridView1.RowCount; i++)
                                     {
-                                        if (this.dataGridView1[LongitudeColumn, i].Value != null && dataGridView1[LongitudeColumn, i].Value.ToString().Trim() != "" && dataGridView1[LatitudeColumn, i].Value.ToString().Trim() != "")
+                                        if (this.dataGridView1[LongitudeColumn, i].Value != null && dataGridView1[LongitudeColumn, i].Value.ToString().Trim() != "" && dataGridView1[LatitudeColumn, i].Value.ToString().Trim() != "" && dataGridView1[endLongitudeColumn, i].Value.ToString().Trim() != "" && dataGridView1[endLatitudeColumn, i].Value.ToString().Trim() != "")
                                         {
                                             description = "";
                                             for (int j = 0; j < pointdescriptionarray.Count; j++)
                                             {
-                                                description += "<hr>" + this.dataGridView1.Columns[Convert.ToInt32(pointdescriptionarray[j])].HeaderCell.Value.ToString() + ":" + dataGridView1[Convert.ToInt32(pointdescriptionarray[j]), i].Value.ToString() + "</hr>";
+                                                description += "<hr>" + System.Security.SecurityElement.Escape(this.dataGridView1.Columns[Convert.ToInt32(pointdescriptionarray[j])].HeaderCell.Value.ToString()) + ":" + System.Security.SecurityElement.Escape(dataGridView1[Convert.ToInt32(pointdescriptionarray[j]), i].Value.ToString()) + "</hr>";
                                             }
                                             if (this.NormalLineColorcomboBox13.Text == "无")
                                             {
@@ -369,7 +372,7 @@ namespace EXCEL转KML高级模式通用版本
                                             // A style is always generated per row here. The
                                             // XML-style option has no effect in this mode.
                                             linestyletxt += cr.creatlinearraystyle("linestyle" + i.ToString(), NormalLineColord, NormalLineScaled, HighlightLineColord, HighlightLineScaled);
-                                            if (checkBox5DMS.Checked == false)
+                                            if (checkBox5DMS.Checked == false && PTKcheckBox5.Checked == false && RTKcheckBox5.Checked == false)
                                             {
                                                 // Both ends use the same height LineHightd. Unlike
                                                 // line 318, no replacement is done here.
@@ -418,6 +421,7 @@ namespace EXCEL转KML高级模式通用版本
                               // or kml root element, only a Document element holding the styles
                               // followed by the placemarks.
                               File.WriteAllText(savepath, kmlstartconnameNoXmlHeader + Path.GetFileNameWithoutExtension(this.saveFileDialog1.FileName) + "</name>" + this.linestyletxt + this.linecolcet + "</Document>");
+                              this.button4.Enabled = true;
 
 
 

@@ -320,7 +320,7 @@ namespace EXCEL转KML高级模式通用版本
                 MessageBox.Show("限止使用此功能,注册后才能使用");
                 return;
             }
-            // button4 is disabled here and not enabled again in this method.
+            // button4 is disabled while the file is built and enabled again at the end.
             button4.Enabled = false;
 
             TablehasLonStart = Convert.ToInt32(textBox1.Text);
@@ -382,7 +382,7 @@ namespace EXCEL转KML高级模式通用版本
             }
 
             // Unregistered runs start with the advertisement. The same-column loop clears it per
-            // segment, but the coordinate list loop below keeps appending to it.
+            // segment; the coordinate list loop below starts each row from the advertisement.
             string description = "";
             if (!isreg)
             {
@@ -397,16 +397,17 @@ namespace EXCEL转KML高级模式通用版本
                 for (int i = LonLatStartRow - 1; i < dataGridView1.RowCount - 2; i++)
                 {
 
-                    // Only row i's longitude is checked for null while row i+1 is checked for
-                    // blank text, so a null cell in row i+1 or a null latitude throws.
+                    // A segment needs a longitude in row i and a longitude and latitude in row
+                    // i+1, so a blank row ends one chain and the rows after it start the next.
                     if (dataGridView1[LongitudeColumn, i].Value != null
+                        && dataGridView1[LongitudeColumn, i].Value.ToString().Trim() != ""
                         && dataGridView1[LongitudeColumn, i + 1].Value.ToString().Trim() != ""
                         && dataGridView1[LatitudeColumn, i + 1].Value.ToString().Trim() != "")
                     {
                         description = "";
                         for (int j = 0; j < pointdescriptionarray.Count; j++)
                         {
-                            description = description + "<hr>" + dataGridView1.Columns[Convert.ToInt32(pointdescriptionarray[j])].HeaderCell.Value.ToString() + ":" + dataGridView1[Convert.ToInt32(pointdescriptionarray[j]), i].Value.ToString() + "</hr>";
+                            description = description + "<hr>" + System.Security.SecurityElement.Escape(dataGridView1.Columns[Convert.ToInt32(pointdescriptionarray[j])].HeaderCell.Value.ToString()) + ":" + System.Security.SecurityElement.Escape(dataGridView1[Convert.ToInt32(pointdescriptionarray[j]), i].Value.ToString()) + "</hr>";
                         }
                         if (checkBox5DMS.Checked)
                         {
@@ -468,11 +469,12 @@ namespace EXCEL转KML高级模式通用版本
                     {
 
 
-                        // Description is not cleared per row in this loop, so each row's line
-                        // carries the descriptions of every earlier row.
+                        // Each row's line carries its own description columns, after the
+                        // advertisement text that unregistered runs start with.
+                        description = isreg ? "" : advertisement;
                         for (int j = 0; j < pointdescriptionarray.Count; j++)
                         {
-                            description = description + "<hr>" + dataGridView1.Columns[Convert.ToInt32(pointdescriptionarray[j])].HeaderCell.Value.ToString() + ":" + dataGridView1[Convert.ToInt32(pointdescriptionarray[j]), i].Value.ToString() + "</hr>";
+                            description = description + "<hr>" + System.Security.SecurityElement.Escape(dataGridView1.Columns[Convert.ToInt32(pointdescriptionarray[j])].HeaderCell.Value.ToString()) + ":" + System.Security.SecurityElement.Escape(dataGridView1[Convert.ToInt32(pointdescriptionarray[j]), i].Value.ToString()) + "</hr>";
                         }
 
 
@@ -567,18 +569,21 @@ namespace EXCEL转KML高级模式通用版本
                         }
                         else if (PTKcheckBox5.Checked)
                         {
-                            kmldata = conplacemarkname + creatpointname(i) + condescriptiontxt + description + desctiptionconid + linestyleurl + conattiduemode + PTKdmf2d(LineHightModed) + linemodend + PTKdmf2d(dataGridView1[LonLatColumn, i].Value.ToString()) + lineplaceend;
+                            kmldata = conplacemarkname + creatpointname(i) + condescriptiontxt + description + desctiptionconid + linestyleurl + conattiduemode + LineHightModed + linemodend + PTKdmf2d(dataGridView1[LonLatColumn, i].Value.ToString()) + lineplaceend;
                         }
                         else if (RTKcheckBox5.Checked)
                         {
-                            kmldata = conplacemarkname + creatpointname(i) + condescriptiontxt + description + desctiptionconid + linestyleurl + conattiduemode + RTKdmf2d(LineHightModed) + linemodend + RTKdmf2d(dataGridView1[LonLatColumn, i].Value.ToString()) + lineplaceend;
+                            kmldata = conplacemarkname + creatpointname(i) + condescriptiontxt + description + desctiptionconid + linestyleurl + conattiduemode + LineHightModed + linemodend + RTKdmf2d(dataGridView1[LonLatColumn, i].Value.ToString()) + lineplaceend;
                         }
                         else
                         {
-                            kmldata = conplacemarkname + creatpointname(i) + condescriptiontxt + description + desctiptionconid + linestyleurl + conattiduemode + dmf2d(LineHightModed) + linemodend + dmf2d(dataGridView1[LonLatColumn, i].Value.ToString()) + lineplaceend;
+                            kmldata = conplacemarkname + creatpointname(i) + condescriptiontxt + description + desctiptionconid + linestyleurl + conattiduemode + LineHightModed + linemodend + dmf2d(dataGridView1[LonLatColumn, i].Value.ToString()) + lineplaceend;
                         }
                         //解决旧版的直角坐标问题
-                        kmldata = kmldata.Replace(",0", "," + LineHightd);
+                        // Only zero altitudes in the coordinates (",0" before a space or the
+                        // closing tag) take the line height; name and description stay as they are.
+                        int coordstart = kmldata.LastIndexOf(linemodend);
+                        kmldata = kmldata.Substring(0, coordstart) + System.Text.RegularExpressions.Regex.Replace(kmldata.Substring(coordstart), ",0(?=\\s|<)", "," + LineHightd);
                         linecolcet = linecolcet + kmldata;
 
                     }
@@ -592,12 +597,14 @@ namespace EXCEL转KML高级模式通用版本
 
                     if (dataGridView1[LongitudeColumn, i].Value != null
                         && dataGridView1[LongitudeColumn, i].Value.ToString().Trim() != "" &&
-                        dataGridView1[LatitudeColumn, i].Value.ToString().Trim() != "")
+                        dataGridView1[LatitudeColumn, i].Value.ToString().Trim() != "" &&
+                        dataGridView1[endLongitudeColumn, i].Value.ToString().Trim() != "" &&
+                        dataGridView1[endLatitudeColumn, i].Value.ToString().Trim() != "")
                     {
                         description = "";
                         for (int j = 0; j < pointdescriptionarray.Count; j++)
                         {
-                            description = description + "<hr>" + dataGridView1.Columns[Convert.ToInt32(pointdescriptionarray[j])].HeaderCell.Value.ToString() + ":" + dataGridView1[Convert.ToInt32(pointdescriptionarray[j]), i].Value.ToString() + "</hr>";
+                            description = description + "<hr>" + System.Security.SecurityElement.Escape(dataGridView1.Columns[Convert.ToInt32(pointdescriptionarray[j])].HeaderCell.Value.ToString()) + ":" + System.Security.SecurityElement.Escape(dataGridView1[Convert.ToInt32(pointdescriptionarray[j]), i].Value.ToString()) + "</hr>";
                         }
 
                         if (NormalLineColorcomboBox13.Text == "无")
@@ -659,7 +666,7 @@ namespace EXCEL转KML高级模式通用版本
                         // placemark below links to "#linestyle<i>".
                         linestyletxt = linestyletxt + cr.creatlinearraystyle("linestyle" + i.ToString(), NormalLineColord, NormalLineScaled, HighlightLineColord, HighlightLineScaled);
 
-                        if (!checkBox5DMS.Checked)
+                        if (!checkBox5DMS.Checked && !PTKcheckBox5.Checked && !RTKcheckBox5.Checked)
                         {
                             kmldata = conplacemarkname + creatpointname(i) + condescriptiontxt + description + "</description><styleUrl>#linestyle" + i.ToString() + conattiduemode + LineHightModed + linemodend + dataGridView1[LongitudeColumn, i].Value.ToString() + "," + dataGridView1[LatitudeColumn, i].Value.ToString() + "," + LineHightd + " " + dataGridView1[endLongitudeColumn, i].Value.ToString() + "," + dataGridView1[endLatitudeColumn, i].Value.ToString() + "," + LineHightd + lineplaceend;
                         }
@@ -696,6 +703,7 @@ namespace EXCEL转KML高级模式通用版本
             // The document name comes from saveFileDialog1.FileName, not from savepath, so a
             // direct call with another path still gets the dialog's name.
             File.WriteAllText(savepath, kmlstartconname + Path.GetFileNameWithoutExtension(saveFileDialog1.FileName) + "</name>" + linestyletxt + linecolcet + "</Document></kml>");
+            button4.Enabled = true;
         }
 
 
