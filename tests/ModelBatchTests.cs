@@ -78,6 +78,18 @@ public class ModelBatchTests
     }
 
     [Fact]
+    public void A_model_folder_with_fewer_textures_packs_those_it_has()
+    {
+        Ui.Run<P1.Form1>(f =>
+        {
+            string dir = SetupModels(f);
+            File.Delete(Path.Combine(dir, "texture3.png"));
+            File.Delete(Path.Combine(dir, "texture4.png"));
+            Assert.Equal(new[] { "m1.dae", "m2.dae", "row.kml" }.Concat(Textures.Take(3)), Export(f, dir, "row").Item1);
+        });
+    }
+
+    [Fact]
     public void Each_model_is_packed_once_and_a_second_export_repeats_nothing()
     {
         Ui.Run<P1.Form1>(f =>

@@ -28,7 +28,8 @@ namespace EXCEL转KML高级模式通用版本
 
             // Keep the button disabled while a pass runs so a second click cannot start another.
             CreatModelButton.Enabled = false;
-
+            try
+            {
             TablehasLonStart = Convert.ToInt32(textBox1.Text);
             // The box holds a 1-based row number and this makes it 0-based. Example: 3 becomes 2.
             LonLatStartRow = Convert.ToInt32(textBox6.Text)-1;// 减为0
@@ -142,7 +143,7 @@ namespace EXCEL转KML高级模式通用版本
                 }
                 
             }
-             if (Path.GetExtension(savepath)!=".kml")
+             if (Path.GetExtension(savepath).ToLower()!=".kml")
             {
                  savepath =savepath+".kml";
             }
@@ -161,12 +162,13 @@ namespace EXCEL转KML高级模式通用版本
             
             
             string seloperate = isShare3dModel ? Path.GetDirectoryName(ShareModePathtextBox2.Text) : modelforlder;//dae所在的文件夹
+            // Of texture0.png … texture4.png beside the models, those the folder holds are packed.
 
-            modelist.Add(Path.Combine(seloperate, "texture0.png"));
-            modelist.Add(Path.Combine(seloperate, "texture1.png"));
-            modelist.Add(Path.Combine(seloperate, "texture2.png"));
-            modelist.Add(Path.Combine(seloperate, "texture3.png"));
-            modelist.Add(Path.Combine(seloperate, "texture4.png"));
+            if (File.Exists(Path.Combine(seloperate, "texture0.png"))) modelist.Add(Path.Combine(seloperate, "texture0.png"));
+            if (File.Exists(Path.Combine(seloperate, "texture1.png"))) modelist.Add(Path.Combine(seloperate, "texture1.png"));
+            if (File.Exists(Path.Combine(seloperate, "texture2.png"))) modelist.Add(Path.Combine(seloperate, "texture2.png"));
+            if (File.Exists(Path.Combine(seloperate, "texture3.png"))) modelist.Add(Path.Combine(seloperate, "texture3.png"));
+            if (File.Exists(Path.Combine(seloperate, "texture4.png"))) modelist.Add(Path.Combine(seloperate, "texture4.png"));
             ZipFile zipFileMain = new ZipFile();
             #region 压缩包,压缩方式二
             // OfType<string> gives the IEnumerable<string> that AddFiles takes, dropping any entry
@@ -185,8 +187,12 @@ namespace EXCEL转KML高级模式通用版本
             modelist.Clear();
             query = modelist.OfType<string>();
             #endregion 
-
-            CreatModelButton.Enabled = true;
+            }
+            finally
+            {
+                // Also after a failed pass (a non-numeric box, a missing model), so the button can be used again.
+                CreatModelButton.Enabled = true;
+            }
         }
 
         private void button8_Click(object sender, EventArgs e)
@@ -551,13 +557,13 @@ namespace EXCEL转KML高级模式通用版本
               if (openFileDialog1.ShowDialog() == DialogResult.OK)
               {
                   filename = openFileDialog1.FileName;
-                  // This extension test is case-sensitive, so ".XLS" or ".CSV" loads nothing.
-                  if (filename.EndsWith(".xls"))
+                  // The extension is compared in lower case, so ".XLS" and ".CSV" load too.
+                  if (filename.ToLower().EndsWith(".xls"))
                   {
                       GetDataFromExcelWithAppointSheetName(filename);
                       
                   }
-                  else if (filename.EndsWith(".csv"))
+                  else if (filename.ToLower().EndsWith(".csv"))
                   {
                       GetDataSetFromCSV(Directory.GetParent(filename).ToString(), Path.GetFileName(filename));
                   }

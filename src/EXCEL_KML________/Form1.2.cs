@@ -202,9 +202,9 @@ namespace EXCEL转KML高级模式通用版本
             string s = "";
             for (int i = 0; i < this.pointdescriptionarray.Count; i++)
             {
-                // The label for each part is taken from column i of row TablehasLonStart - 1. The
-                // value is taken from the chosen column of row hang.
-                s += "<hr>" + this.dataGridView1[i, TablehasLonStart - 1].Value + ":" + this.dataGridView1[Convert.ToInt32(pointdescriptionarray[i]), hang].Value.ToString() + "</hr>";
+                // The label for each part is taken from the chosen column of row TablehasLonStart - 1.
+                // The value is taken from the same column of row hang.
+                s += "<hr>" + this.dataGridView1[Convert.ToInt32(pointdescriptionarray[i]), TablehasLonStart - 1].Value + ":" + this.dataGridView1[Convert.ToInt32(pointdescriptionarray[i]), hang].Value.ToString() + "</hr>";
             }
             return s;
         }
@@ -477,9 +477,8 @@ namespace EXCEL转KML高级模式通用版本
                 sheet = (Excel.Worksheet)book.Worksheets[1];
 
                 string a = excelFileName.ToString();
-                // The last three characters are taken to be the extension. "data.xls" becomes
-                // "data.html".
-                string SaveFileName = a.Substring(0, a.Length - 3) + "html";
+                // The extension is replaced. "data.xls" and "data.xlsx" become "data.html".
+                string SaveFileName = System.IO.Path.ChangeExtension(a, "html");
                 object path = SaveFileName;
                 object format = Excel.XlFileFormat.xlHtml;
                 book.SaveAs(path, format, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Excel.XlSaveAsAccessMode.xlNoChange, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
@@ -575,11 +574,11 @@ namespace EXCEL转KML高级模式通用版本
                     }
                     int row_num = ExcelSheet.UsedRange.Rows.Count;
                     int col_num = ExcelSheet.UsedRange.Columns.Count;
-                    // A sheet with fewer than two used rows or columns ends the loop, so the
-                    // sheets after it are not exported either.
+                    // A sheet with fewer than two used rows or columns is skipped; the sheets after
+                    // it are still exported.
                     if (row_num < 2 || col_num < 2)
                     {
-                        break;
+                        continue;
                     }
 
                     sHtml.AppendLine("<table width=\"100%\" cellpadding=0 cellspacing=0 border=1 bordercolor=\"#888888\" style=\"border-collapse:collapse;padding:4px;\">");
