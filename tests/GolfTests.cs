@@ -128,6 +128,32 @@ public class GolfTests
         });
     }
 
+    // Same column: a row without coordinates starts no segment. Coordinate strings: the
+    // description holds every checked column.
+    [Fact]
+    public void Golf_button4_skips_blank_rows_and_keeps_every_description_column()
+    {
+        string dir = Ui.TempDir();
+        File.WriteAllText(Path.Combine(dir, "空行.csv"), "名称,经度,纬度\nP1,116.39,39.91\nP2,,\nP3,116.41,39.92\nP4,116.43,39.90\n");
+        Ui.Run<Golf.Form1>(f =>
+        {
+            Load(f, Path.Combine(dir, "空行.csv"));
+            f.InSameColumnradioButton.Checked = true;
+            Assert.Equal(new[] { "P3到P4" }, Ui.Names(Save(f, f.button4, dir, "同列")));
+        });
+        Ui.Run<Golf.Form1>(f =>
+        {
+            Load(f);
+            f.radioButton1isinsamexls.Checked = true;
+            Ui.Pick(f.comboBox1LonLatarray, "坐标串");
+            Ui.Pick(f.comboBox1LineMode, "无");
+            Ui.Check(f.IconInnerTextColumns, "描述");
+            Ui.Check(f.IconInnerTextColumns, "类别");
+            var doc = Save(f, f.button4, dir, "坐标串");
+            Assert.Equal(new[] { "描述:西城", "类别:乙" }, doc.Descendants(K + "description").ElementAt(2).Elements(K + "hr").Select(e => e.Value));
+        });
+    }
+
     // Same-row mode: each row's segment is opened in Google Earth (the stand-in), the camera is
     // turned so the segment runs across the picture, the window captured and laid back on the
     // ground as an overlay. r is left over from an earlier run (button19 keeps a column index in it)

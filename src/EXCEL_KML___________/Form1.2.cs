@@ -400,7 +400,7 @@ namespace EXCEL转KML高级模式通用版本高尔夫
                         + "," + dataGridView1[LatitudeColumn, i].Value.ToString() + qjzbsj;
 
                     //创建点样式
-                    description = advertisement;
+                    description = "";
 
                     if (!IsShareIconMode)
                     {
@@ -615,7 +615,7 @@ namespace EXCEL转KML高级模式通用版本高尔夫
                 // i+1 below RowCount-1, so the last grid row is never used as an endpoint.
                 for (int i = LonLatStartRow - 1; i < dataGridView1.RowCount-2; i++)//对每一行几点进行遍历//本来是添加到kml的，现在用作字符串相加在一列里面-
                 {
-                    if (dataGridView1[LongitudeColumn, i].Value != null && dataGridView1[LongitudeColumn, i + 1].Value.ToString().Trim() != "" && dataGridView1[LatitudeColumn, i + 1].Value.ToString().Trim() != "")//过滤掉表格没有经纬度列
+                    if (dataGridView1[LongitudeColumn, i].Value != null && dataGridView1[LongitudeColumn, i].Value.ToString().Trim() != "" && dataGridView1[LatitudeColumn, i].Value.ToString().Trim() != "" && dataGridView1[LongitudeColumn, i + 1].Value.ToString().Trim() != "" && dataGridView1[LatitudeColumn, i + 1].Value.ToString().Trim() != "")//过滤掉表格没有经纬度列
                     {
                         // Each coordinate is written as "lon,lat,altitude", using the same
                         // numeric-box altitude for both ends, with a space between the two tuples.
@@ -650,9 +650,10 @@ namespace EXCEL转KML高级模式通用版本高尔夫
                 {
                     if (dataGridView1[LonLatColumn, i].Value != null && dataGridView1[LonLatColumn, i].Value.ToString().Trim() != "")//过滤掉表格没有经纬度列
                     {
+                        string renwu2 = renwu1;  //本行描述：广告加上每个描述列
                         for (int m = 0; m < pointdescriptionarray.Count; m++)//提取画点的列名+列数==描述信息编译
                         {
-                            renwu1 = "<hr>" + dataGridView1.Columns[System.Convert.ToInt32(pointdescriptionarray[m])].HeaderCell.Value.ToString()
+                            renwu2 += "<hr>" + dataGridView1.Columns[System.Convert.ToInt32(pointdescriptionarray[m])].HeaderCell.Value.ToString()
                             + ":" + dataGridView1[Convert.ToInt32(pointdescriptionarray[m]), i].Value.ToString() + "</hr>";
                         }
 
@@ -666,7 +667,7 @@ namespace EXCEL转KML高级模式通用版本高尔夫
 
                        
 
-                        kmldata = conplacemarkname + creatpointname(i) + condescriptiontxt + renwu1
+                        kmldata = conplacemarkname + creatpointname(i) + condescriptiontxt + renwu2
                         + "</description><styleUrl>#linestyle" + i.ToString() + conattiduemode
                         + dataGridView1[LineHightMode, i].Value.ToString()
                          + linemodend

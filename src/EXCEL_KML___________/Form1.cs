@@ -176,7 +176,7 @@ namespace EXCEL转KML高级模式通用版本高尔夫
             for (int i = 0; i < pointdescriptionarray.Count; i++)
             {
 
-                pointdescription += "<hr>" + dataGridView1[i, TablehasLonStart - 1] + ":" + dataGridView1[Convert.ToInt32(pointdescriptionarray[i]), hang].Value.ToString() + "</hr>";
+                pointdescription += "<hr>" + dataGridView1[Convert.ToInt32(pointdescriptionarray[i]), TablehasLonStart - 1].Value + ":" + dataGridView1[Convert.ToInt32(pointdescriptionarray[i]), hang].Value.ToString() + "</hr>";
     
            
             }
@@ -496,7 +496,7 @@ namespace EXCEL转KML高级模式通用版本高尔夫
                 for (int i = this.LonLatStartRow - 1; i < this.dataGridView1.RowCount - 2; i++)//行
                 {
 
-                    if (this.dataGridView1[LongitudeColumn, i].Value != null && this.dataGridView1[LongitudeColumn, i + 1].Value.ToString().Trim() != "" && this.dataGridView1[LatitudeColumn, i + 1].Value.ToString().Trim() != "")//除去为空的情形下
+                    if (this.dataGridView1[LongitudeColumn, i].Value != null && this.dataGridView1[LongitudeColumn, i].Value.ToString().Trim() != "" && this.dataGridView1[LatitudeColumn, i].Value.ToString().Trim() != "" && this.dataGridView1[LongitudeColumn, i + 1].Value.ToString().Trim() != "" && this.dataGridView1[LatitudeColumn, i + 1].Value.ToString().Trim() != "")//除去为空的情形下
                     {
 
                         // The segment name is the two point names joined by 到. Both ends get the
@@ -527,7 +527,7 @@ namespace EXCEL转KML高级模式通用版本高尔夫
                      
                         for (int j = 0; j < pointdescriptionarray.Count; j++)
                         {
-                            description_qk += "<hr>" + dataGridView1.Columns[Convert.ToInt32(pointdescriptionarray[j])].HeaderCell.Value.ToString() + ":" + dataGridView1[Convert.ToInt32(pointdescriptionarray[j]), aa].Value.ToString() + "</hr>";
+                            description_qk += "<hr>" + dataGridView1.Columns[Convert.ToInt32(pointdescriptionarray[j])].HeaderCell.Value.ToString() + ":" + dataGridView1[Convert.ToInt32(pointdescriptionarray[j]), i].Value.ToString() + "</hr>";
                         }
 
                         // Style ids use the row index, which keeps them unique per row even when
@@ -543,10 +543,10 @@ namespace EXCEL转KML高级模式通用版本高尔夫
                     }
                     description_qk = "";
                 }
+             }
 
-                // This block sits inside the isinsamexls block, so per-row start-to-end segments
-                // are built only when isinsamexls is also set. description_qk is empty here
-                // because it was cleared above.
+                // Per-row start-to-end segments, built whether or not isinsamexls is also set.
+                // description_qk is empty here when the isinsamexls block above has cleared it.
                 if (this.isSameRow)//竖排按照行连线
                 {
                     for (int i = this.LonLatStartRow - 1; i < this.dataGridView1.RowCount; i++)//行
@@ -568,12 +568,11 @@ namespace EXCEL转KML高级模式通用版本高尔夫
 
                 }
 
-             }
             
             //共享线的节点
             if (isSameColumn || isSameRow)
             {
-                linestyletxt = cr.creatlinearraystyle("lineshare", ToHexColor(NormalLineColorButton8.BackColor).ToString(),
+                linestyletxt += cr.creatlinearraystyle("lineshare", ToHexColor(NormalLineColorButton8.BackColor).ToString(),
                     NormalLineScalnumericUpDown6.Value.ToString(),
                     ToHexColor(HighLightLineColorbutton9.BackColor),
                     HighlighLineScalnumericUpDown8.Value.ToString());
