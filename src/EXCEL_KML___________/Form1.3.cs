@@ -102,9 +102,11 @@ namespace EXCEL转KML高级模式通用版本高尔夫
                 // never the grid's last row.
                 for (int row = LonLatStartRow - 1; row < dataGridView1.RowCount - 2; row++)
                 {
-                    // Only the start row's longitude is null-checked. The end row's cells are
-                    // trimmed directly, so the next row's cells must hold values.
+                    // Only the start row's longitude is null-checked. The coordinate cells of
+                    // both rows are trimmed directly, so they must hold values, and a blank one on
+                    // either row skips the segment.
                     if (dataGridView1[LongitudeColumn, row].Value != null
+                        && dataGridView1[LongitudeColumn, row].Value.ToString().Trim() != "" && dataGridView1[LatitudeColumn, row].Value.ToString().Trim() != ""
                         && dataGridView1[LongitudeColumn, row + 1].Value.ToString().Trim() != ""
                         && dataGridView1[LatitudeColumn, row + 1].Value.ToString().Trim() != "")
                     {
@@ -123,6 +125,8 @@ namespace EXCEL转KML高级模式通用版本高尔夫
                         linecolcet += kmldata;
                     }
                 }
+                // The shared style the segments point to, from the line color buttons and boxes.
+                linestyletxt += cr.creatlinearraystyle("lineshare", ToHexColor(NormalLineColorButton8.BackColor), NormalLineScalnumericUpDown6.Value.ToString(), ToHexColor(HighLightLineColorbutton9.BackColor), HighlighLineScalnumericUpDown8.Value.ToString());
             }
             if (isinsamexls)
             {
@@ -204,8 +208,9 @@ namespace EXCEL转KML高级模式通用版本高尔夫
             PolygonOuterLineColor = comboBox3PolygonOutColor.SelectedIndex;
             PolygonOuterLineWidth = comboBox5PolyonLineWidth.SelectedIndex;
             // Here these fields hold column indexes, not values. Each row's numbers are read from
-            // those columns below.
-            r = comboBox1半径.SelectedIndex;
+            // those columns below. The radius column is a local: the field r is the fly-along's
+            // row counter (timer1_Tick), which may be running.
+            int radiusColumn = comboBox1半径.SelectedIndex;
             h = comboBox2高度.SelectedIndex;
             ang = comboBox3方向角.SelectedIndex;
             theta = comboBox4半功率角.SelectedIndex;
@@ -263,22 +268,19 @@ namespace EXCEL转KML高级模式通用版本高尔夫
                             Convert.ToDouble(longitude),
                             Convert.ToDouble(latitude),
                             Convert.ToDouble(height),
-                            Convert.ToDouble(dataGridView1[r, row].Value.ToString()),
+                            Convert.ToDouble(dataGridView1[radiusColumn, row].Value.ToString()),
                             Convert.ToDouble(dataGridView1[ang, row].Value.ToString()),
                             Convert.ToDouble(dataGridView1[theta, row].Value.ToString()),
                             0d,
                             Convert.ToDouble(height));
-                        // Every ",0" substring in the returned list is replaced. The height
+                        // Each point's closing ",0" in the returned list is replaced. The height
                         // becomes the row's height, or the numeric box value when fixed heights
-                        // are chosen.
-                        if (!fixedcheckBox5.Checked)
+                        // are chosen, for the arc and the site point alike.
+                        if (fixedcheckBox5.Checked)
                         {
-                            coordsector = coordsector.Replace(",0", "," + height);
+                            height = polygonheightnumericUpDown8.Value.ToString();
                         }
-                        else
-                        {
-                            coordsector = coordsector.Replace(",0", "," + polygonheightnumericUpDown8.Value.ToString());
-                        }
+                        coordsector = (coordsector + " ").Replace(",0 ", "," + height + " ").Trim();
                         // The site point is prepended and appended, so the ring starts and ends at
                         // the site. KML polygon rings must close on their first coordinate.
                         string sitePoint = longitude + "," + latitude + "," + height;
@@ -382,7 +384,9 @@ namespace EXCEL转KML高级模式通用版本高尔夫
                 // row, not from the next row.
                 if (dataGridView1[LongitudeColumn, r].Value != null
                     && dataGridView1[LongitudeColumn, r].Value.ToString().Trim() != ""
-                    && dataGridView1[LatitudeColumn, r].Value.ToString().Trim() != "")
+                    && dataGridView1[LatitudeColumn, r].Value.ToString().Trim() != ""
+                    && dataGridView1[endLongitudeColumn, r].Value.ToString().Trim() != ""
+                    && dataGridView1[endLatitudeColumn, r].Value.ToString().Trim() != "")
                 {
                     string startLongitude = dataGridView1[LongitudeColumn, r].Value.ToString();
                     string startLatitude = dataGridView1[LatitudeColumn, r].Value.ToString();
@@ -398,8 +402,9 @@ namespace EXCEL转KML高级模式通用版本高尔夫
                     string endPoints = cr.creatpointplacemark("", "", "", startLongitude + "," + startLatitude + "," + height)
                         + cr.creatpointplacemark("", "", "", endLongitude + "," + endLatitude + "," + height);
                     // The scratch file is overwritten on each tick, so only the current segment
-                    // and its two end points are shown.
-                    File.WriteAllText("c:\\temp.kml", kmlstartconname + "KmlFile</name>" + linestyletxt + endPoints + kmldata + "</Document></kml>");
+                    // and its two end points are shown. The shared line style is built here, as the
+                    // other buttons reset linestyletxt while the tour runs.
+                    File.WriteAllText("c:\\temp.kml", kmlstartconname + "KmlFile</name>" + cr.creatlinearraystyle("lineshare", ToHexColor(NormalLineColorButton8.BackColor), NormalLineScalnumericUpDown6.Value.ToString(), ToHexColor(HighLightLineColorbutton9.BackColor), HighlighLineScalnumericUpDown8.Value.ToString()) + endPoints + kmldata + "</Document></kml>");
                     ge.OpenKmlFile("c:\\temp.kml", 1);
                     // The focus point is the plain average of the endpoints. 113.0 and 113.2 give
                     // a focus longitude of 113.1.

@@ -102,9 +102,9 @@ namespace EXCEL转KML高级模式通用版本高尔夫
                 for (int index = LonLatStartRow - 1; index < (this.dataGridView1.RowCount - 2); index++)
                 {
                     // Only the start longitude is tested for null, while blank text is tested on
-                    // the next row. A null cell among the others, or a null next-row cell, throws
+                    // both rows. A null cell among the others, or a null next-row cell, throws
                     // on ToString. Four consecutive filled rows give three segments.
-                    if ((dataGridView1[LongitudeColumn, index].Value != null) && (dataGridView1[LongitudeColumn, index + 1].Value.ToString().Trim() != "") && (dataGridView1[LatitudeColumn, index + 1].Value.ToString().Trim() != ""))
+                    if ((dataGridView1[LongitudeColumn, index].Value != null) && (dataGridView1[LongitudeColumn, index].Value.ToString().Trim() != "") && (dataGridView1[LatitudeColumn, index].Value.ToString().Trim() != "") && (dataGridView1[LongitudeColumn, index + 1].Value.ToString().Trim() != "") && (dataGridView1[LatitudeColumn, index + 1].Value.ToString().Trim() != ""))
                     {
                         // The same height from LineHightNumbericUpdown goes on both ends. For
                         // example, longitude 116.4, latitude 39.9 and height 10 give
@@ -247,7 +247,7 @@ namespace EXCEL转KML高级模式通用版本高尔夫
             {
                 for (int index = LonLatStartRow - 1; index < (this.dataGridView1.RowCount - 2); index++)
                 {
-                    if ((dataGridView1[LongitudeColumn, index].Value != null) && (dataGridView1[LongitudeColumn, index + 1].Value.ToString().Trim() != "") && (dataGridView1[LatitudeColumn, index + 1].Value.ToString().Trim() != ""))
+                    if ((dataGridView1[LongitudeColumn, index].Value != null) && (dataGridView1[LongitudeColumn, index].Value.ToString().Trim() != "") && (dataGridView1[LatitudeColumn, index].Value.ToString().Trim() != "") && (dataGridView1[LongitudeColumn, index + 1].Value.ToString().Trim() != "") && (dataGridView1[LatitudeColumn, index + 1].Value.ToString().Trim() != ""))
                     {
                         this.kmldata = "<Placemark>" + "<name>" + creatpointname(index) + "到" + creatpointname(index + 1) + "</name>" + "<description>" + description + "</description>" + "<styleUrl>#lineshare</styleUrl>" + "<LineString>" + "<tessellate>1</tessellate>" + "<altitudeMode>" + LineModecomboBox1.Text + "</altitudeMode>" + "<coordinates>" + dataGridView1[LongitudeColumn, index].Value.ToString() + "," + dataGridView1[LatitudeColumn, index].Value.ToString() + "," + LineHightNumbericUpdown.Value.ToString() + " " + dataGridView1[LongitudeColumn, index + 1].Value.ToString() + "," + dataGridView1[LatitudeColumn, index + 1].Value.ToString() + "," + LineHightNumbericUpdown.Value.ToString() + "</coordinates>" + "</LineString>" + "</Placemark>";
                         this.linecolcet += this.kmldata;
@@ -370,12 +370,14 @@ namespace EXCEL转KML高级模式通用版本高尔夫
             {
                 for (int index = LonLatStartRow - 1; index < (this.dataGridView1.RowCount - 2); index++)
                 {
-                    if ((dataGridView1[LongitudeColumn, index].Value != null) && (dataGridView1[LongitudeColumn, index + 1].Value.ToString().Trim() != "") && (dataGridView1[LatitudeColumn, index + 1].Value.ToString().Trim() != ""))
+                    if ((dataGridView1[LongitudeColumn, index].Value != null) && (dataGridView1[LongitudeColumn, index].Value.ToString().Trim() != "") && (dataGridView1[LatitudeColumn, index].Value.ToString().Trim() != "") && (dataGridView1[LongitudeColumn, index + 1].Value.ToString().Trim() != "") && (dataGridView1[LatitudeColumn, index + 1].Value.ToString().Trim() != ""))
                     {
                         this.kmldata = "<Placemark>" + "<name>" + creatpointname(index) + "到" + creatpointname(index + 1) + "</name>" + "<description>" + description + "</description>" + "<styleUrl>#lineshare</styleUrl>" + "<LineString>" + "<tessellate>1</tessellate>" + "<altitudeMode>" + LineModecomboBox1.Text + "</altitudeMode>" + "<coordinates>" + dataGridView1[LongitudeColumn, index].Value.ToString() + "," + dataGridView1[LatitudeColumn, index].Value.ToString() + "," + LineHightNumbericUpdown.Value.ToString() + " " + dataGridView1[LongitudeColumn, index + 1].Value.ToString() + "," + dataGridView1[LatitudeColumn, index + 1].Value.ToString() + "," + LineHightNumbericUpdown.Value.ToString() + "</coordinates>" + "</LineString>" + "</Placemark>";
                         this.linecolcet += this.kmldata;
                     }
                 }
+                // The shared style the segments point to, from the line color buttons and boxes.
+                this.linestyletxt += cr.creatlinearraystyle("lineshare", ToHexColor(NormalLineColorButton8.BackColor).ToString(), NormalLineScalnumericUpDown6.Value.ToString(), ToHexColor(HighLightLineColorbutton9.BackColor), HighlighLineScalnumericUpDown8.Value.ToString());
             }
             #endregion
 
@@ -394,7 +396,7 @@ namespace EXCEL转KML高级模式通用版本高尔夫
                         // built on the next line. The cells are passed as outline color, outline
                         // width and fill color.
                         linestyletxt += creatpolygonStyle("polygonstyle" + index.ToString(), dataGridView1[PolygonOuterLineColor, index].Value.ToString(), dataGridView1[PolygonOuterLineWidth, index].Value.ToString(), dataGridView1[PolygonFillColor, index].Value.ToString());
-                        this.kmldata += creatpolygonplacemark(creatpointname(index), description, "polygonstyle" + index.ToString(), dataGridView1[PolygonAltitude, index].Value.ToString(), dataGridView1[LonLatColumn, index].Value.ToString());
+                        this.kmldata = creatpolygonplacemark(creatpointname(index), description, "polygonstyle" + index.ToString(), dataGridView1[PolygonAltitude, index].Value.ToString(), dataGridView1[LonLatColumn, index].Value.ToString());
                         this.linecolcet += this.kmldata;
                         // C# concatenation treats null as empty, so the next row's description
                         // starts with no text.
@@ -497,12 +499,14 @@ namespace EXCEL转KML高级模式通用版本高尔夫
             {
                 for (int index = LonLatStartRow - 1; index < (this.dataGridView1.RowCount - 2); index++)
                 {
-                    if ((dataGridView1[LongitudeColumn, index].Value != null) && (dataGridView1[LongitudeColumn, index + 1].Value.ToString().Trim() != "") && (dataGridView1[LatitudeColumn, index + 1].Value.ToString().Trim() != ""))
+                    if ((dataGridView1[LongitudeColumn, index].Value != null) && (dataGridView1[LongitudeColumn, index].Value.ToString().Trim() != "") && (dataGridView1[LatitudeColumn, index].Value.ToString().Trim() != "") && (dataGridView1[LongitudeColumn, index + 1].Value.ToString().Trim() != "") && (dataGridView1[LatitudeColumn, index + 1].Value.ToString().Trim() != ""))
                     {
                         this.kmldata = "<Placemark>" + "<name>" + creatpointname(index) + "到" + creatpointname(index + 1) + "</name>" + "<description>" + description + "</description>" + "<styleUrl>#lineshare</styleUrl>" + "<LineString>" + "<tessellate>1</tessellate>" + "<altitudeMode>" + LineModecomboBox1.Text + "</altitudeMode>" + "<coordinates>" + dataGridView1[LongitudeColumn, index].Value.ToString() + "," + dataGridView1[LatitudeColumn, index].Value.ToString() + "," + LineHightNumbericUpdown.Value.ToString() + " " + dataGridView1[LongitudeColumn, index + 1].Value.ToString() + "," + dataGridView1[LatitudeColumn, index + 1].Value.ToString() + "," + LineHightNumbericUpdown.Value.ToString() + "</coordinates>" + "</LineString>" + "</Placemark>";
                         this.linecolcet += this.kmldata;
                     }
                 }
+                // The shared style the segments point to, from the line color buttons and boxes.
+                this.linestyletxt += cr.creatlinearraystyle("lineshare", ToHexColor(NormalLineColorButton8.BackColor).ToString(), NormalLineScalnumericUpDown6.Value.ToString(), ToHexColor(HighLightLineColorbutton9.BackColor), HighlighLineScalnumericUpDown8.Value.ToString());
             }
             #endregion
 
@@ -518,7 +522,8 @@ namespace EXCEL转KML高级模式通用版本高尔夫
                             description = description + "<hr>" + dataGridView1.Columns[Convert.ToInt32(pointdescriptionarray[k])].HeaderCell.Value.ToString() + ":" + dataGridView1[Convert.ToInt32(pointdescriptionarray[k]), index].Value.ToString() + "</hr>";
                         }
                         linestyletxt += creatpolygonStyle("polygonstyle" + index.ToString(), dataGridView1[PolygonOuterLineColor, index].Value.ToString(), dataGridView1[PolygonOuterLineWidth, index].Value.ToString(), dataGridView1[PolygonFillColor, index].Value.ToString());
-                        this.kmldata += creatpolygonplacemark(creatpointname(index), description, "polygonstyle" + index.ToString(), dataGridView1[PolygonAltitude, index].Value.ToString(), dataGridView1[LonLatColumn, index].Value.ToString());
+                        this.kmldata = creatpolygonplacemark(creatpointname(index), description, "polygonstyle" + index.ToString(), dataGridView1[PolygonAltitude, index].Value.ToString(), dataGridView1[LonLatColumn, index].Value.ToString());
+                        this.linecolcet += this.kmldata;
                         // The reset runs only for rows that produced a polygon, so skipped rows
                         // leave the description unchanged.
                         description = Form1.advertisement;
@@ -527,9 +532,9 @@ namespace EXCEL转KML高级模式通用版本高尔夫
             }
             #endregion
 
-            // kmldata is appended to row by row in this method, so it holds every polygon
-            // placemark built above.
-            return this.linestyletxt + this.kmldata;
+            // linecolcet is appended to row by row in this method, so it holds every line and
+            // polygon placemark built above.
+            return this.linestyletxt + this.linecolcet;
         }
         /// <summary>
         /// 生成桥接线段
