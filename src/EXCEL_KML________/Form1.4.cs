@@ -39,186 +39,186 @@ namespace EXCEL转KML高级模式通用版本
             button4.Enabled = false;
             try
             {
-                // Convert.ToInt32 throws on empty or non-numeric box text, before any output is built.
-                TablehasLonStart = Convert.ToInt32(textBox1.Text);//经纬度字段开始列数
-                // Two is subtracted in total before the first grid index. A box value of 3 gives
-                // LonLatStartRow 2, and the loops start at row index 1. A value below 2 makes the
-                // first index negative.
-                LonLatStartRow = Convert.ToInt32(textBox6.Text) - 1;//经纬度的开始行数
-                LongitudeColumn = LongitudeColumncomboBox1.SelectedIndex;//获取是经度列的索引，重复看选择经纬度格式
-                LatitudeColumn = LatitudeColumncomboBox1.SelectedIndex;//获取纬度的开始列，
-                endLongitudeColumn = LongitudeColumncomboBox2.SelectedIndex;//结束经度
-                endLatitudeColumn = LatitudeColumncomboBox2.SelectedIndex;//结束纬度
-                NormalIconColor = NormalIconColorcomboBox7.SelectedIndex;
-                NormalIconScal = NormalIconScalcomboBox6.SelectedIndex;
-                NormalIconHref = NormalIconHrefcomboBox5.SelectedIndex;
-                HighlightIconColor = HighlightIconColorcomboBox9.SelectedIndex;
-                HighlightIconScale = HighlightIconScalecomboBox8.SelectedIndex;
-                HighlightIconHref = HighlightIconHrefcomboBox4.SelectedIndex;
+            // Convert.ToInt32 throws on empty or non-numeric box text, before any output is built.
+            TablehasLonStart = Convert.ToInt32(textBox1.Text);//经纬度字段开始列数
+            // Two is subtracted in total before the first grid index. A box value of 3 gives
+            // LonLatStartRow 2, and the loops start at row index 1. A value below 2 makes the
+            // first index negative.
+            LonLatStartRow = Convert.ToInt32(textBox6.Text) - 1;//经纬度的开始行数
+            LongitudeColumn = LongitudeColumncomboBox1.SelectedIndex;//获取是经度列的索引，重复看选择经纬度格式
+            LatitudeColumn = LatitudeColumncomboBox1.SelectedIndex;//获取纬度的开始列，
+            endLongitudeColumn = LongitudeColumncomboBox2.SelectedIndex;//结束经度
+            endLatitudeColumn = LatitudeColumncomboBox2.SelectedIndex;//结束纬度
+            NormalIconColor = NormalIconColorcomboBox7.SelectedIndex;
+            NormalIconScal = NormalIconScalcomboBox6.SelectedIndex;
+            NormalIconHref = NormalIconHrefcomboBox5.SelectedIndex;
+            HighlightIconColor = HighlightIconColorcomboBox9.SelectedIndex;
+            HighlightIconScale = HighlightIconScalecomboBox8.SelectedIndex;
+            HighlightIconHref = HighlightIconHrefcomboBox4.SelectedIndex;
 
-                NormalLabelScal = NormalLabelScalcomboBox3.SelectedIndex;
-                NormalLabelColor = NormalLabelColorcomboBox1.SelectedIndex;
-                HighlightLabelScale = HighlightLabelScalecomboBox10.SelectedIndex;//点名称高亮比例
-                HighlightLabelColor = HighlightLabelColorcomboBox11.SelectedIndex;
-                NormalLineColor = NormalLineColorcomboBox13.SelectedIndex;
-                NormalLineScale = NormalLineScalecomboBox12.SelectedIndex;
-                HighlightLineColor = HighlightLineColorcomboBox15.SelectedIndex;
-                HighlightLineScale = HightlightLineScalecomboBox14.SelectedIndex;
-                LineHight = comboBoxLineHight.SelectedIndex;
-                LonLatColumn = comboBox1LonLatarray.SelectedIndex;
-                LineHightMode = comboBox1LineMode.SelectedIndex;
+            NormalLabelScal = NormalLabelScalcomboBox3.SelectedIndex;
+            NormalLabelColor = NormalLabelColorcomboBox1.SelectedIndex;
+            HighlightLabelScale = HighlightLabelScalecomboBox10.SelectedIndex;//点名称高亮比例
+            HighlightLabelColor = HighlightLabelColorcomboBox11.SelectedIndex;
+            NormalLineColor = NormalLineColorcomboBox13.SelectedIndex;
+            NormalLineScale = NormalLineScalecomboBox12.SelectedIndex;
+            HighlightLineColor = HighlightLineColorcomboBox15.SelectedIndex;
+            HighlightLineScale = HightlightLineScalecomboBox14.SelectedIndex;
+            LineHight = comboBoxLineHight.SelectedIndex;
+            LonLatColumn = comboBox1LonLatarray.SelectedIndex;
+            LineHightMode = comboBox1LineMode.SelectedIndex;
 
 
-                // Lists and buffers are reset on every call, so a second run does not repeat the
-                // placemarks or column choices of an earlier run.
-                this.pointnamearray.Clear();//存储点名称集合的序号
-                this.pointdescriptionarray.Clear();//存储点描述集合的序数
-                this.pointpicturearray.Clear();//点个性化图标集合列数
-                this.kmldata = "";
-                this.linecolcet = "";
-                this.linestyletxt = "";//存储点的外观集合
-                sameicon = true;//是否选用相同的图标 
-                int i;
-                for (i = 0; i < IconNameColumns.Items.Count; i++)
+            // Lists and buffers are reset on every call, so a second run does not repeat the
+            // placemarks or column choices of an earlier run.
+            this.pointnamearray.Clear();//存储点名称集合的序号
+            this.pointdescriptionarray.Clear();//存储点描述集合的序数
+            this.pointpicturearray.Clear();//点个性化图标集合列数
+            this.kmldata = "";
+            this.linecolcet = "";
+            this.linestyletxt = "";//存储点的外观集合
+            sameicon = true;//是否选用相同的图标 
+            int i;
+            for (i = 0; i < IconNameColumns.Items.Count; i++)
+            {
+                if (IconNameColumns.GetItemChecked(i))
                 {
-                    if (IconNameColumns.GetItemChecked(i))
+                    pointnamearray.Add(i.ToString());//添加文件名说列添加到集合
+
+                }
+            }
+            int sai;
+            for (sai = 0; sai < IconInnerTextColumns.Items.Count; sai++)
+            {
+                if (IconInnerTextColumns.GetItemChecked(sai))
+                {
+                    pointdescriptionarray.Add(sai.ToString());//添加图片内则说明字段列
+                }
+            }
+            int j;
+            for (j = 0; j < IconInnerImageColumns.Items.Count; j++)
+            {
+                if (IconInnerImageColumns.GetItemChecked(j))
+                {
+                    pointpicturearray.Add(j.ToString());//添加图片字段列集合生成
+                }
+            }
+            // This local shadows the description field, and only the local is used below.
+            string description = "";
+            // When not registered, the advertisement starts the description. The same-column and
+            // same-row branches never change description, so every placemark they build carries
+            // it.
+            if (!isreg)
+            {
+                description += advertisement;//不是商业用户就添加广告
+            }
+
+            //下面添加方向线
+            if (isSameColumn)
+            {
+                // Joins each row to the next row in the same longitude and latitude columns. j + 1
+                // is at most RowCount - 2, so the final grid row is never part of a pair. With 10
+                // rows, the last segment joins rows 7 and 8.
+                for (j = LonLatStartRow - 1; j < this.dataGridView1.RowCount - 2; j++)
+                {
+
+                    if (Convert.ToString(dataGridView1[LongitudeColumn, j].Value).Trim() != "" && Convert.ToString(dataGridView1[LatitudeColumn, j].Value).Trim() != "" && Convert.ToString(dataGridView1[LongitudeColumn, j + 1].Value).Trim() != "" && Convert.ToString(dataGridView1[LatitudeColumn, j + 1].Value).Trim() != "")
                     {
-                        pointnamearray.Add(i.ToString());//添加文件名说列添加到集合
+                        // Coordinates are written longitude first, as KML requires, and both ends
+                        // use the same altitude from LineHightNumbericUpdown. An example is
+                        // "116.3,39.9,50 116.4,39.9,50".
+                        kmldata = conplacemarkname + creatpointname(j) + "到" + creatpointname(j + 1) + condescriptiontxt + description +
+                    "</description><styleUrl>#lineshare</styleUrl><LineString><tessellate>1</tessellate><altitudeMode>" + LineModecomboBox1.Text + linemodend +
+                    dataGridView1[LongitudeColumn, j].Value.ToString() + "," + dataGridView1[LatitudeColumn, j].Value.ToString() + "," + LineHightNumbericUpdown.Value.ToString() +
+                    " " +
+
+                    dataGridView1[LongitudeColumn, j + 1].Value.ToString() + "," + dataGridView1[LatitudeColumn, j + 1].Value.ToString() + "," + LineHightNumbericUpdown.Value.ToString() + lineplaceend;
+                        linecolcet += kmldata;
 
                     }
                 }
-                int sai;
-                for (sai = 0; sai < IconInnerTextColumns.Items.Count; sai++)
-                {
-                    if (IconInnerTextColumns.GetItemChecked(sai))
-                    {
-                        pointdescriptionarray.Add(sai.ToString());//添加图片内则说明字段列
-                    }
-                }
-                int j;
-                for (j = 0; j < IconInnerImageColumns.Items.Count; j++)
-                {
-                    if (IconInnerImageColumns.GetItemChecked(j))
-                    {
-                        pointpicturearray.Add(j.ToString());//添加图片字段列集合生成
-                    }
-                }
-                // This local shadows the description field, and only the local is used below.
-                string description = "";
-                // When not registered, the advertisement starts the description. The same-column and
-                // same-row branches never change description, so every placemark they build carries
-                // it.
-                if (!isreg)
-                {
-                    description += advertisement;//不是商业用户就添加广告
-                }
 
-                //下面添加方向线
-                if (isSameColumn)
+            }
+            if (isinsamexls)
+            {
+                // Each row in this mode carries its own full coordinate string and its own style
+                // values in the chosen columns.
+                for (j = LonLatStartRow - 1; j < this.dataGridView1.RowCount; j++)//更具行数添加到kmlskel里面
                 {
-                    // Joins each row to the next row in the same longitude and latitude columns. j + 1
-                    // is at most RowCount - 2, so the final grid row is never part of a pair. With 10
-                    // rows, the last segment joins rows 7 and 8.
-                    for (j = LonLatStartRow - 1; j < this.dataGridView1.RowCount - 2; j++)
+                    // Rows with an empty or null coordinate cell are skipped and get no style
+                    // either.
+                    if (dataGridView1[LonLatColumn, j].Value != null && dataGridView1[LonLatColumn, j].Value.ToString().Trim() != "")
                     {
-
-                        if (Convert.ToString(dataGridView1[LongitudeColumn, j].Value).Trim() != "" && Convert.ToString(dataGridView1[LatitudeColumn, j].Value).Trim() != "" && Convert.ToString(dataGridView1[LongitudeColumn, j + 1].Value).Trim() != "" && Convert.ToString(dataGridView1[LatitudeColumn, j + 1].Value).Trim() != "")
+                        for (int jj = 0; jj < pointdescriptionarray.Count; jj++)
                         {
-                            // Coordinates are written longitude first, as KML requires, and both ends
-                            // use the same altitude from LineHightNumbericUpdown. An example is
-                            // "116.3,39.9,50 116.4,39.9,50".
-                            kmldata = conplacemarkname + creatpointname(j) + "到" + creatpointname(j + 1) + condescriptiontxt + description +
-                        "</description><styleUrl>#lineshare</styleUrl><LineString><tessellate>1</tessellate><altitudeMode>" + LineModecomboBox1.Text + linemodend +
-                        dataGridView1[LongitudeColumn, j].Value.ToString() + "," + dataGridView1[LatitudeColumn, j].Value.ToString() + "," + LineHightNumbericUpdown.Value.ToString() +
-                        " " +
-
-                        dataGridView1[LongitudeColumn, j + 1].Value.ToString() + "," + dataGridView1[LatitudeColumn, j + 1].Value.ToString() + "," + LineHightNumbericUpdown.Value.ToString() + lineplaceend;
-                            linecolcet += kmldata;
-
-                        }
-                    }
-
-                }
-                if (isinsamexls)
-                {
-                    // Each row in this mode carries its own full coordinate string and its own style
-                    // values in the chosen columns.
-                    for (j = LonLatStartRow - 1; j < this.dataGridView1.RowCount; j++)//更具行数添加到kmlskel里面
-                    {
-                        // Rows with an empty or null coordinate cell are skipped and get no style
-                        // either.
-                        if (dataGridView1[LonLatColumn, j].Value != null && dataGridView1[LonLatColumn, j].Value.ToString().Trim() != "")
-                        {
-                            for (int jj = 0; jj < pointdescriptionarray.Count; jj++)
-                            {
-                                // Each checked column adds one "<hr>Header:value</hr>" entry, in
-                                // checkbox order. Every checked column must have a non-null header and
-                                // cell in every processed row.
-                                description += "<hr>" + dataGridView1.Columns[Convert.ToInt32(pointdescriptionarray[jj])].HeaderCell.Value.ToString() + ":" + dataGridView1[Convert.ToInt32(pointdescriptionarray[jj]), j].Value.ToString() + "</hr>";//把需要添加说明的字段添加进去
-                            }
-
-                            //以上信息添加进去  
-                            //添加线段图
-                            linestyletxt += cr.creatlinearraystyle("linestyle" + j.ToString(), dataGridView1[NormalLineColor, j].Value.ToString(), dataGridView1[NormalLineScale, j].Value.ToString(), dataGridView1[HighlightLineColor, j].Value.ToString(), dataGridView1[HighlightLineScale, j].Value.ToString());
-                            kmldata = conplacemarkname + creatpointname(j) + condescriptiontxt + description +
-                                         "</description><styleUrl>#linestyle" + j.ToString() +
-                                         conattiduemode + dataGridView1[LineHightMode, j].Value.ToString() + linemodend + dataGridView1[LonLatColumn, j].Value.ToString() + lineplaceend;
-                            linecolcet += kmldata;
-                        }
-                        // Cleared after every row, processed or skipped, so the next row's description
-                        // holds only that row's own fields.
-                        description = "";
-                    }
-
-                }
-
-                if (isSameRow)
-                {
-
-                    // Each row gives one segment. The start point comes from the start longitude and
-                    // latitude columns and the end point from the end columns of the same row. A row
-                    // with any of the four cells empty is skipped.
-                    for (j = LonLatStartRow - 1; j < this.dataGridView1.RowCount; j++)//更具行数添加到kmlskel里面
-                    {
-                        if (Convert.ToString(dataGridView1[LongitudeColumn, j].Value).Trim() != "" && Convert.ToString(dataGridView1[LatitudeColumn, j].Value).Trim() != "" && Convert.ToString(dataGridView1[endLongitudeColumn, j].Value).Trim() != "" && Convert.ToString(dataGridView1[endLatitudeColumn, j].Value).Trim() != "")
-                        {
-                            //添加线段图 
-                            kmldata = conplacemarkname + creatpointname(j) + condescriptiontxt + description +
-                      "</description><styleUrl>#lineshare</styleUrl><LineString><tessellate>1</tessellate><altitudeMode>" + LineModecomboBox1.Text + linemodend +
-                      dataGridView1[LongitudeColumn, j].Value.ToString() + "," + dataGridView1[LatitudeColumn, j].Value.ToString() + "," + LineHightNumbericUpdown.Value.ToString() +
-                      " " +
-                      dataGridView1[endLongitudeColumn, j].Value.ToString() + "," + dataGridView1[endLatitudeColumn, j].Value.ToString() + "," + LineHightNumbericUpdown.Value.ToString() + lineplaceend;
-                            linecolcet += kmldata;
+                            // Each checked column adds one "<hr>Header:value</hr>" entry, in
+                            // checkbox order. Every checked column must have a non-null header and
+                            // cell in every processed row.
+                            description += "<hr>" + dataGridView1.Columns[Convert.ToInt32(pointdescriptionarray[jj])].HeaderCell.Value.ToString() + ":" + dataGridView1[Convert.ToInt32(pointdescriptionarray[jj]), j].Value.ToString() + "</hr>";//把需要添加说明的字段添加进去
                         }
 
+                        //以上信息添加进去  
+                        //添加线段图
+                        linestyletxt += cr.creatlinearraystyle("linestyle" + j.ToString(), dataGridView1[NormalLineColor, j].Value.ToString(), dataGridView1[NormalLineScale, j].Value.ToString(), dataGridView1[HighlightLineColor, j].Value.ToString(), dataGridView1[HighlightLineScale, j].Value.ToString());
+                        kmldata = conplacemarkname + creatpointname(j) + condescriptiontxt + description +
+                                     "</description><styleUrl>#linestyle" + j.ToString() +
+                                     conattiduemode + dataGridView1[LineHightMode, j].Value.ToString() + linemodend + dataGridView1[LonLatColumn, j].Value.ToString() + lineplaceend;
+                        linecolcet += kmldata;
                     }
+                    // Cleared after every row, processed or skipped, so the next row's description
+                    // holds only that row's own fields.
+                    description = "";
                 }
 
+            }
 
+            if (isSameRow)
+            {
 
-                // Defines the "lineshare" style that the same-column and same-row placemarks point to.
-                // The colors come from the color buttons and the widths from the numeric boxes, not
-                // from the grid.
-                if (isSameColumn || isSameRow)
+                // Each row gives one segment. The start point comes from the start longitude and
+                // latitude columns and the end point from the end columns of the same row. A row
+                // with any of the four cells empty is skipped.
+                for (j = LonLatStartRow - 1; j < this.dataGridView1.RowCount; j++)//更具行数添加到kmlskel里面
                 {
-                    linestyletxt += cr.creatlinearraystyle("lineshare", this.ToHexColor(NormalLineColorButton8.BackColor).ToString(), NormalLineScalnumericUpDown6.Value.ToString(), this.ToHexColor(HighLightLineColorbutton9.BackColor), HighlighLineScalnumericUpDown8.Value.ToString());
-                }
-
-                //打开对话框，提示用户需要进行保存的操作   
-
-                if (saveFileDialog1.ShowDialog() == DialogResult.OK)
-                {
-                    string savepath = saveFileDialog1.FileName;
-                    // The extension is added only when missing. The document name uses the dialog name
-                    // without its extension, so "roads" and "roads.kml" both give the name "roads".
-                    if (Path.GetExtension(savepath) != ".kml")
+                    if (Convert.ToString(dataGridView1[LongitudeColumn, j].Value).Trim() != "" && Convert.ToString(dataGridView1[LatitudeColumn, j].Value).Trim() != "" && Convert.ToString(dataGridView1[endLongitudeColumn, j].Value).Trim() != "" && Convert.ToString(dataGridView1[endLatitudeColumn, j].Value).Trim() != "")
                     {
-                        savepath += ".kml";
+                        //添加线段图 
+                        kmldata = conplacemarkname + creatpointname(j) + condescriptiontxt + description +
+                  "</description><styleUrl>#lineshare</styleUrl><LineString><tessellate>1</tessellate><altitudeMode>" + LineModecomboBox1.Text + linemodend +
+                  dataGridView1[LongitudeColumn, j].Value.ToString() + "," + dataGridView1[LatitudeColumn, j].Value.ToString() + "," + LineHightNumbericUpdown.Value.ToString() +
+                  " " +
+                  dataGridView1[endLongitudeColumn, j].Value.ToString() + "," + dataGridView1[endLatitudeColumn, j].Value.ToString() + "," + LineHightNumbericUpdown.Value.ToString() + lineplaceend;
+                        linecolcet += kmldata;
                     }
-                    // WriteAllText replaces any existing file at that path.
-                    File.WriteAllText(savepath, kmlstartconname + Path.GetFileNameWithoutExtension(saveFileDialog1.FileName) + "</name>" + linestyletxt + linecolcet + "</Document></kml>");
 
                 }
+            }
+
+
+
+            // Defines the "lineshare" style that the same-column and same-row placemarks point to.
+            // The colors come from the color buttons and the widths from the numeric boxes, not
+            // from the grid.
+            if (isSameColumn || isSameRow)
+            {
+                linestyletxt += cr.creatlinearraystyle("lineshare", this.ToHexColor(NormalLineColorButton8.BackColor).ToString(), NormalLineScalnumericUpDown6.Value.ToString(), this.ToHexColor(HighLightLineColorbutton9.BackColor), HighlighLineScalnumericUpDown8.Value.ToString());
+            }
+
+            //打开对话框，提示用户需要进行保存的操作   
+
+            if (saveFileDialog1.ShowDialog() == DialogResult.OK)
+            {
+                string savepath = saveFileDialog1.FileName;
+                // The extension is added only when missing. The document name uses the dialog name
+                // without its extension, so "roads" and "roads.kml" both give the name "roads".
+                if (Path.GetExtension(savepath) != ".kml")
+                {
+                    savepath += ".kml";
+                }
+                // WriteAllText replaces any existing file at that path.
+                File.WriteAllText(savepath, kmlstartconname + Path.GetFileNameWithoutExtension(saveFileDialog1.FileName) + "</name>" + linestyletxt + linecolcet + "</Document></kml>");
+
+            }
             }
             finally
             {

@@ -25,696 +25,247 @@ namespace EXCEL转KML高级模式通用版本
             this.button3.Enabled = false;
             try
             {
-                TablehasLonStart = Convert.ToInt32(this.textBox1.Text);
-                // The entered start row is 1-based, and the loops below begin one further back. For
-                // example, "3" gives LonLatStartRow 2, so the loop starts at grid row index 1.
-                LonLatStartRow = Convert.ToInt32(this.textBox6.Text) - 1;
+            TablehasLonStart = Convert.ToInt32(this.textBox1.Text);
+            // The entered start row is 1-based, and the loops below begin one further back. For
+            // example, "3" gives LonLatStartRow 2, so the loop starts at grid row index 1.
+            LonLatStartRow = Convert.ToInt32(this.textBox6.Text) - 1;
 
-                // Longitude and latitude columns are required. Every other column setting is optional,
-                // and "无" means "use the fixed value set on the form".
-                if (LongitudeColumncomboBox1.Text == "无")
+            // Longitude and latitude columns are required. Every other column setting is optional,
+            // and "无" means "use the fixed value set on the form".
+            if (LongitudeColumncomboBox1.Text == "无")
+            {
+                MessageBox.Show(@"开什么完笑，地球这么大，经度都没有怎么定位,请设置经度及纬度所在列，其它可根据需要转换的情况设置！");
+                this.button3.Enabled = true;
+                return;
+            }
+            if (LatitudeColumncomboBox1.Text == "无")
+            {
+                this.button3.Enabled = true;
+                MessageBox.Show(@"开什么完笑，地球这么大，经纬度都没有怎么定位,请设置经度及纬度所在列，其它可根据需要转换的情况设置！");
+                return;
+            }
+
+            // The selected index is used directly as a grid column index, so the combo items must
+            // list the columns in grid order.
+            LongitudeColumn = LongitudeColumncomboBox1.SelectedIndex;
+            LatitudeColumn = LatitudeColumncomboBox1.SelectedIndex;
+
+            // Each style setting is also a column index. Whether the per-row cell is read or the
+            // form control's value is used is decided later by comparing the combo text with "无".
+            NormalIconColor = NormalIconColorcomboBox7.SelectedIndex;
+            NormalIconScal = NormalIconScalcomboBox6.SelectedIndex;
+            NormalIconHref = NormalIconHrefcomboBox5.SelectedIndex;
+            HighlightIconColor = HighlightIconColorcomboBox9.SelectedIndex;
+            HighlightIconScale = HighlightIconScalecomboBox8.SelectedIndex;
+            HighlightIconHref = HighlightIconHrefcomboBox4.SelectedIndex;
+
+            NormalLabelScal = NormalLabelScalcomboBox3.SelectedIndex;
+            NormalLabelColor = NormalLabelColorcomboBox1.SelectedIndex;
+            HighlightLabelScale = HighlightLabelScalecomboBox10.SelectedIndex;
+            HighlightLabelColor = HighlightLabelColorcomboBox11.SelectedIndex;
+
+            NormalLineColor = NormalLineColorcomboBox13.SelectedIndex;
+            NormalLineScale = NormalLineScalecomboBox12.SelectedIndex;
+            HighlightLineColor = HighlightLineColorcomboBox15.SelectedIndex;
+            HighlightLineScale = HightlightLineScalecomboBox14.SelectedIndex;
+
+            kindtag = comboBox1kindtag.SelectedIndex;
+
+            // These lists and strings are reset on every run so the results of an earlier
+            // conversion do not leak into this file.
+            pointnamearray.Clear();
+            pointdescriptionarray.Clear();
+            pointpicturearray.Clear();
+            targetexcellist.Clear();
+            htmltablelist.Clear();
+
+            description = "";
+            yyfg = "";
+            kmldata = "";
+            kmldata2 = "";
+            IconSyle = "";
+            plackname = "";
+            pointcolect.Clear();
+
+            int i;
+            int j;
+            // Checked item positions are stored as strings of column indexes and converted back
+            // with Convert.ToInt32 when cells are read.
+            for (i = 0; i < IconNameColumns.Items.Count; i++)
+            {
+                if (IconNameColumns.GetItemChecked(i))
                 {
-                    MessageBox.Show(@"开什么完笑，地球这么大，经度都没有怎么定位,请设置经度及纬度所在列，其它可根据需要转换的情况设置！");
-                    this.button3.Enabled = true;
-                    return;
+                    pointnamearray.Add(i.ToString());
                 }
-                if (LatitudeColumncomboBox1.Text == "无")
+
+            }
+
+            for (i = 0; i < IconInnerTextColumns.Items.Count; i++)
+            {
+                if (IconInnerTextColumns.GetItemChecked(i))
                 {
-                    this.button3.Enabled = true;
-                    MessageBox.Show(@"开什么完笑，地球这么大，经纬度都没有怎么定位,请设置经度及纬度所在列，其它可根据需要转换的情况设置！");
-                    return;
+                    pointdescriptionarray.Add(i.ToString());
                 }
 
-                // The selected index is used directly as a grid column index, so the combo items must
-                // list the columns in grid order.
-                LongitudeColumn = LongitudeColumncomboBox1.SelectedIndex;
-                LatitudeColumn = LatitudeColumncomboBox1.SelectedIndex;
+            }
 
-                // Each style setting is also a column index. Whether the per-row cell is read or the
-                // form control's value is used is decided later by comparing the combo text with "无".
-                NormalIconColor = NormalIconColorcomboBox7.SelectedIndex;
-                NormalIconScal = NormalIconScalcomboBox6.SelectedIndex;
-                NormalIconHref = NormalIconHrefcomboBox5.SelectedIndex;
-                HighlightIconColor = HighlightIconColorcomboBox9.SelectedIndex;
-                HighlightIconScale = HighlightIconScalecomboBox8.SelectedIndex;
-                HighlightIconHref = HighlightIconHrefcomboBox4.SelectedIndex;
-
-                NormalLabelScal = NormalLabelScalcomboBox3.SelectedIndex;
-                NormalLabelColor = NormalLabelColorcomboBox1.SelectedIndex;
-                HighlightLabelScale = HighlightLabelScalecomboBox10.SelectedIndex;
-                HighlightLabelColor = HighlightLabelColorcomboBox11.SelectedIndex;
-
-                NormalLineColor = NormalLineColorcomboBox13.SelectedIndex;
-                NormalLineScale = NormalLineScalecomboBox12.SelectedIndex;
-                HighlightLineColor = HighlightLineColorcomboBox15.SelectedIndex;
-                HighlightLineScale = HightlightLineScalecomboBox14.SelectedIndex;
-
-                kindtag = comboBox1kindtag.SelectedIndex;
-
-                // These lists and strings are reset on every run so the results of an earlier
-                // conversion do not leak into this file.
-                pointnamearray.Clear();
-                pointdescriptionarray.Clear();
-                pointpicturearray.Clear();
-                targetexcellist.Clear();
-                htmltablelist.Clear();
-
-                description = "";
-                yyfg = "";
-                kmldata = "";
-                kmldata2 = "";
-                IconSyle = "";
-                plackname = "";
-                pointcolect.Clear();
-
-                int i;
-                int j;
-                // Checked item positions are stored as strings of column indexes and converted back
-                // with Convert.ToInt32 when cells are read.
-                for (i = 0; i < IconNameColumns.Items.Count; i++)
+            for (i = 0; i < IconInnerImageColumns.Items.Count; i++)
+            {
+                if (IconInnerImageColumns.GetItemChecked(i))
                 {
-                    if (IconNameColumns.GetItemChecked(i))
+                    pointpicturearray.Add(i.ToString());
+                }
+
+            }
+
+            /*取出 htmltable的序列号*/
+            for (i = 0; i < this.checkedListBoxTable.Items.Count; i++)
+            {
+                if (this.checkedListBoxTable.GetItemChecked(i))
+                {
+                    htmltablelist.Add(i.ToString());
+                }
+
+            }
+
+            for (i = 0; i < this.targetexcelname.Items.Count; i++)
+            {
+                if (this.targetexcelname.GetItemChecked(i))
+                {
+                    targetexcellist.Add(i.ToString());
+                }
+
+            }
+
+            // Grouped mode: each time the category column changes value, the rows gathered so far
+            // are closed into a Folder named by that category. Only consecutive rows with the same
+            // value share a folder, so sort the sheet by category first.
+            if (this.comboBox1kindtag.Text != "无")
+            {
+                // The first folder's name comes from the start row of the category column.
+                temp1 = dataGridView1[kindtag, LonLatStartRow - 1].Value.ToString();
+                System.Text.StringBuilder pointcolect2 = new System.Text.StringBuilder();
+                // This branch stops one row before RowCount - 1, while the ungrouped loop below
+                // runs to RowCount - 1.
+                for (i = LonLatStartRow - 1; i < dataGridView1.RowCount - 1; i++)
+                {
+                    if (dataGridView1[kindtag, i].Value.ToString() == temp1)
                     {
-                        pointnamearray.Add(i.ToString());
-                    }
-
-                }
-
-                for (i = 0; i < IconInnerTextColumns.Items.Count; i++)
-                {
-                    if (IconInnerTextColumns.GetItemChecked(i))
-                    {
-                        pointdescriptionarray.Add(i.ToString());
-                    }
-
-                }
-
-                for (i = 0; i < IconInnerImageColumns.Items.Count; i++)
-                {
-                    if (IconInnerImageColumns.GetItemChecked(i))
-                    {
-                        pointpicturearray.Add(i.ToString());
-                    }
-
-                }
-
-                /*取出 htmltable的序列号*/
-                for (i = 0; i < this.checkedListBoxTable.Items.Count; i++)
-                {
-                    if (this.checkedListBoxTable.GetItemChecked(i))
-                    {
-                        htmltablelist.Add(i.ToString());
-                    }
-
-                }
-
-                for (i = 0; i < this.targetexcelname.Items.Count; i++)
-                {
-                    if (this.targetexcelname.GetItemChecked(i))
-                    {
-                        targetexcellist.Add(i.ToString());
-                    }
-
-                }
-
-                // Grouped mode: each time the category column changes value, the rows gathered so far
-                // are closed into a Folder named by that category. Only consecutive rows with the same
-                // value share a folder, so sort the sheet by category first.
-                if (this.comboBox1kindtag.Text != "无")
-                {
-                    // The first folder's name comes from the start row of the category column.
-                    temp1 = dataGridView1[kindtag, LonLatStartRow - 1].Value.ToString();
-                    System.Text.StringBuilder pointcolect2 = new System.Text.StringBuilder();
-                    // This branch stops one row before RowCount - 1, while the ungrouped loop below
-                    // runs to RowCount - 1.
-                    for (i = LonLatStartRow - 1; i < dataGridView1.RowCount - 1; i++)
-                    {
-                        if (dataGridView1[kindtag, i].Value.ToString() == temp1)
+                        // The longitude and latitude cells are checked for null. A null cell in any
+                        // other chosen column throws when ToString is called.
+                        if (dataGridView1[LongitudeColumn, i].Value != null && dataGridView1[LatitudeColumn, i].Value != null)
                         {
-                            // The longitude and latitude cells are checked for null. A null cell in any
-                            // other chosen column throws when ToString is called.
-                            if (dataGridView1[LongitudeColumn, i].Value != null && dataGridView1[LatitudeColumn, i].Value != null)
+                            if (dataGridView1[LongitudeColumn, i].Value.ToString().Trim() != "" && dataGridView1[LatitudeColumn, i].Value.ToString().Trim() != "")
                             {
-                                if (dataGridView1[LongitudeColumn, i].Value.ToString().Trim() != "" && dataGridView1[LatitudeColumn, i].Value.ToString().Trim() != "")
+
+                                // plackname together with the row index i makes up every per-row
+                                // style id below. The styleUrl text in yyfg has to match those ids
+                                // exactly.
+                                plackname = creatpointname(i);
+                                //处理styleUrl标签////////////////////////////////////////////////
+
+                                if (IsShareIconMode == false)
                                 {
-
-                                    // plackname together with the row index i makes up every per-row
-                                    // style id below. The styleUrl text in yyfg has to match those ids
-                                    // exactly.
-                                    plackname = creatpointname(i);
-                                    //处理styleUrl标签////////////////////////////////////////////////
-
-                                    if (IsShareIconMode == false)
+                                    if (isHightlightMode)
                                     {
-                                        if (isHightlightMode)
+                                        if (checkBoxXmlStyle.Checked)
                                         {
-                                            if (checkBoxXmlStyle.Checked)
-                                            {
-                                                // In XML-style mode the styleUrl is taken as-is from
-                                                // the tag column. It must name a style whose XML
-                                                // appears in the style cells added further down.
-                                                yyfg = dataGridView1[comboBoxPairStyletag.SelectedIndex, i].Value.ToString();
-                                            }
-                                            else
-                                            {
-                                                yyfg = plackname + i.ToString() + "号塔";
-                                            }
+                                            // In XML-style mode the styleUrl is taken as-is from
+                                            // the tag column. It must name a style whose XML
+                                            // appears in the style cells added further down.
+                                            yyfg = dataGridView1[comboBoxPairStyletag.SelectedIndex, i].Value.ToString();
                                         }
                                         else
                                         {
-                                            yyfg = plackname + i.ToString() + "号塔正常";
-                                        }
-
-                                    }
-                                    else
-                                    {
-                                        // "ABC" is the single shared style id that is built when
-                                        // ShareIconCheckedBox is checked.
-                                        yyfg = "ABC";
-
-                                    }
-
-                                    // kmldata and kmldata2 are built side by side with the same text.
-                                    // They differ only in the picture markup: the kmz form goes into
-                                    // the bundled file, and the local form goes into the plain .kml
-                                    // kept next to it.
-                                    kmldata = kmldata + conplacemarkname + plackname + condescriptiontxt;
-                                    kmldata2 = kmldata2 + conplacemarkname + plackname + condescriptiontxt;
-
-                                    for (j = 0; j < pointdescriptionarray.Count; j++)
-                                    {
-                                        // Each chosen description column adds one "header:value" line
-                                        // for this row.
-                                        description = description + "<hr>" + dataGridView1.Columns[Convert.ToInt32(pointdescriptionarray[j])].HeaderCell.Value.ToString() + ":" + dataGridView1[Convert.ToInt32(pointdescriptionarray[j]), i].Value.ToString() + "</hr>";
-
-                                    }
-
-                                    for (j = 0; j < htmltablelist.Count; j++)
-                                    {
-
-                                        description = description + this.Excel2Html(dataGridView1[Convert.ToInt32(htmltablelist[j]), i].Value.ToString());
-
-                                    }
-
-                                    // The advertisement line is added unless the copy is registered
-                                    // and checkBox1 is checked.
-                                    if (isreg == false)
-                                    {
-                                        description = description + Environment.NewLine + advertisement;
-                                    }
-                                    else if (!this.checkBox1.Checked)
-                                    {
-                                        description = description + Environment.NewLine + advertisement;
-                                    }
-
-                                    // The coordinate format is chosen in this order: DMS, then PTK,
-                                    // then RTK, then the raw cell text. Longitude is written before
-                                    // latitude because KML coordinates are in lon,lat order.
-                                    if (this.checkBox5DMS.Checked)
-                                    {
-                                        kmldata = kmldata + cadathead + creatpointinnerpictureforkmz(i) + "<br>" + description + cadatend + yyfg + yyyy + this.dmf2d(dataGridView1[LongitudeColumn, i].Value.ToString()) + "," + this.dmf2d(dataGridView1[LatitudeColumn, i].Value.ToString()) + qjzbsj;
-
-                                        kmldata2 = kmldata2 + cadathead + creatpointinnerpicture(i) + "<br>" + description + cadatend + yyfg + yyyy + this.dmf2d(dataGridView1[LongitudeColumn, i].Value.ToString()) + "," + this.dmf2d(dataGridView1[LatitudeColumn, i].Value.ToString()) + qjzbsj;
-
-                                    }
-                                    else if (PTKcheckBox5.Checked)
-                                    {
-                                        kmldata = kmldata + cadathead + creatpointinnerpictureforkmz(i) + "<br>" + description + cadatend + yyfg + yyyy + this.PTKdmf2d(dataGridView1[LongitudeColumn, i].Value.ToString()) + "," + this.PTKdmf2d(dataGridView1[LatitudeColumn, i].Value.ToString()) + qjzbsj;
-
-                                        kmldata2 = kmldata2 + cadathead + creatpointinnerpicture(i) + "<br>" + description + cadatend + yyfg + yyyy + this.PTKdmf2d(dataGridView1[LongitudeColumn, i].Value.ToString()) + "," + this.PTKdmf2d(dataGridView1[LatitudeColumn, i].Value.ToString()) + qjzbsj;
-                                    }
-                                    else if (RTKcheckBox5.Checked)
-                                    {
-                                        kmldata = kmldata + cadathead + creatpointinnerpictureforkmz(i) + "<br>" + description + cadatend + yyfg + yyyy + this.RTKdmf2d(dataGridView1[LongitudeColumn, i].Value.ToString()) + "," + this.RTKdmf2d(dataGridView1[LatitudeColumn, i].Value.ToString()) + qjzbsj;
-
-                                        kmldata2 = kmldata2 + cadathead + creatpointinnerpicture(i) + "<br>" + description + cadatend + yyfg + yyyy + this.RTKdmf2d(dataGridView1[LongitudeColumn, i].Value.ToString()) + "," + this.RTKdmf2d(dataGridView1[LatitudeColumn, i].Value.ToString()) + qjzbsj;
-
-                                    }
-                                    else
-                                    {
-                                        kmldata = kmldata + cadathead + creatpointinnerpictureforkmz(i) + "<br>" + description + cadatend + yyfg + yyyy + dataGridView1[LongitudeColumn, i].Value.ToString() + "," + dataGridView1[LatitudeColumn, i].Value.ToString() + qjzbsj;
-
-                                        kmldata2 = kmldata2 + cadathead + creatpointinnerpicture(i) + "<br>" + description + cadatend + yyfg + yyyy + dataGridView1[LongitudeColumn, i].Value.ToString() + "," + dataGridView1[LatitudeColumn, i].Value.ToString() + qjzbsj;
-                                    }
-
-                                }
-                                // description builds up across the loops above, so it has to be
-                                // cleared before the next row.
-                                description = "";
-
-
-                                // Every style value below follows the same rule. "无" uses the form
-                                // control. Otherwise the row's cell is used, and an empty cell falls
-                                // back to the form control.
-                                if (NormalIconColorcomboBox7.Text == "无")
-                                {
-                                    NormalIconColord = ToHexColor(NormalIconColorButton8.BackColor);
-                                }
-                                else
-                                {
-                                    if (dataGridView1[NormalIconColor, i].Value.ToString().Trim() != "")
-                                    {
-                                        if (checkBox5.Checked)
-                                        {
-                                            // With checkBox5 checked, the cell holds a level number
-                                            // that is mapped to a colour, not a colour string.
-                                            NormalIconColord = getColorFromLevelNumber(dataGridView1[NormalIconColor, i].Value.ToString());
-                                        }
-                                        else
-                                        {
-                                            NormalIconColord = dataGridView1[NormalIconColor, i].Value.ToString();
+                                            yyfg = plackname + i.ToString() + "号塔";
                                         }
                                     }
                                     else
                                     {
-                                        NormalIconColord = ToHexColor(NormalIconColorButton8.BackColor);
-                                    }
-                                }
-
-
-                                if (NormalIconScalcomboBox6.Text == "无")
-                                {
-                                    NormalIconScald = NormalIconScale.Value.ToString();
-                                }
-                                else
-                                {
-                                    if (dataGridView1[NormalIconScal, i].Value.ToString().Trim() != "")
-                                    {
-                                        if (checkBox6.Checked)
-                                        {
-                                            // Proportional scale is base + cell / numericUpDown8 *
-                                            // numericUpDown6, and the division and multiplication
-                                            // happen first. Example: base 1, cell 50, divisor 100,
-                                            // factor 2 gives 1 + 0.5 * 2 = 2. A divisor of 0 throws
-                                            // DivideByZeroException, and decimal.Parse throws on
-                                            // non-numeric text.
-                                            NormalIconScald = (NormalIconScale.Value + decimal.Parse(dataGridView1[NormalIconScal, i].Value.ToString()) / numericUpDown8.Value * numericUpDown6.Value).ToString();
-                                        }
-                                        else
-                                        {
-                                            NormalIconScald = dataGridView1[NormalIconScal, i].Value.ToString();
-                                        }
-
-                                    }
-                                    else
-                                    {
-                                        if (checkBox6.Checked)
-                                        {
-                                            // In proportional mode a row with an empty scale cell gets
-                                            // scale 0.0 instead of the form value.
-                                            NormalIconScald = "0.0";
-                                        }
-                                        else
-                                        {
-                                            NormalIconScald = NormalIconScale.Value.ToString();
-                                        }
-                                    }
-                                }
-
-
-                                if (NormalIconHrefcomboBox5.Text == "无")
-                                {
-                                    // The default icon href is kept in the Tag of the preview button's
-                                    // background image. That image and its Tag must be set before
-                                    // converting.
-                                    NormalIconHrefd = NormalIcon.BackgroundImage.Tag.ToString();
-                                }
-                                else
-                                {
-                                    if (dataGridView1[NormalIconHref, i].Value.ToString().Trim() != "")
-                                    {
-                                        NormalIconHrefd = dataGridView1[NormalIconHref, i].Value.ToString();
-
-                                    }
-                                    else
-                                    {
-                                        NormalIconHrefd = NormalIcon.BackgroundImage.Tag.ToString();
-                                    }
-                                }
-
-
-                                if (NormalLabelColorcomboBox1.Text == "无")
-                                {
-                                    NormalLabelColord = ToHexColor(NormalLabelColorbutton8.BackColor);
-                                }
-                                else
-                                {
-                                    if (dataGridView1[NormalLabelColor, i].Value.ToString().Trim() != "")
-                                    {
-                                        NormalLabelColord = dataGridView1[NormalLabelColor, i].Value.ToString();
-                                    }
-                                    else
-                                    {
-                                        NormalLabelColord = ToHexColor(NormalLabelColorbutton8.BackColor);
-                                    }
-                                }
-
-                                if (NormalLabelScalcomboBox3.Text == "无")
-                                {
-                                    NormalLabelScald = NormalLabelScale.Value.ToString();
-                                }
-                                else
-                                {
-                                    // In proportional mode the label scale cell is only tested for
-                                    // being empty. A filled cell gives the form's label scale, and an
-                                    // empty cell gives 0.0.
-                                    if (checkBox6.Checked)
-                                    {
-
-                                        if (dataGridView1[NormalLabelScal, i].Value.ToString().Trim() != "")
-                                        {
-                                            NormalLabelScald = NormalLabelScale.Value.ToString();
-                                        }
-                                        else
-                                        {
-                                            NormalLabelScald = "0.0";
-                                        }
-                                    }
-                                    else
-                                    {
-                                        NormalLabelScald = NormalLabelScale.Value.ToString();
-                                    }
-
-                                }
-
-
-
-                                if (HighlightIconColorcomboBox9.Text == "无")
-                                {
-                                    HighlightIconColord = ToHexColor(HiglightIconColorButton.BackColor);
-                                }
-                                else
-                                {
-                                    if (dataGridView1[HighlightIconColor, i].Value.ToString().Trim() != "")
-                                    {
-                                        HighlightIconColord = dataGridView1[HighlightIconColor, i].Value.ToString();
-                                    }
-                                    else
-                                    {
-                                        HighlightIconColord = ToHexColor(HiglightIconColorButton.BackColor);
-                                    }
-                                }
-
-                                if (HighlightIconScalecomboBox8.Text == "无")
-                                {
-                                    HighlightIconScaled = HiglightIconScal.Value.ToString();
-                                }
-                                else
-                                {
-                                    if (dataGridView1[HighlightIconScale, i].Value.ToString().Trim() != "")
-                                    {
-                                        HighlightIconScaled = dataGridView1[HighlightIconScale, i].Value.ToString();
-                                    }
-                                    else
-                                    {
-                                        HighlightIconScaled = HiglightIconScal.Value.ToString();
-                                    }
-
-                                }
-
-
-                                if (HighlightIconHrefcomboBox4.Text == "无")
-                                {
-                                    HighlightIconHrefd = HiglightIcon.BackgroundImage.Tag.ToString();
-                                }
-                                else
-                                {
-                                    if (dataGridView1[HighlightIconHref, i].Value.ToString().Trim() != "")
-                                    {
-                                        HighlightIconHrefd = dataGridView1[HighlightIconHref, i].Value.ToString();
-
-                                    }
-                                    else
-                                    {
-                                        HighlightIconHrefd = HiglightIcon.BackgroundImage.Tag.ToString();
-                                    }
-                                }
-
-
-                                if (HighlightLabelColorcomboBox11.Text == "无")
-                                {
-                                    HighlightLabelColord = ToHexColor(HiglightLabelColorbutton.BackColor);
-                                }
-                                else
-                                {
-                                    if (dataGridView1[HighlightLabelColor, i].Value.ToString().Trim() != "")
-                                    {
-                                        HighlightLabelColord = dataGridView1[HighlightLabelColor, i].Value.ToString();
-                                    }
-                                    else
-                                    {
-                                        HighlightLabelColord = ToHexColor(HiglightLabelColorbutton.BackColor);
-                                    }
-                                }
-
-
-
-                                if (HighlightLabelScalecomboBox10.Text == "无")
-                                {
-                                    HighlightLabelScaled = HiglightLabelScal.Value.ToString();
-                                }
-                                else
-                                {
-                                    if (dataGridView1[HighlightLabelScale, i].Value.ToString().Trim() != "")
-                                    {
-                                        HighlightLabelScaled = dataGridView1[HighlightLabelScale, i].Value.ToString();
-                                    }
-                                    else
-                                    {
-                                        HighlightLabelScaled = HiglightLabelScal.Value.ToString();
-                                    }
-
-
-                                }
-
-
-                                // In shared-icon mode IconSyle is replaced on every row with the same
-                                // single "ABC" style, so the document ends up with exactly one style.
-                                if (ShareIconCheckedBox.Checked)
-                                {
-                                    if (this.isHightlightMode)
-                                    {
-                                        IconSyle = cr.creatpointarraystyle("ABC", ToHexColor(NormalIconColorButton8.BackColor), NormalIconScale.Value.ToString(), NormalIcon.BackgroundImage.Tag.ToString(), ToHexColor(NormalLabelColorbutton8.BackColor), NormalLabelScale.Value.ToString(), ToHexColor(HiglightIconColorButton.BackColor), HiglightIconScal.Value.ToString(), HiglightIcon.BackgroundImage.Tag.ToString(), ToHexColor(HiglightLabelColorbutton.BackColor), HiglightLabelScal.Value.ToString());
-                                    }
-                                    else
-                                    {
-                                        IconSyle = cr.creatzdyplacemarkstyle("ABC", ToHexColor(NormalIconColorButton8.BackColor), NormalIconScale.Value.ToString(), NormalIcon.BackgroundImage.Tag.ToString(), ToHexColor(NormalLabelColorbutton8.BackColor), NormalLabelScale.Value.ToString());
-                                    }
-                                }
-                                else
-                                {
-                                    if (this.isHightlightMode)
-                                    {
-                                        if (this.checkBoxXmlStyle.Checked == false)
-                                        {
-                                            // Highlight mode writes three styles for each row. The
-                                            // first, id plackname+i+"号塔", pairs the other two, which
-                                            // are the "正常" normal and "高亮" highlight styles. The pair
-                                            // id is what yyfg points to.
-                                            IconSyle = IconSyle + creatzdyiconfrom(plackname + i.ToString() + "号塔") + this.creatzdyplacemarkstyle(plackname + i.ToString() + "号塔正常", NormalIconColord, NormalIconScald, NormalIconHrefd, NormalLabelColord, NormalLabelScald) + this.creatzdyplacemarkstyle(plackname + i.ToString() + "号塔高亮", HighlightIconColord, HighlightIconScaled, HighlightIconHrefd, HighlightLabelColord, HighlightLabelScaled);
-                                        }
-                                        else
-                                        {
-                                            // In XML-style mode the cells hold ready-made style XML.
-                                            // The substring test skips a block that is already in
-                                            // IconSyle, so rows sharing a style add it only once.
-                                            if (IconSyle.Contains(dataGridView1[comboBoxPairStyle.SelectedIndex, i].Value.ToString()) == false)
-                                            {
-                                                IconSyle += dataGridView1[comboBoxPairStyle.SelectedIndex, i].Value.ToString();
-                                            }
-
-                                            if (IconSyle.Contains(dataGridView1[comboBoxNormalStyrl.SelectedIndex, i].Value.ToString()) == false)
-                                            {
-                                                IconSyle += dataGridView1[comboBoxNormalStyrl.SelectedIndex, i].Value.ToString();
-                                            }
-                                            if (IconSyle.Contains(dataGridView1[comboBoxHightligtStyle.SelectedIndex, i].Value.ToString()) == false)
-                                            {
-                                                IconSyle += dataGridView1[comboBoxHightligtStyle.SelectedIndex, i].Value.ToString();
-                                            }
-                                        }
-
-                                    }
-                                    else
-                                    {
-                                        // Without highlight mode each row gets only its "正常" style,
-                                        // which matches the yyfg set for that case.
-                                        IconSyle = IconSyle + this.creatzdyplacemarkstyle(plackname + i.ToString() + "号塔正常", NormalIconColord, NormalIconScald, NormalIconHrefd, NormalLabelColord, NormalLabelScald);
-                                    }
-                                }
-                            }
-                        }
-                        else
-                        {
-                            // The category changed: the gathered placemarks are wrapped in a Folder
-                            // for the previous category and the next folder's name is taken from this
-                            // row, which is then read again into that folder.
-                            kmldata = "<Folder><name>" + temp1 + "</name>" + kmldata + "</Folder>";
-                            pointcolect2.Append("<Folder><name>" + temp1 + "</name>" + kmldata2 + "</Folder>");
-                            temp1 = dataGridView1[kindtag, i].Value.ToString();
-                            pointcolect.Append(kmldata);
-                            // Concatenating with null yields the text alone in C#, so setting null
-                            // here starts the next folder empty.
-                            kmldata = null;
-                            kmldata2 = null;
-                            i--;
-
-                        }
-                    }
-                    // Closes the last folder, since no later category change would close it.
-                    kmldata = "<Folder><name>" + temp1 + "</name>" + kmldata + "</Folder>";
-                    pointcolect2.Append("<Folder><name>" + temp1 + "</name>" + kmldata2 + "</Folder>");
-
-                    pointcolect.Append(kmldata);
-                    // The document name comes from the save dialog's file name, not from the
-                    // savefilename parameter. Styles go before all folders because placemarks refer to
-                    // them by id.
-                    kmldata3 = kmlstartconname + Path.GetFileNameWithoutExtension(saveFileDialog1.FileName) +
-                        "</name>" + IconSyle + pointcolect.ToString() + "</Document></kml>";
-                    kmldata2 = kmlstartconname + Path.GetFileNameWithoutExtension(saveFileDialog1.FileName) +
-                        "</name>" + IconSyle + pointcolect2.ToString() + "</Document></kml>";
-
-
-                    // The extension comparison is case-sensitive, so "x.KML" becomes "x.KML.kml".
-                    if (Path.GetExtension(savefilename) != ".kml")
-                    {
-                        savefilename += ".kml"; 
-                    }
-
-                    // The kmz-variant KML must be on disk before zipping because AddFiles reads from
-                    // paths.
-                    File.WriteAllText(savefilename, kmldata3);
-                    // pics lists the files to bundle, and the KML is added to that same list here.
-                    pics.Add(savefilename);
-
-                    Ionic.Zip.ZipFile kmz = new Ionic.Zip.ZipFile();
-
-
-                    //files是KMZ 中 图片资料所在的目录名称 ， pi是里面的文件名称
-                    IEnumerable<string> pi = pics.OfType<string>();
-                    // Every listed file, the KML included, is placed under a "files" folder inside the
-                    // archive.
-                    kmz.AddFiles(pi, "files");
-                    // The bundle is named after the KML with the extension changed to .kmz and sits
-                    // beside it.
-                    kmz.Save(System.IO.Path.ChangeExtension(savefilename, ".kmz"));
-                    // The kmz-variant KML is replaced by the local-picture variant under the same name
-                    // once it has been zipped. This order must stay: save the zip, delete, then write.
-                    File.Delete(savefilename);//删除 kml文件
-                    File.WriteAllText(savefilename, kmldata2);
-
-                    // pics is emptied so the next conversion does not bundle this run's files again.
-                    pics.Clear();
-                    pi = pics.OfType<string>();
-
-                }
-                else
-                {
-                    // Ungrouped mode: the same per-row steps as above, but all placemarks go straight
-                    // into the document with no folders.
-                    for (i = LonLatStartRow - 1; i < dataGridView1.RowCount; i++)
-                    {
-
-                        // The conditions short-circuit, so the longitude and latitude null tests guard
-                        // the ToString calls that follow them.
-                        if (dataGridView1[LongitudeColumn, i].Value != null && dataGridView1[LatitudeColumn, i].Value != null && dataGridView1[LongitudeColumn, i].Value.ToString().Trim() != "" && dataGridView1[LatitudeColumn, i].Value.ToString().Trim() != "")
-                        {
-
-                            plackname = creatpointname(i);
-                            //处理styleurl对应的
-
-                            if (IsShareIconMode == false)
-                            {
-
-                                if (this.isHightlightMode)
-                                {
-                                    if (checkBoxXmlStyle.Checked)
-                                    {
-                                        yyfg = dataGridView1[comboBoxPairStyletag.SelectedIndex, i].Value.ToString();
-                                    }
-                                    else
-                                    {
-                                        yyfg = plackname + i.ToString() + "号塔";
+                                        yyfg = plackname + i.ToString() + "号塔正常";
                                     }
 
                                 }
                                 else
                                 {
-                                    yyfg = plackname + i.ToString() + "号塔正常";
+                                    // "ABC" is the single shared style id that is built when
+                                    // ShareIconCheckedBox is checked.
+                                    yyfg = "ABC";
+
                                 }
 
-                            }
+                                // kmldata and kmldata2 are built side by side with the same text.
+                                // They differ only in the picture markup: the kmz form goes into
+                                // the bundled file, and the local form goes into the plain .kml
+                                // kept next to it.
+                                kmldata = kmldata + conplacemarkname + plackname + condescriptiontxt;
+                                kmldata2 = kmldata2 + conplacemarkname + plackname + condescriptiontxt;
 
-                            else
-                            {
-                                yyfg = "ABC";
-                            }
+                                for (j = 0; j < pointdescriptionarray.Count; j++)
+                                {
+                                    // Each chosen description column adds one "header:value" line
+                                    // for this row.
+                                    description = description + "<hr>" + dataGridView1.Columns[Convert.ToInt32(pointdescriptionarray[j])].HeaderCell.Value.ToString() + ":" + dataGridView1[Convert.ToInt32(pointdescriptionarray[j]), i].Value.ToString() + "</hr>";
 
-                            // Both strings get the same name and description prefix, as in the grouped
-                            // branch.
-                            kmldata = kmldata + conplacemarkname + plackname + condescriptiontxt;
-                            kmldata2 = kmldata2 + conplacemarkname + plackname + condescriptiontxt;
+                                }
 
-                            for (j = 0; j < pointdescriptionarray.Count; j++)
-                            {
+                                for (j = 0; j < htmltablelist.Count; j++)
+                                {
 
-                                description = description + "<hr>" + dataGridView1.Columns[Convert.ToInt32(pointdescriptionarray[j])].HeaderCell.Value.ToString() + ":" + dataGridView1[Convert.ToInt32(pointdescriptionarray[j]), i].Value.ToString() + "</hr>";
-                            }
+                                    description = description + this.Excel2Html(dataGridView1[Convert.ToInt32(htmltablelist[j]), i].Value.ToString());
 
+                                }
 
-
-                            for (j = 0; j < htmltablelist.Count; j++)
-                            {
-
-                                description = description + this.Excel2Html(dataGridView1[Convert.ToInt32(htmltablelist[j]), i].Value.ToString());
-
-                            }
-
-                            // The advertisement is appended unless the copy is registered and
-                            // checkBox1 is checked.
-                            if (isreg == false)
-                            {
-                                description = description + Environment.NewLine + advertisement;
-                            }
-                            else
-                            {
-                                if (!this.checkBox1.Checked)
+                                // The advertisement line is added unless the copy is registered
+                                // and checkBox1 is checked.
+                                if (isreg == false)
                                 {
                                     description = description + Environment.NewLine + advertisement;
                                 }
-                            }
+                                else if (!this.checkBox1.Checked)
+                                {
+                                    description = description + Environment.NewLine + advertisement;
+                                }
 
+                                // The coordinate format is chosen in this order: DMS, then PTK,
+                                // then RTK, then the raw cell text. Longitude is written before
+                                // latitude because KML coordinates are in lon,lat order.
+                                if (this.checkBox5DMS.Checked)
+                                {
+                                    kmldata = kmldata + cadathead + creatpointinnerpictureforkmz(i) + "<br>" + description + cadatend + yyfg + yyyy + this.dmf2d(dataGridView1[LongitudeColumn, i].Value.ToString()) + "," + this.dmf2d(dataGridView1[LatitudeColumn, i].Value.ToString()) + qjzbsj;
 
+                                    kmldata2 = kmldata2 + cadathead + creatpointinnerpicture(i) + "<br>" + description + cadatend + yyfg + yyyy + this.dmf2d(dataGridView1[LongitudeColumn, i].Value.ToString()) + "," + this.dmf2d(dataGridView1[LatitudeColumn, i].Value.ToString()) + qjzbsj;
 
-                            // The coordinate format is checked in the same order as in grouped mode:
-                            // DMS, PTK, RTK, then raw text.
-                            if (this.checkBox5DMS.Checked)
-                            {
-                                kmldata = kmldata + cadathead + creatpointinnerpictureforkmz(i) + "<br>" + description + cadatend + yyfg + yyyy + this.dmf2d(dataGridView1[LongitudeColumn, i].Value.ToString()) + "," + this.dmf2d(dataGridView1[LatitudeColumn, i].Value.ToString()) + qjzbsj;
-                                kmldata2 = kmldata2 + cadathead + creatpointinnerpicture(i) + "<br>" + description + cadatend + yyfg + yyyy + this.dmf2d(dataGridView1[LongitudeColumn, i].Value.ToString()) + "," + this.dmf2d(dataGridView1[LatitudeColumn, i].Value.ToString()) + qjzbsj;
-                            }
-                            else if (PTKcheckBox5.Checked)
-                            {
-                                kmldata = kmldata + cadathead + creatpointinnerpictureforkmz(i) + "<br>" + description + cadatend + yyfg + yyyy + this.PTKdmf2d(dataGridView1[LongitudeColumn, i].Value.ToString()) + "," + this.PTKdmf2d(dataGridView1[LatitudeColumn, i].Value.ToString()) + qjzbsj;
-                                kmldata2 = kmldata2 + cadathead + creatpointinnerpicture(i) + "<br>" + description + cadatend + yyfg + yyyy + this.PTKdmf2d(dataGridView1[LongitudeColumn, i].Value.ToString()) + "," + this.PTKdmf2d(dataGridView1[LatitudeColumn, i].Value.ToString()) + qjzbsj;
+                                }
+                                else if (PTKcheckBox5.Checked)
+                                {
+                                    kmldata = kmldata + cadathead + creatpointinnerpictureforkmz(i) + "<br>" + description + cadatend + yyfg + yyyy + this.PTKdmf2d(dataGridView1[LongitudeColumn, i].Value.ToString()) + "," + this.PTKdmf2d(dataGridView1[LatitudeColumn, i].Value.ToString()) + qjzbsj;
 
+                                    kmldata2 = kmldata2 + cadathead + creatpointinnerpicture(i) + "<br>" + description + cadatend + yyfg + yyyy + this.PTKdmf2d(dataGridView1[LongitudeColumn, i].Value.ToString()) + "," + this.PTKdmf2d(dataGridView1[LatitudeColumn, i].Value.ToString()) + qjzbsj;
+                                }
+                                else if (RTKcheckBox5.Checked)
+                                {
+                                    kmldata = kmldata + cadathead + creatpointinnerpictureforkmz(i) + "<br>" + description + cadatend + yyfg + yyyy + this.RTKdmf2d(dataGridView1[LongitudeColumn, i].Value.ToString()) + "," + this.RTKdmf2d(dataGridView1[LatitudeColumn, i].Value.ToString()) + qjzbsj;
+
+                                    kmldata2 = kmldata2 + cadathead + creatpointinnerpicture(i) + "<br>" + description + cadatend + yyfg + yyyy + this.RTKdmf2d(dataGridView1[LongitudeColumn, i].Value.ToString()) + "," + this.RTKdmf2d(dataGridView1[LatitudeColumn, i].Value.ToString()) + qjzbsj;
+
+                                }
+                                else
+                                {
+                                    kmldata = kmldata + cadathead + creatpointinnerpictureforkmz(i) + "<br>" + description + cadatend + yyfg + yyyy + dataGridView1[LongitudeColumn, i].Value.ToString() + "," + dataGridView1[LatitudeColumn, i].Value.ToString() + qjzbsj;
+
+                                    kmldata2 = kmldata2 + cadathead + creatpointinnerpicture(i) + "<br>" + description + cadatend + yyfg + yyyy + dataGridView1[LongitudeColumn, i].Value.ToString() + "," + dataGridView1[LatitudeColumn, i].Value.ToString() + qjzbsj;
+                                }
 
                             }
-                            else if (RTKcheckBox5.Checked)
-                            {
-                                kmldata = kmldata + cadathead + creatpointinnerpictureforkmz(i) + "<br>" + description + cadatend + yyfg + yyyy + this.RTKdmf2d(dataGridView1[LongitudeColumn, i].Value.ToString()) + "," + this.RTKdmf2d(dataGridView1[LatitudeColumn, i].Value.ToString()) + qjzbsj;
-                                kmldata2 = kmldata2 + cadathead + creatpointinnerpicture(i) + "<br>" + description + cadatend + yyfg + yyyy + this.RTKdmf2d(dataGridView1[LongitudeColumn, i].Value.ToString()) + "," + this.RTKdmf2d(dataGridView1[LatitudeColumn, i].Value.ToString()) + qjzbsj;
-                            }
-                            else
-                            {
-                                kmldata = kmldata + cadathead + creatpointinnerpictureforkmz(i) + "<br>" + description + cadatend + yyfg + yyyy + dataGridView1[LongitudeColumn, i].Value.ToString() + "," + dataGridView1[LatitudeColumn, i].Value.ToString() + qjzbsj;
-                                kmldata2 = kmldata2 + cadathead + creatpointinnerpicture(i) + "<br>" + description + cadatend + yyfg + yyyy + dataGridView1[LongitudeColumn, i].Value.ToString() + "," + dataGridView1[LatitudeColumn, i].Value.ToString() + qjzbsj;
-                            }
-                            // Cleared so the next row's description starts empty.
+                            // description builds up across the loops above, so it has to be
+                            // cleared before the next row.
                             description = "";
 
 
-                            // The same per-style rule applies as in grouped mode: "无" or an empty cell
-                            // falls back to the form control.
+                            // Every style value below follows the same rule. "无" uses the form
+                            // control. Otherwise the row's cell is used, and an empty cell falls
+                            // back to the form control.
                             if (NormalIconColorcomboBox7.Text == "无")
                             {
                                 NormalIconColord = ToHexColor(NormalIconColorButton8.BackColor);
@@ -725,6 +276,8 @@ namespace EXCEL转KML高级模式通用版本
                                 {
                                     if (checkBox5.Checked)
                                     {
+                                        // With checkBox5 checked, the cell holds a level number
+                                        // that is mapped to a colour, not a colour string.
                                         NormalIconColord = getColorFromLevelNumber(dataGridView1[NormalIconColor, i].Value.ToString());
                                     }
                                     else
@@ -749,21 +302,26 @@ namespace EXCEL转KML高级模式通用版本
                                 {
                                     if (checkBox6.Checked)
                                     {
-                                        // Example: base 1, cell 50, divisor 100, factor 2 gives 2. A
-                                        // zero divisor or non-numeric cell text throws.
+                                        // Proportional scale is base + cell / numericUpDown8 *
+                                        // numericUpDown6, and the division and multiplication
+                                        // happen first. Example: base 1, cell 50, divisor 100,
+                                        // factor 2 gives 1 + 0.5 * 2 = 2. A divisor of 0 throws
+                                        // DivideByZeroException, and decimal.Parse throws on
+                                        // non-numeric text.
                                         NormalIconScald = (NormalIconScale.Value + decimal.Parse(dataGridView1[NormalIconScal, i].Value.ToString()) / numericUpDown8.Value * numericUpDown6.Value).ToString();
                                     }
                                     else
                                     {
-                                        // Unlike the grouped branch, the raw cell scale is trimmed
-                                        // here.
-                                        NormalIconScald = dataGridView1[NormalIconScal, i].Value.ToString().Trim();
+                                        NormalIconScald = dataGridView1[NormalIconScal, i].Value.ToString();
                                     }
+
                                 }
                                 else
                                 {
                                     if (checkBox6.Checked)
                                     {
+                                        // In proportional mode a row with an empty scale cell gets
+                                        // scale 0.0 instead of the form value.
                                         NormalIconScald = "0.0";
                                     }
                                     else
@@ -776,6 +334,9 @@ namespace EXCEL转KML高级模式通用版本
 
                             if (NormalIconHrefcomboBox5.Text == "无")
                             {
+                                // The default icon href is kept in the Tag of the preview button's
+                                // background image. That image and its Tag must be set before
+                                // converting.
                                 NormalIconHrefd = NormalIcon.BackgroundImage.Tag.ToString();
                             }
                             else
@@ -783,6 +344,7 @@ namespace EXCEL转KML高级模式通用版本
                                 if (dataGridView1[NormalIconHref, i].Value.ToString().Trim() != "")
                                 {
                                     NormalIconHrefd = dataGridView1[NormalIconHref, i].Value.ToString();
+
                                 }
                                 else
                                 {
@@ -813,10 +375,12 @@ namespace EXCEL转KML高级模式通用版本
                             }
                             else
                             {
-                                // Only the emptiness of the label scale cell is used. A filled cell
-                                // gives the form value, and an empty cell gives 0.0.
+                                // In proportional mode the label scale cell is only tested for
+                                // being empty. A filled cell gives the form's label scale, and an
+                                // empty cell gives 0.0.
                                 if (checkBox6.Checked)
                                 {
+
                                     if (dataGridView1[NormalLabelScal, i].Value.ToString().Trim() != "")
                                     {
                                         NormalLabelScald = NormalLabelScale.Value.ToString();
@@ -830,6 +394,7 @@ namespace EXCEL转KML高级模式通用版本
                                 {
                                     NormalLabelScald = NormalLabelScale.Value.ToString();
                                 }
+
                             }
 
 
@@ -864,6 +429,7 @@ namespace EXCEL转KML高级模式通用版本
                                 {
                                     HighlightIconScaled = HiglightIconScal.Value.ToString();
                                 }
+
                             }
 
 
@@ -876,6 +442,7 @@ namespace EXCEL转KML高级模式通用版本
                                 if (dataGridView1[HighlightIconHref, i].Value.ToString().Trim() != "")
                                 {
                                     HighlightIconHrefd = dataGridView1[HighlightIconHref, i].Value.ToString();
+
                                 }
                                 else
                                 {
@@ -900,6 +467,8 @@ namespace EXCEL转KML高级模式通用版本
                                 }
                             }
 
+
+
                             if (HighlightLabelScalecomboBox10.Text == "无")
                             {
                                 HighlightLabelScaled = HiglightLabelScal.Value.ToString();
@@ -914,10 +483,13 @@ namespace EXCEL转KML高级模式通用版本
                                 {
                                     HighlightLabelScaled = HiglightLabelScal.Value.ToString();
                                 }
+
+
                             }
 
 
-                            // Shared mode overwrites IconSyle with the one "ABC" style on every row.
+                            // In shared-icon mode IconSyle is replaced on every row with the same
+                            // single "ABC" style, so the document ends up with exactly one style.
                             if (ShareIconCheckedBox.Checked)
                             {
                                 if (this.isHightlightMode)
@@ -928,7 +500,6 @@ namespace EXCEL转KML高级模式通用版本
                                 {
                                     IconSyle = cr.creatzdyplacemarkstyle("ABC", ToHexColor(NormalIconColorButton8.BackColor), NormalIconScale.Value.ToString(), NormalIcon.BackgroundImage.Tag.ToString(), ToHexColor(NormalLabelColorbutton8.BackColor), NormalLabelScale.Value.ToString());
                                 }
-
                             }
                             else
                             {
@@ -936,15 +507,17 @@ namespace EXCEL转KML高级模式通用版本
                                 {
                                     if (this.checkBoxXmlStyle.Checked == false)
                                     {
-                                        // Three styles per row: the pair, normal and highlight styles.
-                                        // yyfg points to the pair id.
+                                        // Highlight mode writes three styles for each row. The
+                                        // first, id plackname+i+"号塔", pairs the other two, which
+                                        // are the "正常" normal and "高亮" highlight styles. The pair
+                                        // id is what yyfg points to.
                                         IconSyle = IconSyle + creatzdyiconfrom(plackname + i.ToString() + "号塔") + this.creatzdyplacemarkstyle(plackname + i.ToString() + "号塔正常", NormalIconColord, NormalIconScald, NormalIconHrefd, NormalLabelColord, NormalLabelScald) + this.creatzdyplacemarkstyle(plackname + i.ToString() + "号塔高亮", HighlightIconColord, HighlightIconScaled, HighlightIconHrefd, HighlightLabelColord, HighlightLabelScaled);
-
                                     }
                                     else
                                     {
-                                        // Style XML from the cells is appended only if the same text
-                                        // is not already in IconSyle.
+                                        // In XML-style mode the cells hold ready-made style XML.
+                                        // The substring test skips a block that is already in
+                                        // IconSyle, so rows sharing a style add it only once.
                                         if (IconSyle.Contains(dataGridView1[comboBoxPairStyle.SelectedIndex, i].Value.ToString()) == false)
                                         {
                                             IconSyle += dataGridView1[comboBoxPairStyle.SelectedIndex, i].Value.ToString();
@@ -959,57 +532,484 @@ namespace EXCEL转KML高级模式通用版本
                                             IconSyle += dataGridView1[comboBoxHightligtStyle.SelectedIndex, i].Value.ToString();
                                         }
                                     }
+
                                 }
                                 else
                                 {
+                                    // Without highlight mode each row gets only its "正常" style,
+                                    // which matches the yyfg set for that case.
                                     IconSyle = IconSyle + this.creatzdyplacemarkstyle(plackname + i.ToString() + "号塔正常", NormalIconColord, NormalIconScald, NormalIconHrefd, NormalLabelColord, NormalLabelScald);
                                 }
-
                             }
                         }
                     }
-
-
-                    // The styles go ahead of the placemarks, and the document name comes from the save
-                    // dialog.
-                    kmldata = kmlstartconname + Path.GetFileNameWithoutExtension(saveFileDialog1.FileName) + "</name>" + IconSyle + kmldata + "</Document></kml>";
-                    kmldata2 = kmlstartconname + Path.GetFileNameWithoutExtension(saveFileDialog1.FileName) + "</name>" + IconSyle + kmldata2 + "</Document></kml>";
-
-
-                    if (Path.GetExtension(savefilename) != ".kml")
+                    else
                     {
-                        savefilename += ".kml"; 
+                        // The category changed: the gathered placemarks are wrapped in a Folder
+                        // for the previous category and the next folder's name is taken from this
+                        // row, which is then read again into that folder.
+                        kmldata = "<Folder><name>" + temp1 + "</name>" + kmldata + "</Folder>";
+                        pointcolect2.Append("<Folder><name>" + temp1 + "</name>" + kmldata2 + "</Folder>");
+                        temp1 = dataGridView1[kindtag, i].Value.ToString();
+                        pointcolect.Append(kmldata);
+                        // Concatenating with null yields the text alone in C#, so setting null
+                        // here starts the next folder empty.
+                        kmldata = null;
+                        kmldata2 = null;
+                        i--;
+
                     }
-
-
-
-                    // This file is written first so it can be zipped, then replaced by the
-                    // local-picture variant.
-                    File.WriteAllText(savefilename, kmldata);
-                    pics.Add(savefilename);
-
-                    Ionic.Zip.ZipFile kmz = new Ionic.Zip.ZipFile();
-
-
-                    // files是KMZ 中 图片资料所在的目录名称 ， pi是里面的文件名称
-
-                    IEnumerable<string> pi = pics.OfType<string>();
-
-                    // The archive places the KML and pictures under "files".
-                    kmz.AddFiles(pi, "files");
-
-                    kmz.Save(System.IO.Path.ChangeExtension(savefilename, ".kmz"));
-
-                    // The deletion comes after Save so the zip already holds the kmz variant before
-                    // the file is replaced.
-                    File.Delete(savefilename);//删除 kml文件
-
-                    File.WriteAllText(savefilename, kmldata2);
-                    // Clearing pics keeps later runs from re-adding these files.
-                    pics.Clear();
-                    pi = pics.OfType<string>();
-
                 }
+                // Closes the last folder, since no later category change would close it.
+                kmldata = "<Folder><name>" + temp1 + "</name>" + kmldata + "</Folder>";
+                pointcolect2.Append("<Folder><name>" + temp1 + "</name>" + kmldata2 + "</Folder>");
+
+                pointcolect.Append(kmldata);
+                // The document name comes from the save dialog's file name, not from the
+                // savefilename parameter. Styles go before all folders because placemarks refer to
+                // them by id.
+                kmldata3 = kmlstartconname + Path.GetFileNameWithoutExtension(saveFileDialog1.FileName) +
+                    "</name>" + IconSyle + pointcolect.ToString() + "</Document></kml>";
+                kmldata2 = kmlstartconname + Path.GetFileNameWithoutExtension(saveFileDialog1.FileName) +
+                    "</name>" + IconSyle + pointcolect2.ToString() + "</Document></kml>";
+
+
+                // The extension comparison is case-sensitive, so "x.KML" becomes "x.KML.kml".
+                if (Path.GetExtension(savefilename) != ".kml")
+                {
+                    savefilename += ".kml"; 
+                }
+
+                // The kmz-variant KML must be on disk before zipping because AddFiles reads from
+                // paths.
+                File.WriteAllText(savefilename, kmldata3);
+                // pics lists the files to bundle, and the KML is added to that same list here.
+                pics.Add(savefilename);
+
+                Ionic.Zip.ZipFile kmz = new Ionic.Zip.ZipFile();
+
+
+                //files是KMZ 中 图片资料所在的目录名称 ， pi是里面的文件名称
+                IEnumerable<string> pi = pics.OfType<string>();
+                // Every listed file, the KML included, is placed under a "files" folder inside the
+                // archive.
+                kmz.AddFiles(pi, "files");
+                // The bundle is named after the KML with the extension changed to .kmz and sits
+                // beside it.
+                kmz.Save(System.IO.Path.ChangeExtension(savefilename, ".kmz"));
+                // The kmz-variant KML is replaced by the local-picture variant under the same name
+                // once it has been zipped. This order must stay: save the zip, delete, then write.
+                File.Delete(savefilename);//删除 kml文件
+                File.WriteAllText(savefilename, kmldata2);
+
+                // pics is emptied so the next conversion does not bundle this run's files again.
+                pics.Clear();
+                pi = pics.OfType<string>();
+
+            }
+            else
+            {
+                // Ungrouped mode: the same per-row steps as above, but all placemarks go straight
+                // into the document with no folders.
+                for (i = LonLatStartRow - 1; i < dataGridView1.RowCount; i++)
+                {
+
+                    // The conditions short-circuit, so the longitude and latitude null tests guard
+                    // the ToString calls that follow them.
+                    if (dataGridView1[LongitudeColumn, i].Value != null && dataGridView1[LatitudeColumn, i].Value != null && dataGridView1[LongitudeColumn, i].Value.ToString().Trim() != "" && dataGridView1[LatitudeColumn, i].Value.ToString().Trim() != "")
+                    {
+
+                        plackname = creatpointname(i);
+                        //处理styleurl对应的
+
+                        if (IsShareIconMode == false)
+                        {
+
+                            if (this.isHightlightMode)
+                            {
+                                if (checkBoxXmlStyle.Checked)
+                                {
+                                    yyfg = dataGridView1[comboBoxPairStyletag.SelectedIndex, i].Value.ToString();
+                                }
+                                else
+                                {
+                                    yyfg = plackname + i.ToString() + "号塔";
+                                }
+
+                            }
+                            else
+                            {
+                                yyfg = plackname + i.ToString() + "号塔正常";
+                            }
+
+                        }
+
+                        else
+                        {
+                            yyfg = "ABC";
+                        }
+
+                        // Both strings get the same name and description prefix, as in the grouped
+                        // branch.
+                        kmldata = kmldata + conplacemarkname + plackname + condescriptiontxt;
+                        kmldata2 = kmldata2 + conplacemarkname + plackname + condescriptiontxt;
+
+                        for (j = 0; j < pointdescriptionarray.Count; j++)
+                        {
+
+                            description = description + "<hr>" + dataGridView1.Columns[Convert.ToInt32(pointdescriptionarray[j])].HeaderCell.Value.ToString() + ":" + dataGridView1[Convert.ToInt32(pointdescriptionarray[j]), i].Value.ToString() + "</hr>";
+                        }
+
+
+
+                        for (j = 0; j < htmltablelist.Count; j++)
+                        {
+
+                            description = description + this.Excel2Html(dataGridView1[Convert.ToInt32(htmltablelist[j]), i].Value.ToString());
+
+                        }
+
+                        // The advertisement is appended unless the copy is registered and
+                        // checkBox1 is checked.
+                        if (isreg == false)
+                        {
+                            description = description + Environment.NewLine + advertisement;
+                        }
+                        else
+                        {
+                            if (!this.checkBox1.Checked)
+                            {
+                                description = description + Environment.NewLine + advertisement;
+                            }
+                        }
+
+
+
+                        // The coordinate format is checked in the same order as in grouped mode:
+                        // DMS, PTK, RTK, then raw text.
+                        if (this.checkBox5DMS.Checked)
+                        {
+                            kmldata = kmldata + cadathead + creatpointinnerpictureforkmz(i) + "<br>" + description + cadatend + yyfg + yyyy + this.dmf2d(dataGridView1[LongitudeColumn, i].Value.ToString()) + "," + this.dmf2d(dataGridView1[LatitudeColumn, i].Value.ToString()) + qjzbsj;
+                            kmldata2 = kmldata2 + cadathead + creatpointinnerpicture(i) + "<br>" + description + cadatend + yyfg + yyyy + this.dmf2d(dataGridView1[LongitudeColumn, i].Value.ToString()) + "," + this.dmf2d(dataGridView1[LatitudeColumn, i].Value.ToString()) + qjzbsj;
+                        }
+                        else if (PTKcheckBox5.Checked)
+                        {
+                            kmldata = kmldata + cadathead + creatpointinnerpictureforkmz(i) + "<br>" + description + cadatend + yyfg + yyyy + this.PTKdmf2d(dataGridView1[LongitudeColumn, i].Value.ToString()) + "," + this.PTKdmf2d(dataGridView1[LatitudeColumn, i].Value.ToString()) + qjzbsj;
+                            kmldata2 = kmldata2 + cadathead + creatpointinnerpicture(i) + "<br>" + description + cadatend + yyfg + yyyy + this.PTKdmf2d(dataGridView1[LongitudeColumn, i].Value.ToString()) + "," + this.PTKdmf2d(dataGridView1[LatitudeColumn, i].Value.ToString()) + qjzbsj;
+
+
+                        }
+                        else if (RTKcheckBox5.Checked)
+                        {
+                            kmldata = kmldata + cadathead + creatpointinnerpictureforkmz(i) + "<br>" + description + cadatend + yyfg + yyyy + this.RTKdmf2d(dataGridView1[LongitudeColumn, i].Value.ToString()) + "," + this.RTKdmf2d(dataGridView1[LatitudeColumn, i].Value.ToString()) + qjzbsj;
+                            kmldata2 = kmldata2 + cadathead + creatpointinnerpicture(i) + "<br>" + description + cadatend + yyfg + yyyy + this.RTKdmf2d(dataGridView1[LongitudeColumn, i].Value.ToString()) + "," + this.RTKdmf2d(dataGridView1[LatitudeColumn, i].Value.ToString()) + qjzbsj;
+                        }
+                        else
+                        {
+                            kmldata = kmldata + cadathead + creatpointinnerpictureforkmz(i) + "<br>" + description + cadatend + yyfg + yyyy + dataGridView1[LongitudeColumn, i].Value.ToString() + "," + dataGridView1[LatitudeColumn, i].Value.ToString() + qjzbsj;
+                            kmldata2 = kmldata2 + cadathead + creatpointinnerpicture(i) + "<br>" + description + cadatend + yyfg + yyyy + dataGridView1[LongitudeColumn, i].Value.ToString() + "," + dataGridView1[LatitudeColumn, i].Value.ToString() + qjzbsj;
+                        }
+                        // Cleared so the next row's description starts empty.
+                        description = "";
+
+
+                        // The same per-style rule applies as in grouped mode: "无" or an empty cell
+                        // falls back to the form control.
+                        if (NormalIconColorcomboBox7.Text == "无")
+                        {
+                            NormalIconColord = ToHexColor(NormalIconColorButton8.BackColor);
+                        }
+                        else
+                        {
+                            if (dataGridView1[NormalIconColor, i].Value.ToString().Trim() != "")
+                            {
+                                if (checkBox5.Checked)
+                                {
+                                    NormalIconColord = getColorFromLevelNumber(dataGridView1[NormalIconColor, i].Value.ToString());
+                                }
+                                else
+                                {
+                                    NormalIconColord = dataGridView1[NormalIconColor, i].Value.ToString();
+                                }
+                            }
+                            else
+                            {
+                                NormalIconColord = ToHexColor(NormalIconColorButton8.BackColor);
+                            }
+                        }
+
+
+                        if (NormalIconScalcomboBox6.Text == "无")
+                        {
+                            NormalIconScald = NormalIconScale.Value.ToString();
+                        }
+                        else
+                        {
+                            if (dataGridView1[NormalIconScal, i].Value.ToString().Trim() != "")
+                            {
+                                if (checkBox6.Checked)
+                                {
+                                    // Example: base 1, cell 50, divisor 100, factor 2 gives 2. A
+                                    // zero divisor or non-numeric cell text throws.
+                                    NormalIconScald = (NormalIconScale.Value + decimal.Parse(dataGridView1[NormalIconScal, i].Value.ToString()) / numericUpDown8.Value * numericUpDown6.Value).ToString();
+                                }
+                                else
+                                {
+                                    // Unlike the grouped branch, the raw cell scale is trimmed
+                                    // here.
+                                    NormalIconScald = dataGridView1[NormalIconScal, i].Value.ToString().Trim();
+                                }
+                            }
+                            else
+                            {
+                                if (checkBox6.Checked)
+                                {
+                                    NormalIconScald = "0.0";
+                                }
+                                else
+                                {
+                                    NormalIconScald = NormalIconScale.Value.ToString();
+                                }
+                            }
+                        }
+
+
+                        if (NormalIconHrefcomboBox5.Text == "无")
+                        {
+                            NormalIconHrefd = NormalIcon.BackgroundImage.Tag.ToString();
+                        }
+                        else
+                        {
+                            if (dataGridView1[NormalIconHref, i].Value.ToString().Trim() != "")
+                            {
+                                NormalIconHrefd = dataGridView1[NormalIconHref, i].Value.ToString();
+                            }
+                            else
+                            {
+                                NormalIconHrefd = NormalIcon.BackgroundImage.Tag.ToString();
+                            }
+                        }
+
+
+                        if (NormalLabelColorcomboBox1.Text == "无")
+                        {
+                            NormalLabelColord = ToHexColor(NormalLabelColorbutton8.BackColor);
+                        }
+                        else
+                        {
+                            if (dataGridView1[NormalLabelColor, i].Value.ToString().Trim() != "")
+                            {
+                                NormalLabelColord = dataGridView1[NormalLabelColor, i].Value.ToString();
+                            }
+                            else
+                            {
+                                NormalLabelColord = ToHexColor(NormalLabelColorbutton8.BackColor);
+                            }
+                        }
+
+                        if (NormalLabelScalcomboBox3.Text == "无")
+                        {
+                            NormalLabelScald = NormalLabelScale.Value.ToString();
+                        }
+                        else
+                        {
+                            // Only the emptiness of the label scale cell is used. A filled cell
+                            // gives the form value, and an empty cell gives 0.0.
+                            if (checkBox6.Checked)
+                            {
+                                if (dataGridView1[NormalLabelScal, i].Value.ToString().Trim() != "")
+                                {
+                                    NormalLabelScald = NormalLabelScale.Value.ToString();
+                                }
+                                else
+                                {
+                                    NormalLabelScald = "0.0";
+                                }
+                            }
+                            else
+                            {
+                                NormalLabelScald = NormalLabelScale.Value.ToString();
+                            }
+                        }
+
+
+
+                        if (HighlightIconColorcomboBox9.Text == "无")
+                        {
+                            HighlightIconColord = ToHexColor(HiglightIconColorButton.BackColor);
+                        }
+                        else
+                        {
+                            if (dataGridView1[HighlightIconColor, i].Value.ToString().Trim() != "")
+                            {
+                                HighlightIconColord = dataGridView1[HighlightIconColor, i].Value.ToString();
+                            }
+                            else
+                            {
+                                HighlightIconColord = ToHexColor(HiglightIconColorButton.BackColor);
+                            }
+                        }
+
+                        if (HighlightIconScalecomboBox8.Text == "无")
+                        {
+                            HighlightIconScaled = HiglightIconScal.Value.ToString();
+                        }
+                        else
+                        {
+                            if (dataGridView1[HighlightIconScale, i].Value.ToString().Trim() != "")
+                            {
+                                HighlightIconScaled = dataGridView1[HighlightIconScale, i].Value.ToString();
+                            }
+                            else
+                            {
+                                HighlightIconScaled = HiglightIconScal.Value.ToString();
+                            }
+                        }
+
+
+                        if (HighlightIconHrefcomboBox4.Text == "无")
+                        {
+                            HighlightIconHrefd = HiglightIcon.BackgroundImage.Tag.ToString();
+                        }
+                        else
+                        {
+                            if (dataGridView1[HighlightIconHref, i].Value.ToString().Trim() != "")
+                            {
+                                HighlightIconHrefd = dataGridView1[HighlightIconHref, i].Value.ToString();
+                            }
+                            else
+                            {
+                                HighlightIconHrefd = HiglightIcon.BackgroundImage.Tag.ToString();
+                            }
+                        }
+
+
+                        if (HighlightLabelColorcomboBox11.Text == "无")
+                        {
+                            HighlightLabelColord = ToHexColor(HiglightLabelColorbutton.BackColor);
+                        }
+                        else
+                        {
+                            if (dataGridView1[HighlightLabelColor, i].Value.ToString().Trim() != "")
+                            {
+                                HighlightLabelColord = dataGridView1[HighlightLabelColor, i].Value.ToString();
+                            }
+                            else
+                            {
+                                HighlightLabelColord = ToHexColor(HiglightLabelColorbutton.BackColor);
+                            }
+                        }
+
+                        if (HighlightLabelScalecomboBox10.Text == "无")
+                        {
+                            HighlightLabelScaled = HiglightLabelScal.Value.ToString();
+                        }
+                        else
+                        {
+                            if (dataGridView1[HighlightLabelScale, i].Value.ToString().Trim() != "")
+                            {
+                                HighlightLabelScaled = dataGridView1[HighlightLabelScale, i].Value.ToString();
+                            }
+                            else
+                            {
+                                HighlightLabelScaled = HiglightLabelScal.Value.ToString();
+                            }
+                        }
+
+
+                        // Shared mode overwrites IconSyle with the one "ABC" style on every row.
+                        if (ShareIconCheckedBox.Checked)
+                        {
+                            if (this.isHightlightMode)
+                            {
+                                IconSyle = cr.creatpointarraystyle("ABC", ToHexColor(NormalIconColorButton8.BackColor), NormalIconScale.Value.ToString(), NormalIcon.BackgroundImage.Tag.ToString(), ToHexColor(NormalLabelColorbutton8.BackColor), NormalLabelScale.Value.ToString(), ToHexColor(HiglightIconColorButton.BackColor), HiglightIconScal.Value.ToString(), HiglightIcon.BackgroundImage.Tag.ToString(), ToHexColor(HiglightLabelColorbutton.BackColor), HiglightLabelScal.Value.ToString());
+                            }
+                            else
+                            {
+                                IconSyle = cr.creatzdyplacemarkstyle("ABC", ToHexColor(NormalIconColorButton8.BackColor), NormalIconScale.Value.ToString(), NormalIcon.BackgroundImage.Tag.ToString(), ToHexColor(NormalLabelColorbutton8.BackColor), NormalLabelScale.Value.ToString());
+                            }
+
+                        }
+                        else
+                        {
+                            if (this.isHightlightMode)
+                            {
+                                if (this.checkBoxXmlStyle.Checked == false)
+                                {
+                                    // Three styles per row: the pair, normal and highlight styles.
+                                    // yyfg points to the pair id.
+                                    IconSyle = IconSyle + creatzdyiconfrom(plackname + i.ToString() + "号塔") + this.creatzdyplacemarkstyle(plackname + i.ToString() + "号塔正常", NormalIconColord, NormalIconScald, NormalIconHrefd, NormalLabelColord, NormalLabelScald) + this.creatzdyplacemarkstyle(plackname + i.ToString() + "号塔高亮", HighlightIconColord, HighlightIconScaled, HighlightIconHrefd, HighlightLabelColord, HighlightLabelScaled);
+
+                                }
+                                else
+                                {
+                                    // Style XML from the cells is appended only if the same text
+                                    // is not already in IconSyle.
+                                    if (IconSyle.Contains(dataGridView1[comboBoxPairStyle.SelectedIndex, i].Value.ToString()) == false)
+                                    {
+                                        IconSyle += dataGridView1[comboBoxPairStyle.SelectedIndex, i].Value.ToString();
+                                    }
+
+                                    if (IconSyle.Contains(dataGridView1[comboBoxNormalStyrl.SelectedIndex, i].Value.ToString()) == false)
+                                    {
+                                        IconSyle += dataGridView1[comboBoxNormalStyrl.SelectedIndex, i].Value.ToString();
+                                    }
+                                    if (IconSyle.Contains(dataGridView1[comboBoxHightligtStyle.SelectedIndex, i].Value.ToString()) == false)
+                                    {
+                                        IconSyle += dataGridView1[comboBoxHightligtStyle.SelectedIndex, i].Value.ToString();
+                                    }
+                                }
+                            }
+                            else
+                            {
+                                IconSyle = IconSyle + this.creatzdyplacemarkstyle(plackname + i.ToString() + "号塔正常", NormalIconColord, NormalIconScald, NormalIconHrefd, NormalLabelColord, NormalLabelScald);
+                            }
+
+                        }
+                    }
+                }
+
+
+                // The styles go ahead of the placemarks, and the document name comes from the save
+                // dialog.
+                kmldata = kmlstartconname + Path.GetFileNameWithoutExtension(saveFileDialog1.FileName) + "</name>" + IconSyle + kmldata + "</Document></kml>";
+                kmldata2 = kmlstartconname + Path.GetFileNameWithoutExtension(saveFileDialog1.FileName) + "</name>" + IconSyle + kmldata2 + "</Document></kml>";
+
+
+                if (Path.GetExtension(savefilename) != ".kml")
+                {
+                    savefilename += ".kml"; 
+                }
+
+
+
+                // This file is written first so it can be zipped, then replaced by the
+                // local-picture variant.
+                File.WriteAllText(savefilename, kmldata);
+                pics.Add(savefilename);
+
+                Ionic.Zip.ZipFile kmz = new Ionic.Zip.ZipFile();
+
+
+                // files是KMZ 中 图片资料所在的目录名称 ， pi是里面的文件名称
+
+                IEnumerable<string> pi = pics.OfType<string>();
+
+                // The archive places the KML and pictures under "files".
+                kmz.AddFiles(pi, "files");
+
+                kmz.Save(System.IO.Path.ChangeExtension(savefilename, ".kmz"));
+
+                // The deletion comes after Save so the zip already holds the kmz variant before
+                // the file is replaced.
+                File.Delete(savefilename);//删除 kml文件
+
+                File.WriteAllText(savefilename, kmldata2);
+                // Clearing pics keeps later runs from re-adding these files.
+                pics.Clear();
+                pi = pics.OfType<string>();
+
+            }
             }
             finally
             {
