@@ -80,6 +80,9 @@ public class ShapeTests
                 Assert.Equal((i + 2).ToString(), s.Element(K + "LineStyle").Element(K + "width").Value);
                 Assert.Equal(fill[i], s.Element(K + "PolyStyle").Element(K + "color").Value);
             }
+            // a sheet of one row (the others deleted in the grid) gives one folder with its polygon
+            f.dataGridView1.Rows.RemoveAt(2); f.dataGridView1.Rows.RemoveAt(1);
+            Assert.Equal(new[] { "甲" }, Save(f, "button18").Descendants(K + "Folder").Where(x => x.Elements(K + "Placemark").Any()).Select(x => x.Element(K + "name").Value));
         });
     }
 
@@ -114,6 +117,24 @@ public class ShapeTests
             var g = Marks(d);
             Assert.Equal(new[] { "A站", "C站" }, Ui.Names(d));
             Assert.Equal(new[] { 2, 1 }, g.Select(x => Coords(x).Length));
+        });
+    }
+
+    [Fact]
+    public void Button18_dms_ring_closes_on_its_first_vertex_with_the_ptk_or_rtk_box_checked()
+    {
+        Ui.Run<P1.Form1>(f =>
+        {
+            Ui.Load(f, 1);   // 度分秒 sheet
+            foreach (var c in new[] { f.comboBox6PolorFillColor, f.comboBox3PolygonOutColor, f.comboBox5PolyonLineWidth, f.comboBox4PolygonAltitude }) Ui.Pick(c, "无");
+            f.InSameColumnradioButton.Checked = true;
+            f.checkBox5DMS.Checked = true;
+            foreach (bool ptk in new[] { true, false })
+            {
+                f.PTKcheckBox5.Checked = ptk;   // RTK follows as its opposite
+                var ring = Coords(Marks(Save(f, "button18")).Single());
+                Assert.Equal(ring[0], ring.Last());
+            }
         });
     }
 

@@ -139,15 +139,14 @@ namespace EXCEL转KML高级模式通用版本
           // the last row that had a longitude, not the first.
           this.linestyletxt = this.creatpolygonStyle("polygonstyleshare", this.PolygonOuterLineColord, this.PolygonOuterLineWidthd, this.PolygonFillColord);
           // A KML ring must end on its first vertex, so the first row read (LonLatStartRow - 1) is
-          // appended again to close the ring. In DMS mode this closing vertex is converted by
-          // PTKdmf2d, RTKdmf2d or dmf2d depending on the PTK and RTK boxes, while the loop
-          // vertices always go through dmf2d.
+          // appended again to close the ring. In DMS mode this closing vertex goes through dmf2d
+          // like the loop vertices, whatever the PTK and RTK boxes say.
           if (!this.checkBox5DMS.Checked)
             this.kmldata = this.creatpolygonplacemark(this.creatpointname(1), description, "polygonstyleshare", this.PolygonAltituded, this.polygoncoordnates + " " + this.dataGridView1[this.LongitudeColumn, this.LonLatStartRow - 1].Value.ToString() + "," + this.dataGridView1[this.LatitudeColumn, this.LonLatStartRow - 1].Value.ToString() + "," + this.LineHightNumbericUpdown.Value.ToString() + "\r\n");
           else if (this.PTKcheckBox5.Checked)
-            this.kmldata = this.creatpolygonplacemark(this.creatpointname(1), description, "polygonstyleshare", this.PolygonAltituded, this.polygoncoordnates + " " + this.PTKdmf2d(this.dataGridView1[this.LongitudeColumn, this.LonLatStartRow - 1].Value.ToString()) + "," + this.PTKdmf2d(this.dataGridView1[this.LatitudeColumn, this.LonLatStartRow - 1].Value.ToString()) + "," + this.LineHightNumbericUpdown.Value.ToString() + "\r\n");
+            this.kmldata = this.creatpolygonplacemark(this.creatpointname(1), description, "polygonstyleshare", this.PolygonAltituded, this.polygoncoordnates + " " + this.dmf2d(this.dataGridView1[this.LongitudeColumn, this.LonLatStartRow - 1].Value.ToString()) + "," + this.dmf2d(this.dataGridView1[this.LatitudeColumn, this.LonLatStartRow - 1].Value.ToString()) + "," + this.LineHightNumbericUpdown.Value.ToString() + "\r\n");
           else if (this.RTKcheckBox5.Checked)
-            this.kmldata = this.creatpolygonplacemark(this.creatpointname(1), description, "polygonstyleshare", this.PolygonAltituded, this.polygoncoordnates + " " + this.RTKdmf2d(this.dataGridView1[this.LongitudeColumn, this.LonLatStartRow - 1].Value.ToString()) + "," + this.RTKdmf2d(this.dataGridView1[this.LatitudeColumn, this.LonLatStartRow - 1].Value.ToString()) + "," + this.LineHightNumbericUpdown.Value.ToString() + "\r\n");
+            this.kmldata = this.creatpolygonplacemark(this.creatpointname(1), description, "polygonstyleshare", this.PolygonAltituded, this.polygoncoordnates + " " + this.dmf2d(this.dataGridView1[this.LongitudeColumn, this.LonLatStartRow - 1].Value.ToString()) + "," + this.dmf2d(this.dataGridView1[this.LatitudeColumn, this.LonLatStartRow - 1].Value.ToString()) + "," + this.LineHightNumbericUpdown.Value.ToString() + "\r\n");
           else
             this.kmldata = this.creatpolygonplacemark(this.creatpointname(1), description, "polygonstyleshare", this.PolygonAltituded, this.polygoncoordnates + " " + this.dmf2d(this.dataGridView1[this.LongitudeColumn, this.LonLatStartRow - 1].Value.ToString()) + "," + this.dmf2d(this.dataGridView1[this.LatitudeColumn, this.LonLatStartRow - 1].Value.ToString()) + "," + this.LineHightNumbericUpdown.Value.ToString() + "\r\n");
           this.linecolcet = this.linecolcet + this.kmldata;
@@ -235,7 +234,8 @@ namespace EXCEL转KML高级模式通用版本
           if (this.comboBox1kindtag.Text != "无")
           {
             this.temp1 = this.dataGridView1[this.kindtag, 0].Value.ToString();
-            this.temp2 = this.dataGridView1[this.kindtag, 1].Value.ToString();
+            // Row 1 is the empty new row when the sheet has one row; Convert.ToString gives "" for it.
+            this.temp2 = Convert.ToString(this.dataGridView1[this.kindtag, 1].Value);
           }
           else
             this.temp1 = "";
@@ -422,8 +422,8 @@ namespace EXCEL转KML高级模式通用版本
           this.coordsector = (string) null;
           this.coordsector1 = (string) null;
           this.coordsector2 = (string) null;
-          // Rows with a null latitude or a blank longitude are skipped.
-          if (this.dataGridView1[this.LatitudeColumn, index1].Value != null && this.dataGridView1[this.LongitudeColumn, index1].Value.ToString().Trim() != "")
+          // Rows with a null latitude or a null or blank longitude are skipped.
+          if (this.dataGridView1[this.LatitudeColumn, index1].Value != null && this.dataGridView1[this.LongitudeColumn, index1].Value != null && this.dataGridView1[this.LongitudeColumn, index1].Value.ToString().Trim() != "")
           {
             for (int index2 = 0; index2 < this.pointdescriptionarray.Count; ++index2)
               description = description + "<hr>" + this.dataGridView1.Columns[Convert.ToInt32(this.pointdescriptionarray[index2])].HeaderCell.Value.ToString() + ":" + this.dataGridView1[Convert.ToInt32(this.pointdescriptionarray[index2]), index1].Value.ToString() + "</hr>";

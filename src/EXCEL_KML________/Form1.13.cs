@@ -126,10 +126,11 @@ namespace EXCEL转KML高级模式通用版本
                 {
                     if (dataGridView1[LonLatColumn, j].Value != null && dataGridView1[LonLatColumn, j].Value.ToString().Trim() != "")
                     {
-                        // kmldescription is assigned, not appended, on each pass.
+                        // Each checked column is appended; the text is cleared after each row,
+                        // so only the first row also carries the notice.
                         for (n = 0; n < pointdescriptionarray.Count; n++)
                         {
-                            kmldescription = "<hr>" + dataGridView1.Columns[Convert.ToInt32(pointdescriptionarray[n])].HeaderCell.Value.ToString() + ":" + dataGridView1[Convert.ToInt32(pointdescriptionarray[n]), j].Value.ToString() + "</hr>";
+                            kmldescription += "<hr>" + dataGridView1.Columns[Convert.ToInt32(pointdescriptionarray[n])].HeaderCell.Value.ToString() + ":" + dataGridView1[Convert.ToInt32(pointdescriptionarray[n]), j].Value.ToString() + "</hr>";
                         }
                         // Each row gets its own style id, "linestyle" plus the row index, and the
                         // placemark below points to that same id. The colour and width come from
@@ -138,55 +139,56 @@ namespace EXCEL转KML高级模式通用版本
                         kmldata = conplacemarkname + creatpointname(j) + condescriptiontxt + kmldescription + "</description><styleUrl>#linestyle" + j.ToString() + conattiduemode + dataGridView1[LineHightMode, j].Value.ToString() + linemodend +
                              dataGridView1[LonLatColumn, j].Value.ToString() + lineplaceend;
                         linecolcet += kmldata;
+                        kmldescription = "";
                     }
 
                 }
+            }
 
-                if (isSameRow)
+            if (isSameRow)
+            {
+                // In the same-row layout the start point comes from
+                // LongitudeColumn/LatitudeColumn and the end point from
+                // endLongitudeColumn/endLatitudeColumn of the same row. Every segment uses the
+                // one height from LineHightNumbericUpdown.
+                for (a = LonLatStartRow - 1; a < dataGridView1.RowCount; a++)
                 {
-                    // In the same-row layout the start point comes from
-                    // LongitudeColumn/LatitudeColumn and the end point from
-                    // endLongitudeColumn/endLatitudeColumn of the same row. Every segment uses the
-                    // one height from LineHightNumbericUpdown.
-                    for (a = LonLatStartRow - 1; a < dataGridView1.RowCount; a++)
+
+                    if (dataGridView1[LongitudeColumn, a].Value != null && dataGridView1[LongitudeColumn, a].Value.ToString().Trim() != "" && dataGridView1[LatitudeColumn, a].Value.ToString().Trim() != "")
                     {
-
-                        if (dataGridView1[LongitudeColumn, a].Value != null && dataGridView1[LongitudeColumn, a].Value.ToString().Trim() != "" && dataGridView1[LatitudeColumn, a].Value.ToString().Trim() != "")
-                        {
-                            kmldata = conplacemarkname +
-                                creatpointname(a)
-                                + condescriptiontxt + kmldescription + "</description><styleUrl>#lineshare</styleUrl><LineString><tessellate>1</tessellate><altitudeMode>" + LineModecomboBox1.Text + linemodend +
-                                 dataGridView1[LongitudeColumn, a].Value.ToString() + "," + dataGridView1[LatitudeColumn, a].Value.ToString() + "," + LineHightNumbericUpdown.Value + " " +
-                                 dataGridView1[endLongitudeColumn, a].Value.ToString() + "," + dataGridView1[endLatitudeColumn, a].Value.ToString() + "," + LineHightNumbericUpdown.Value + lineplaceend; ;
-                            linecolcet += kmldata;
-                        }
+                        kmldata = conplacemarkname +
+                            creatpointname(a)
+                            + condescriptiontxt + kmldescription + "</description><styleUrl>#lineshare</styleUrl><LineString><tessellate>1</tessellate><altitudeMode>" + LineModecomboBox1.Text + linemodend +
+                             dataGridView1[LongitudeColumn, a].Value.ToString() + "," + dataGridView1[LatitudeColumn, a].Value.ToString() + "," + LineHightNumbericUpdown.Value + " " +
+                             dataGridView1[endLongitudeColumn, a].Value.ToString() + "," + dataGridView1[endLatitudeColumn, a].Value.ToString() + "," + LineHightNumbericUpdown.Value + lineplaceend; ;
+                        linecolcet += kmldata;
                     }
                 }
+            }
 
-                if (isSameColumn || isSameRow)
-                {
+            if (isSameColumn || isSameRow)
+            {
 					// The shared "lineshare" style takes its colours from the button back colours,
 					// converted to hex, and its widths from the numeric boxes.
 					linestyletxt = cr.creatlinearraystyle("lineshare", ToHexColor(NormalLineColorButton8.BackColor).ToString(), NormalLineScalnumericUpDown6.Value.ToString(), ToHexColor(HighLightLineColorbutton9.BackColor), HighlighLineScalnumericUpDown8.Value.ToString());
-                }
-
-                if (saveFileDialog1.ShowDialog() == DialogResult.OK)
-                {
-                    yy = saveFileDialog1.FileName;
-                    // The extension check is case-sensitive, so a name ending in ".KML" gets
-                    // ".kml" added after it. The document <name> still uses the dialog's file name
-                    // without extension.
-                    if (Path.GetExtension(yy) != ".kml")
-                    {
-                        yy += ".kml";
-                    }
-                    // The output is the header, then all styles, then all placemarks, so every
-                    // styleUrl is defined earlier in the file.
-                    File.WriteAllText(yy, kmlstartconname + Path.GetFileNameWithoutExtension(saveFileDialog1.FileName) + "</name>" + linestyletxt + linecolcet + "</Document></kml>");
-
-                }
-                button4.Enabled = true;
             }
+
+            if (saveFileDialog1.ShowDialog() == DialogResult.OK)
+            {
+                yy = saveFileDialog1.FileName;
+                // The extension check is case-sensitive, so a name ending in ".KML" gets
+                // ".kml" added after it. The document <name> still uses the dialog's file name
+                // without extension.
+                if (Path.GetExtension(yy) != ".kml")
+                {
+                    yy += ".kml";
+                }
+                // The output is the header, then all styles, then all placemarks, so every
+                // styleUrl is defined earlier in the file.
+                File.WriteAllText(yy, kmlstartconname + Path.GetFileNameWithoutExtension(saveFileDialog1.FileName) + "</name>" + linestyletxt + linecolcet + "</Document></kml>");
+
+            }
+            button4.Enabled = true;
         }
         private void checkBox5DMS_CheckedChanged(object sender, EventArgs e)
         {
@@ -464,12 +466,11 @@ namespace EXCEL转KML高级模式通用版本
                 DataColumn dc = new DataColumn(dgv.Columns[i].Name.ToString());
                 dt.Columns.Add(dc);
 
-                // Before any data, one row is added per column, and row i holds only column i's
-                // name. So the first Columns.Count rows are these name rows, and their other cells
-                // are empty.
-                DataRow newRow = dt.NewRow();
-                newRow[i] = dgv.Columns[i].Name.ToString();
-                dt.Rows.Add(newRow);
+                // Before any data, one row holds every column's name; the merge reads the names
+                // from row 0 and its data from row 1 on.
+                if (i == 0)
+                    dt.Rows.Add(dt.NewRow());
+                dt.Rows[0][i] = dgv.Columns[i].Name.ToString();
             }
             
             //把数据添加表里去
@@ -504,6 +505,7 @@ namespace EXCEL转KML高级模式通用版本
         private void button29_Click(object sender, EventArgs e)
         {
             datashema = GetTableColumn(datapath, comboBox1database.Text.ToString(), "");
+            dt1 = new DataTable();
 
             //////////////////////////横向拼接表格//////////////
             dtexcel = GetDgvToTable(dataGridView1);
@@ -513,13 +515,13 @@ namespace EXCEL转KML高级模式通用版本
             ///创建合并表结构
             int i;
             DataColumn varDataTables;
-            // Both loops stop at Count - 1, so the last database column and the last sheet column
-            // are left out of the merge.
-            for (i = 0; i < dtdatabase.Columns.Count - 1; i++)
+            // Every database column is taken. The sheet loops stop at Count - 1 to leave out the
+            // spare "无" column, which initializeSettingFromDataGridView adds back afterwards.
+            for (i = 0; i < dtdatabase.Columns.Count; i++)
             {
                 // The position index is appended to each name to keep merged column names unique.
                 // For example, database columns ID and Name become "ID0" and "Name1", and with
-                // three database columns the first sheet column's suffix is 2.
+                // three database columns the first sheet column's suffix is 3.
                 varDataTables = new DataColumn(datashema[i] + i.ToString(), System.Type.GetType("System.String"));
                 dt1.Columns.Add(varDataTables);
             }
@@ -527,20 +529,20 @@ namespace EXCEL转KML高级模式通用版本
             DataColumn varDataTable;
             for (k = 0; k < dtexcel.Columns.Count - 1; k++)
             {
-                varDataTable = new DataColumn(dtexcel.Rows[0][k].ToString() + (dtdatabase.Columns.Count - 1 + k).ToString(), System.Type.GetType("System.String"));
+                varDataTable = new DataColumn(dtexcel.Rows[0][k].ToString() + (dtdatabase.Columns.Count + k).ToString(), System.Type.GetType("System.String"));
                 dt1.Columns.Add(varDataTable);
             }
             //增加第一行
             drnew = dt1.NewRow();
             int m;
-            for (m = 0; m < dtdatabase.Columns.Count - 1; m++)
+            for (m = 0; m < dtdatabase.Columns.Count; m++)
             {
                 drnew[datashema[m].ToString() + m.ToString()] = dtdatabase.Rows[0][m].ToString();
             }
             int n;
             for (n = 0; n < dtexcel.Columns.Count - 1; n++)
             {
-                drnew[dtexcel.Rows[0][n].ToString() + (dtdatabase.Columns.Count - 1 + n).ToString()] = dtexcel.Rows[0][n].ToString();
+                drnew[dtexcel.Rows[0][n].ToString() + (dtdatabase.Columns.Count + n).ToString()] = dtexcel.Rows[0][n].ToString();
             }
             //增加第二行及以后
             int q, p, l;
@@ -552,12 +554,15 @@ namespace EXCEL转KML高级模式通用版本
                 
                 if (tempname.Trim() != "")
                 {
-                    // Single quotes are doubled so the value stays one string literal. Indexing
-                    // [0] throws when no database row matches, and only the first match is used
-                    // when there are several.
-                    dr = dtdatabase.Select(comboBox1name.Text  + "='" + tempname.Replace("'", "''") + "'")[0];
+                    // Single quotes are doubled so the value stays one string literal. A row that
+                    // no database row matches is skipped like one with an empty key, and only the
+                    // first match is used when there are several.
+                    DataRow[] found = dtdatabase.Select(comboBox1name.Text  + "='" + tempname.Replace("'", "''") + "'");
+                    if (found.Length == 0)
+                        continue;
+                    dr = found[0];
                     drnew = dt1.NewRow();
-                    for (p = 0; p < dtdatabase.Columns.Count - 1; p++)
+                    for (p = 0; p < dtdatabase.Columns.Count; p++)
                     {
                         drnew[p] = dr[p];
                     }
@@ -565,7 +570,7 @@ namespace EXCEL转KML高级模式通用版本
                     {
                         // Sheet values are shifted right by the number of database columns that
                         // were copied.
-                        drnew[dtdatabase.Columns.Count - 1 + l] = dtexcel.Rows[q][l];
+                        drnew[dtdatabase.Columns.Count + l] = dtexcel.Rows[q][l];
                     }
                     dt1.Rows.Add(drnew);
                 }
