@@ -145,50 +145,50 @@ namespace EXCEL转KML高级模式通用版本
                 }
             }
 
-            if (isSameRow)
-            {
-                // In the same-row layout the start point comes from
-                // LongitudeColumn/LatitudeColumn and the end point from
-                // endLongitudeColumn/endLatitudeColumn of the same row. Every segment uses the
-                // one height from LineHightNumbericUpdown.
-                for (a = LonLatStartRow - 1; a < dataGridView1.RowCount; a++)
+                if (isSameRow)
                 {
-
-                    if (dataGridView1[LongitudeColumn, a].Value != null && dataGridView1[LongitudeColumn, a].Value.ToString().Trim() != "" && dataGridView1[LatitudeColumn, a].Value.ToString().Trim() != "")
+                    // In the same-row layout the start point comes from
+                    // LongitudeColumn/LatitudeColumn and the end point from
+                    // endLongitudeColumn/endLatitudeColumn of the same row. Every segment uses the
+                    // one height from LineHightNumbericUpdown.
+                    for (a = LonLatStartRow - 1; a < dataGridView1.RowCount; a++)
                     {
-                        kmldata = conplacemarkname +
-                            creatpointname(a)
-                            + condescriptiontxt + kmldescription + "</description><styleUrl>#lineshare</styleUrl><LineString><tessellate>1</tessellate><altitudeMode>" + LineModecomboBox1.Text + linemodend +
-                             dataGridView1[LongitudeColumn, a].Value.ToString() + "," + dataGridView1[LatitudeColumn, a].Value.ToString() + "," + LineHightNumbericUpdown.Value + " " +
-                             dataGridView1[endLongitudeColumn, a].Value.ToString() + "," + dataGridView1[endLatitudeColumn, a].Value.ToString() + "," + LineHightNumbericUpdown.Value + lineplaceend; ;
-                        linecolcet += kmldata;
+
+                        if (dataGridView1[LongitudeColumn, a].Value != null && dataGridView1[LongitudeColumn, a].Value.ToString().Trim() != "" && dataGridView1[LatitudeColumn, a].Value.ToString().Trim() != "")
+                        {
+                            kmldata = conplacemarkname +
+                                creatpointname(a)
+                                + condescriptiontxt + kmldescription + "</description><styleUrl>#lineshare</styleUrl><LineString><tessellate>1</tessellate><altitudeMode>" + LineModecomboBox1.Text + linemodend +
+                                 dataGridView1[LongitudeColumn, a].Value.ToString() + "," + dataGridView1[LatitudeColumn, a].Value.ToString() + "," + LineHightNumbericUpdown.Value + " " +
+                                 dataGridView1[endLongitudeColumn, a].Value.ToString() + "," + dataGridView1[endLatitudeColumn, a].Value.ToString() + "," + LineHightNumbericUpdown.Value + lineplaceend; ;
+                            linecolcet += kmldata;
+                        }
                     }
                 }
-            }
 
-            if (isSameColumn || isSameRow)
-            {
+                if (isSameColumn || isSameRow)
+                {
 					// The shared "lineshare" style takes its colours from the button back colours,
 					// converted to hex, and its widths from the numeric boxes.
 					linestyletxt = cr.creatlinearraystyle("lineshare", ToHexColor(NormalLineColorButton8.BackColor).ToString(), NormalLineScalnumericUpDown6.Value.ToString(), ToHexColor(HighLightLineColorbutton9.BackColor), HighlighLineScalnumericUpDown8.Value.ToString());
-            }
-
-            if (saveFileDialog1.ShowDialog() == DialogResult.OK)
-            {
-                yy = saveFileDialog1.FileName;
-                // The extension check is case-sensitive, so a name ending in ".KML" gets
-                // ".kml" added after it. The document <name> still uses the dialog's file name
-                // without extension.
-                if (Path.GetExtension(yy) != ".kml")
-                {
-                    yy += ".kml";
                 }
-                // The output is the header, then all styles, then all placemarks, so every
-                // styleUrl is defined earlier in the file.
-                File.WriteAllText(yy, kmlstartconname + Path.GetFileNameWithoutExtension(saveFileDialog1.FileName) + "</name>" + linestyletxt + linecolcet + "</Document></kml>");
 
-            }
-            button4.Enabled = true;
+                if (saveFileDialog1.ShowDialog() == DialogResult.OK)
+                {
+                    yy = saveFileDialog1.FileName;
+                    // The extension check is case-sensitive, so a name ending in ".KML" gets
+                    // ".kml" added after it. The document <name> still uses the dialog's file name
+                    // without extension.
+                    if (Path.GetExtension(yy) != ".kml")
+                    {
+                        yy += ".kml";
+                    }
+                    // The output is the header, then all styles, then all placemarks, so every
+                    // styleUrl is defined earlier in the file.
+                    File.WriteAllText(yy, kmlstartconname + Path.GetFileNameWithoutExtension(saveFileDialog1.FileName) + "</name>" + linestyletxt + linecolcet + "</Document></kml>");
+
+                }
+                button4.Enabled = true;
         }
         private void checkBox5DMS_CheckedChanged(object sender, EventArgs e)
         {
