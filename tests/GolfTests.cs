@@ -156,15 +156,15 @@ public class GolfTests
 
     // Same-row mode: each row's segment is opened in Google Earth (the stand-in), the camera is
     // turned so the segment runs across the picture, the window captured and laid back on the
-    // ground as an overlay. r is left over from an earlier run (a tour ends on the last row) and the
-    // camera is unset, as in a fresh start.
+    // ground as an overlay; a row without an end point (PX) is passed over. r is left over from an
+    // earlier run (a tour ends on the last row) and the camera is unset, as in a fresh start.
     [Fact]
     public void Golf_button4_same_row_flies_along_and_captures_each_segment()
     {
         string dir = Ui.TempDir(), before = Environment.CurrentDirectory;
         Directory.CreateDirectory(Path.Combine(dir, "c:"));
         Directory.CreateDirectory(Path.Combine(dir, "G:", "PPP"));
-        File.WriteAllText(Path.Combine(dir, "线.csv"), "名称,经度,纬度,终点经度,终点纬度\nP1,116.39,39.91,116.40,39.92\nP2,116.40,39.92,116.40,39.90\n");
+        File.WriteAllText(Path.Combine(dir, "线.csv"), "名称,经度,纬度,终点经度,终点纬度,高度,半径,方向角,功率角\nP1,116.39,39.91,116.40,39.92,25,500,120,65\nPX,116.40,39.92,,,25,500,60,65\nP2,116.40,39.92,116.40,39.90,25,500,60,65\n");
         Environment.CurrentDirectory = dir;
         try
         {
@@ -173,12 +173,31 @@ public class GolfTests
                 Load(f, Path.Combine(dir, "线.csv"));
                 Ui.Pick(f.LongitudeColumncomboBox2, "终点经度");
                 Ui.Pick(f.LatitudeColumncomboBox2, "终点纬度");
+                Ui.Pick(f.comboBox1半径, "半径");
+                Ui.Pick(f.comboBox2高度, "高度");
+                Ui.Pick(f.comboBox3方向角, "方向角");
+                Ui.Pick(f.comboBox4半功率角, "功率角");
+                f.checkBox5基站扇区.Checked = true;
+                f.ShareIconCheckedBox.Checked = true;
                 f.InSameRowradioButton2.Checked = true;
                 f.r = 8;
                 Save(f, f.button4, dir, "同行");
+                bool sectors = false;
                 DateTime deadline = DateTime.Now.AddSeconds(40);
-                while (f.timer1.Enabled && DateTime.Now < deadline) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+                while (f.timer1.Enabled && DateTime.Now < deadline)
+                {
+                    // The sector button pressed between two stops leaves the tour's row and style alone.
+                    if (!sectors && File.Exists(Path.Combine(dir, "G:", "PPP", "P1.kml")))
+                    {
+                        sectors = true;
+                        Assert.Equal(3, Save(f, f.button19, dir, "扇区").Descendants(K + "Polygon").Count());
+                    }
+                    Application.DoEvents();
+                    System.Threading.Thread.Sleep(20);
+                }
+                Assert.True(sectors);
                 Assert.False(f.timer1.Enabled);
+                Assert.False(File.Exists(Path.Combine(dir, "G:", "PPP", "PX.kml")));
 
                 var temp = XDocument.Load(Path.Combine(dir, "c:", "temp.kml"));
                 Assert.Equal("P2", Texts(temp, "name").Last());
@@ -332,55 +351,6 @@ public class GolfTests
                 Assert.Equal(40, p[2]);
             }
         });
-    }
-
-    // The fly-along goes on to the last row past a row without an end point (skipped) and past the
-    // sector button pressed between two stops.
-    [Fact]
-    public void Golf_button4_tour_reaches_the_last_row_past_a_blank_end_and_the_sector_button()
-    {
-        string dir = Ui.TempDir(), before = Environment.CurrentDirectory;
-        Directory.CreateDirectory(Path.Combine(dir, "c:"));
-        Directory.CreateDirectory(Path.Combine(dir, "G:", "PPP"));
-        File.WriteAllText(Path.Combine(dir, "线.csv"), "名称,经度,纬度,终点经度,终点纬度,高度,半径,方向角,功率角\nP1,116.39,39.91,116.40,39.92,25,500,120,65\nP2,116.40,39.92,,,25,500,60,65\nP3,116.40,39.92,116.40,39.90,25,500,60,65\n");
-        Environment.CurrentDirectory = dir;
-        try
-        {
-            Ui.Run<Golf.Form1>(f =>
-            {
-                Load(f, Path.Combine(dir, "线.csv"));
-                Ui.Pick(f.LongitudeColumncomboBox2, "终点经度");
-                Ui.Pick(f.LatitudeColumncomboBox2, "终点纬度");
-                Ui.Pick(f.comboBox1半径, "半径");
-                Ui.Pick(f.comboBox2高度, "高度");
-                Ui.Pick(f.comboBox3方向角, "方向角");
-                Ui.Pick(f.comboBox4半功率角, "功率角");
-                f.checkBox5基站扇区.Checked = true;
-                f.ShareIconCheckedBox.Checked = true;
-                f.InSameRowradioButton2.Checked = true;
-                Save(f, f.button4, dir, "同行");
-                bool sectors = false;
-                DateTime deadline = DateTime.Now.AddSeconds(40);
-                while (f.timer1.Enabled && DateTime.Now < deadline)
-                {
-                    if (!sectors && File.Exists(Path.Combine(dir, "G:", "PPP", "P1.kml")))
-                    {
-                        sectors = true;
-                        Assert.Equal(3, Save(f, f.button19, dir, "扇区").Descendants(K + "Polygon").Count());
-                    }
-                    Application.DoEvents();
-                    System.Threading.Thread.Sleep(20);
-                }
-                Assert.True(sectors);
-                Assert.False(f.timer1.Enabled);
-                Assert.True(File.Exists(Path.Combine(dir, "G:", "PPP", "P3.kml")));
-                Assert.False(File.Exists(Path.Combine(dir, "G:", "PPP", "P2.kml")));
-                var temp = XDocument.Load(Path.Combine(dir, "c:", "temp.kml"));
-                Assert.Equal("P3", Texts(temp, "name").Last());
-                StylesResolve(temp);
-            });
-        }
-        finally { Environment.CurrentDirectory = before; }
     }
 
     [Fact]
