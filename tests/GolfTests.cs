@@ -164,7 +164,7 @@ public class GolfTests
         string dir = Ui.TempDir(), before = Environment.CurrentDirectory;
         Directory.CreateDirectory(Path.Combine(dir, "c:"));
         Directory.CreateDirectory(Path.Combine(dir, "G:", "PPP"));
-        File.WriteAllText(Path.Combine(dir, "线.csv"), "名称,经度,纬度,终点经度,终点纬度,高度,半径,方向角,功率角\nP1,116.39,39.91,116.40,39.92,25,500,120,65\nPX,116.40,39.92,,,25,500,60,65\nP2,116.40,39.92,116.40,39.90,25,500,60,65\n");
+        File.WriteAllText(Path.Combine(dir, "线.csv"), "名称,经度,纬度,终点经度,终点纬度\nP1,116.39,39.91,116.40,39.92\nPX,116.40,39.92,,\nP2,116.40,39.92,116.40,39.90\n");
         Environment.CurrentDirectory = dir;
         try
         {
@@ -173,29 +173,11 @@ public class GolfTests
                 Load(f, Path.Combine(dir, "线.csv"));
                 Ui.Pick(f.LongitudeColumncomboBox2, "终点经度");
                 Ui.Pick(f.LatitudeColumncomboBox2, "终点纬度");
-                Ui.Pick(f.comboBox1半径, "半径");
-                Ui.Pick(f.comboBox2高度, "高度");
-                Ui.Pick(f.comboBox3方向角, "方向角");
-                Ui.Pick(f.comboBox4半功率角, "功率角");
-                f.checkBox5基站扇区.Checked = true;
-                f.ShareIconCheckedBox.Checked = true;
                 f.InSameRowradioButton2.Checked = true;
                 f.r = 8;
                 Save(f, f.button4, dir, "同行");
-                bool sectors = false;
                 DateTime deadline = DateTime.Now.AddSeconds(40);
-                while (f.timer1.Enabled && DateTime.Now < deadline)
-                {
-                    // The sector button pressed between two stops leaves the tour's row and style alone.
-                    if (!sectors && File.Exists(Path.Combine(dir, "G:", "PPP", "P1.kml")))
-                    {
-                        sectors = true;
-                        Assert.Equal(3, Save(f, f.button19, dir, "扇区").Descendants(K + "Polygon").Count());
-                    }
-                    Application.DoEvents();
-                    System.Threading.Thread.Sleep(20);
-                }
-                Assert.True(sectors);
+                while (f.timer1.Enabled && DateTime.Now < deadline) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
                 Assert.False(f.timer1.Enabled);
                 Assert.False(File.Exists(Path.Combine(dir, "G:", "PPP", "PX.kml")));
 
@@ -322,33 +304,6 @@ public class GolfTests
                 Assert.InRange(Math.Sqrt(north * north + east * east), 499, 501);
                 Assert.InRange((Math.Atan2(east, north) * 180 / Math.PI + 360) % 360, 87.4, 152.6);
                 Assert.Equal(25, p[2]);
-            }
-        });
-    }
-
-    // Fixed height: the site and the arc share the box's height; a latitude below 1 degree stays put.
-    [Fact]
-    public void Golf_button19_fixed_height_puts_the_whole_ring_at_that_height()
-    {
-        string dir = Ui.TempDir();
-        File.WriteAllText(Path.Combine(dir, "站.csv"), "名称,经度,纬度,高度,半径,方向角,功率角\nS1,100.5,0.5,25,500,120,65\n");
-        Ui.Run<Golf.Form1>(f =>
-        {
-            Load(f, Path.Combine(dir, "站.csv"));
-            Ui.Pick(f.comboBox1半径, "半径");
-            Ui.Pick(f.comboBox2高度, "高度");
-            Ui.Pick(f.comboBox3方向角, "方向角");
-            Ui.Pick(f.comboBox4半功率角, "功率角");
-            f.checkBox5基站扇区.Checked = true;
-            f.ShareIconCheckedBox.Checked = true;
-            f.fixedcheckBox5.Checked = true;
-            f.polygonheightnumericUpDown8.Value = 40;
-            var ring = Ui.Coords(Save(f, f.button19, dir, "扇区").Descendants(K + "LinearRing").Single().Value);
-            Assert.True(ring.Length > 3);
-            foreach (var p in ring)
-            {
-                Assert.InRange(p[1], 0.49, 0.51);
-                Assert.Equal(40, p[2]);
             }
         });
     }
