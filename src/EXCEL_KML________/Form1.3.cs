@@ -450,12 +450,12 @@ namespace EXCEL转KML高级模式通用版本
                                 {
                                     IconSyle =
                                      cr.creatpointarraystyle("ABC",ToHexColor(NormalIconColorButton8.BackColor), NormalIconScale.Value.ToString(), NormalIcon.BackgroundImage.Tag.ToString(), ToHexColor(NormalLabelColorbutton8.BackColor), NormalLabelScale.Value.ToString(), ToHexColor(HiglightIconColorButton.BackColor), HiglightIconScal.Value.ToString(), HiglightIcon.BackgroundImage.Tag.ToString(), ToHexColor(this.HiglightLabelColorbutton.BackColor), HiglightLabelScal.Value.ToString());
-                             
+                                 
                                 }
                                 else
                                 {
                                     IconSyle = cr.creatzdyplacemarkstyle("ABC",ToHexColor(NormalIconColorButton8.BackColor), NormalIconScale.Value.ToString(), NormalIcon.BackgroundImage.Tag.ToString(), ToHexColor(NormalLabelColorbutton8.BackColor), NormalLabelScale.Value.ToString());
-                               
+                                   
                                 }
                             }
                             else
@@ -544,7 +544,7 @@ namespace EXCEL转KML高级模式通用版本
                         if (dataGridView1[LongitudeColumn, i].Value.ToString().Trim() != "" && dataGridView1[LatitudeColumn, i].Value.ToString().Trim() != "")
                         {
                             plackname = creatpointname(i);
-                       
+                           
 
                             // Same style id rule as the category branch: per-row ids need
                             // IsShareIconMode off, and "ABC" needs it on, to match the style block
@@ -562,7 +562,7 @@ namespace EXCEL转KML高级模式通用版本
                             {
                                 yyfg = "ABC";
                             }
-                        
+                            
                             kmldata += conplacemarkname + plackname + condescriptiontxt;
                             kmldata2 += conplacemarkname + plackname + condescriptiontxt;
                             for (int t = 0; t < pointdescriptionarray.Count; t++)
@@ -809,12 +809,12 @@ namespace EXCEL转KML高级模式通用版本
                                 {
                                     IconSyle =
                                      cr.creatpointarraystyle("ABC",ToHexColor(NormalIconColorButton8.BackColor), NormalIconScale.Value.ToString(), NormalIcon.BackgroundImage.Tag.ToString(), ToHexColor(NormalLabelColorbutton8.BackColor), NormalLabelScale.Value.ToString(), ToHexColor(HiglightIconColorButton.BackColor), HiglightIconScal.Value.ToString(), HiglightIcon.BackgroundImage.Tag.ToString(), ToHexColor(this.HiglightLabelColorbutton.BackColor), HiglightLabelScal.Value.ToString());
-                              
+                                  
                                 }
                                 else
                                 {
                                     IconSyle = cr.creatzdyplacemarkstyle("ABC",ToHexColor(NormalIconColorButton8.BackColor), NormalIconScale.Value.ToString(), NormalIcon.BackgroundImage.Tag.ToString(), ToHexColor(NormalLabelColorbutton8.BackColor), NormalLabelScale.Value.ToString());
-                                
+                                    
                                 }
                             }
                             else

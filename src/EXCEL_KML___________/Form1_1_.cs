@@ -164,12 +164,11 @@ namespace EXCEL转KML高级模式通用版本高尔夫
                     }
                 }
             }
-            // This is an assignment, not an append. When either shared mode is on, the per-row
-            // styles built above are replaced by the single "lineshare" style that the shared-mode
-            // placemarks point to.
+            // When either shared mode is on, the single "lineshare" style that the shared-mode
+            // placemarks point to is added after the per-row styles built above.
             if (isSameColumn || isSameRow)
             {
-                this.linestyletxt = cr.creatlinearraystyle("lineshare", ToHexColor(NormalLineColorButton8.BackColor).ToString(), NormalLineScalnumericUpDown6.Value.ToString(), ToHexColor(HighLightLineColorbutton9.BackColor), HighlighLineScalnumericUpDown8.Value.ToString());
+                this.linestyletxt += cr.creatlinearraystyle("lineshare", ToHexColor(NormalLineColorButton8.BackColor).ToString(), NormalLineScalnumericUpDown6.Value.ToString(), ToHexColor(HighLightLineColorbutton9.BackColor), HighlighLineScalnumericUpDown8.Value.ToString());
             }
             #endregion
             // Styles are placed ahead of the placemarks that refer to them by id.
