@@ -274,20 +274,20 @@ namespace EXCEL转KML高级模式通用版本
                                             // also checked.
                                             if (checkBox5DMS.Checked == false)
                                             {
-                                                kmldata = conplacemarkname + creatpointname(i) + condescriptiontxt + description + desctiptionconid + linestyleurl + conattiduemode + this.LineHightModed + linemodend + this.dataGridView1[LonLatColumn, i].Value.ToString() + lineplaceend;
+                                                kmldata = conplacemarkname + creatpointname(i) + condescriptiontxt + description + descriptionconid + linestyleurl + conaltitudemode + this.LineHightModed + linemodend + this.dataGridView1[LonLatColumn, i].Value.ToString() + lineplaceend;
 
                                             }
                                             else if (PTKcheckBox5.Checked == true)
                                             {
-                                                kmldata = conplacemarkname + creatpointname(i) + condescriptiontxt + description + desctiptionconid + linestyleurl + conattiduemode + this.LineHightModed + linemodend + PTKdmf2d(this.dataGridView1[LonLatColumn, i].Value.ToString()) + lineplaceend;
+                                                kmldata = conplacemarkname + creatpointname(i) + condescriptiontxt + description + descriptionconid + linestyleurl + conaltitudemode + this.LineHightModed + linemodend + PTKdmf2d(this.dataGridView1[LonLatColumn, i].Value.ToString()) + lineplaceend;
                                             }
                                             else if (RTKcheckBox5.Checked == true)
                                             {
-                                                kmldata = conplacemarkname + creatpointname(i) + condescriptiontxt + description + desctiptionconid + linestyleurl + conattiduemode + this.LineHightModed + linemodend + RTKdmf2d(this.dataGridView1[LonLatColumn, i].Value.ToString()) + lineplaceend;
+                                                kmldata = conplacemarkname + creatpointname(i) + condescriptiontxt + description + descriptionconid + linestyleurl + conaltitudemode + this.LineHightModed + linemodend + RTKdmf2d(this.dataGridView1[LonLatColumn, i].Value.ToString()) + lineplaceend;
                                             }
                                             else
                                             {
-                                                kmldata = conplacemarkname + creatpointname(i) + condescriptiontxt + description + desctiptionconid + linestyleurl + conattiduemode + this.LineHightModed + linemodend + dmf2d(this.dataGridView1[LonLatColumn, i].Value.ToString()) + lineplaceend;
+                                                kmldata = conplacemarkname + creatpointname(i) + condescriptiontxt + description + descriptionconid + linestyleurl + conaltitudemode + this.LineHightModed + linemodend + dmf2d(this.dataGridView1[LonLatColumn, i].Value.ToString()) + lineplaceend;
                                             }
                                             // Every zero altitude (",0" before a space or the
                                             // closing tag) in the coordinates is replaced by the
@@ -376,20 +376,20 @@ namespace EXCEL转KML高级模式通用版本
                                             {
                                                 // Both ends use the same height LineHightd. Unlike
                                                 // line 318, no replacement is done here.
-                                                kmldata = conplacemarkname + creatpointname(i) + condescriptiontxt + description + "</description><styleUrl>#linestyle" + i.ToString() + conattiduemode + this.LineHightModed + linemodend + this.dataGridView1[LongitudeColumn, i].Value.ToString() + "," + this.dataGridView1[LatitudeColumn, i].Value.ToString() + "," + this.LineHightd + " " + this.dataGridView1[endLongitudeColumn, i].Value.ToString() + "," + this.dataGridView1[endLatitudeColumn, i].Value.ToString() + "," + this.LineHightd + lineplaceend;
+                                                kmldata = conplacemarkname + creatpointname(i) + condescriptiontxt + description + "</description><styleUrl>#linestyle" + i.ToString() + conaltitudemode + this.LineHightModed + linemodend + this.dataGridView1[LongitudeColumn, i].Value.ToString() + "," + this.dataGridView1[LatitudeColumn, i].Value.ToString() + "," + this.LineHightd + " " + this.dataGridView1[endLongitudeColumn, i].Value.ToString() + "," + this.dataGridView1[endLatitudeColumn, i].Value.ToString() + "," + this.LineHightd + lineplaceend;
 
                                             }
                                             else if (RTKcheckBox5.Checked == true)
                                             {
-                                                kmldata = conplacemarkname + creatpointname(i) + condescriptiontxt + description + "</description><styleUrl>#linestyle" + i.ToString() + conattiduemode + this.LineHightModed + linemodend + RTKdmf2d(this.dataGridView1[LongitudeColumn, i].Value.ToString()) + "," + RTKdmf2d(this.dataGridView1[LatitudeColumn, i].Value.ToString()) + "," + this.LineHightd + " " + RTKdmf2d(this.dataGridView1[endLongitudeColumn, i].Value.ToString()) + "," + RTKdmf2d(this.dataGridView1[endLatitudeColumn, i].Value.ToString()) + "," + this.LineHightd + lineplaceend;
+                                                kmldata = conplacemarkname + creatpointname(i) + condescriptiontxt + description + "</description><styleUrl>#linestyle" + i.ToString() + conaltitudemode + this.LineHightModed + linemodend + RTKdmf2d(this.dataGridView1[LongitudeColumn, i].Value.ToString()) + "," + RTKdmf2d(this.dataGridView1[LatitudeColumn, i].Value.ToString()) + "," + this.LineHightd + " " + RTKdmf2d(this.dataGridView1[endLongitudeColumn, i].Value.ToString()) + "," + RTKdmf2d(this.dataGridView1[endLatitudeColumn, i].Value.ToString()) + "," + this.LineHightd + lineplaceend;
                                             }
                                             else if (PTKcheckBox5.Checked == true)
                                             {
-                                                kmldata = conplacemarkname + creatpointname(i) + condescriptiontxt + description + "</description><styleUrl>#linestyle" + i.ToString() + conattiduemode + this.LineHightModed + linemodend + PTKdmf2d(this.dataGridView1[LongitudeColumn, i].Value.ToString()) + "," + PTKdmf2d(this.dataGridView1[LatitudeColumn, i].Value.ToString()) + "," + this.LineHightd + " " + PTKdmf2d(this.dataGridView1[endLongitudeColumn, i].Value.ToString()) + "," + PTKdmf2d(this.dataGridView1[endLatitudeColumn, i].Value.ToString()) + "," + this.LineHightd + lineplaceend;
+                                                kmldata = conplacemarkname + creatpointname(i) + condescriptiontxt + description + "</description><styleUrl>#linestyle" + i.ToString() + conaltitudemode + this.LineHightModed + linemodend + PTKdmf2d(this.dataGridView1[LongitudeColumn, i].Value.ToString()) + "," + PTKdmf2d(this.dataGridView1[LatitudeColumn, i].Value.ToString()) + "," + this.LineHightd + " " + PTKdmf2d(this.dataGridView1[endLongitudeColumn, i].Value.ToString()) + "," + PTKdmf2d(this.dataGridView1[endLatitudeColumn, i].Value.ToString()) + "," + this.LineHightd + lineplaceend;
                                             }
                                             else
                                             {
-                                                kmldata = conplacemarkname + creatpointname(i) + condescriptiontxt + description + "</description><styleUrl>#linestyle" + i.ToString() + conattiduemode + this.LineHightModed + linemodend + dmf2d(this.dataGridView1[LongitudeColumn, i].Value.ToString()) + "," + dmf2d(this.dataGridView1[LatitudeColumn, i].Value.ToString()) + "," + this.LineHightd + " " + dmf2d(this.dataGridView1[endLongitudeColumn, i].Value.ToString()) + "," + dmf2d(this.dataGridView1[endLatitudeColumn, i].Value.ToString()) + "," + this.LineHightd + lineplaceend;
+                                                kmldata = conplacemarkname + creatpointname(i) + condescriptiontxt + description + "</description><styleUrl>#linestyle" + i.ToString() + conaltitudemode + this.LineHightModed + linemodend + dmf2d(this.dataGridView1[LongitudeColumn, i].Value.ToString()) + "," + dmf2d(this.dataGridView1[LatitudeColumn, i].Value.ToString()) + "," + this.LineHightd + " " + dmf2d(this.dataGridView1[endLongitudeColumn, i].Value.ToString()) + "," + dmf2d(this.dataGridView1[endLatitudeColumn, i].Value.ToString()) + "," + this.LineHightd + lineplaceend;
                                             }
                                             description = "";
                                             linecolcet += kmldata;

@@ -62,8 +62,8 @@ namespace EXCEL转KML高级模式通用版本
             description = "";
             yyfg = "";
             kmldata = "";
-            IconSyle = "";
-            plackname = "";
+            IconStyle = "";
+            placemarkname = "";
             modelcollection = "";
 
             // A list left from an earlier run would pull its files into this archive.
@@ -129,15 +129,15 @@ namespace EXCEL转KML高级模式通用版本
                         modelforldertemp = System.IO.Path.GetFileName(modelforldertemp);
                         
                     }
-                        plackname = creatpointname(row);
+                        placemarkname = creatpointname(row);
                         // The DMS box wins over PTK, and PTK wins over RTK. With none checked, the
                         // cell text goes into the KML unchanged as decimal degrees.
-                        if (checkBox5DMS.Checked) { modelcollection += km.creat3dplacemark(plackname + "模型", modelforldertemp, dmf2d(dataGridView1[LongitudeColumn, row].Value.ToString()), dmf2d(dataGridView1[LatitudeColumn, row].Value.ToString())); 
+                        if (checkBox5DMS.Checked) { modelcollection += km.creat3dplacemark(placemarkname + "模型", modelforldertemp, dmf2d(dataGridView1[LongitudeColumn, row].Value.ToString()), dmf2d(dataGridView1[LatitudeColumn, row].Value.ToString())); 
                         }
-                        else if (PTKcheckBox5.Checked) {modelcollection +=km.creat3dplacemark(plackname + "模型", modelforldertemp, PTKdmf2d(dataGridView1[LongitudeColumn, row].Value.ToString()),PTKdmf2d(dataGridView1[LatitudeColumn, row].Value.ToString()));
+                        else if (PTKcheckBox5.Checked) {modelcollection +=km.creat3dplacemark(placemarkname + "模型", modelforldertemp, PTKdmf2d(dataGridView1[LongitudeColumn, row].Value.ToString()),PTKdmf2d(dataGridView1[LatitudeColumn, row].Value.ToString()));
                         }
-                        else if ( RTKcheckBox5.Checked) { modelcollection += km.creat3dplacemark(plackname + "模型", modelforldertemp, RTKdmf2d(dataGridView1[LongitudeColumn, row].Value.ToString()), RTKdmf2d(dataGridView1[LatitudeColumn, row].Value.ToString())); }
-                        else { modelcollection += km.creat3dplacemark(plackname + "模型", modelforldertemp, dataGridView1[LongitudeColumn, row].Value.ToString() , dataGridView1[LatitudeColumn, row].Value.ToString() ); }
+                        else if ( RTKcheckBox5.Checked) { modelcollection += km.creat3dplacemark(placemarkname + "模型", modelforldertemp, RTKdmf2d(dataGridView1[LongitudeColumn, row].Value.ToString()), RTKdmf2d(dataGridView1[LatitudeColumn, row].Value.ToString())); }
+                        else { modelcollection += km.creat3dplacemark(placemarkname + "模型", modelforldertemp, dataGridView1[LongitudeColumn, row].Value.ToString() , dataGridView1[LatitudeColumn, row].Value.ToString() ); }
                     
                    
                 }

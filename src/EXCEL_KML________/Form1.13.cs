@@ -136,7 +136,7 @@ namespace EXCEL转KML高级模式通用版本
                         // placemark below points to that same id. The colour and width come from
                         // the row's own cells.
                         linestyletxt += cr.creatlinearraystyle("linestyle" + j.ToString(), dataGridView1[NormalLineColor, j].Value.ToString(), dataGridView1[NormalLineScale, j].Value.ToString(), dataGridView1[HighlightLineColor, j].Value.ToString(), dataGridView1[HighlightLineScale, j].Value.ToString());
-                        kmldata = conplacemarkname + creatpointname(j) + condescriptiontxt + kmldescription + "</description><styleUrl>#linestyle" + j.ToString() + conattiduemode + dataGridView1[LineHightMode, j].Value.ToString() + linemodend +
+                        kmldata = conplacemarkname + creatpointname(j) + condescriptiontxt + kmldescription + "</description><styleUrl>#linestyle" + j.ToString() + conaltitudemode + dataGridView1[LineHightMode, j].Value.ToString() + linemodend +
                              dataGridView1[LonLatColumn, j].Value.ToString() + lineplaceend;
                         linecolcet += kmldata;
                         kmldescription = "";
@@ -696,8 +696,8 @@ namespace EXCEL转KML高级模式通用版本
             description = "";
             yyfg = "";
             kmldata = "";
-            IconSyle = "";
-            plackname = "";
+            IconStyle = "";
+            placemarkname = "";
 
             int i;
             /////////////////////读取图层名称/////////////

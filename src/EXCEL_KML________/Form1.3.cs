@@ -82,8 +82,8 @@ namespace EXCEL转KML高级模式通用版本
             yyfg = "";
             kmldata = "";
             kmldata2 = "";
-            IconSyle = "";
-            plackname = "";
+            IconStyle = "";
+            placemarkname = "";
             pointcolect.Clear();
             // Only the positions of checked items are stored, as strings. They are later turned
             // back into grid column indexes with Convert.ToInt32.
@@ -140,7 +140,7 @@ namespace EXCEL转KML高级模式通用版本
                             {
                                 // Rows whose longitude or latitude is blank after trimming produce
                                 // no placemark.
-                                plackname = creatpointname(i);
+                                placemarkname = creatpointname(i);
 
                                 // yyfg is the styleUrl target for this placemark. It must match an
                                 // id produced further down. Per-row ids carry the row index i, so
@@ -153,11 +153,11 @@ namespace EXCEL转KML高级模式通用版本
                                         // In highlight mode the placemark points to the id given
                                         // to creatzdyiconfrom. The 正常 and 高亮 ids are the two
                                         // styles emitted next to it.
-                                        yyfg = plackname + i.ToString() + "号塔";
+                                        yyfg = placemarkname + i.ToString() + "号塔";
                                     }
                                     else
                                     {
-                                        yyfg = plackname + i.ToString() + "号塔正常";
+                                        yyfg = placemarkname + i.ToString() + "号塔正常";
                                     }
                                 }
                                 else
@@ -171,8 +171,8 @@ namespace EXCEL转KML高级模式通用版本
                                 // Two texts are built in parallel. kmldata uses
                                 // creatpointinnerpictureforkmz and goes into the archive. kmldata2
                                 // uses creatpointinnerpicture and becomes the standalone .kml.
-                                kmldata += conplacemarkname + plackname + condescriptiontxt;
-                                kmldata2 += conplacemarkname + plackname + condescriptiontxt;
+                                kmldata += conplacemarkname + placemarkname + condescriptiontxt;
+                                kmldata2 += conplacemarkname + placemarkname + condescriptiontxt;
                                 for (int t = 0; t < pointdescriptionarray.Count; t++)
                                 {
                                     // Each chosen column adds "<hr>header:value</hr>" in checkbox
@@ -206,28 +206,28 @@ namespace EXCEL转KML高级模式通用版本
                                 // separated by a comma.
                                 if (checkBox5DMS.Checked)
                                 {
-                                    kmldata = kmldata + cadathead + creatpointinnerpictureforkmz(i) + "<br>" + description + cadatend + yyfg + yyyy + dmf2d(dataGridView1[LongitudeColumn, i].Value.ToString()) + "," + dmf2d(dataGridView1[LatitudeColumn, i].Value.ToString()) + qjzbsj;
-                                    kmldata2 = kmldata2 + cadathead + creatpointinnerpicture(i) + "<br>" + description + cadatend + yyfg + yyyy + dmf2d(dataGridView1[LongitudeColumn, i].Value.ToString()) + "," + dmf2d(dataGridView1[LatitudeColumn, i].Value.ToString()) + qjzbsj;
+                                    kmldata = kmldata + cdatahead + creatpointinnerpictureforkmz(i) + "<br>" + description + cdataend + yyfg + pointcoordhead + dmf2d(dataGridView1[LongitudeColumn, i].Value.ToString()) + "," + dmf2d(dataGridView1[LatitudeColumn, i].Value.ToString()) + pointcoordend;
+                                    kmldata2 = kmldata2 + cdatahead + creatpointinnerpicture(i) + "<br>" + description + cdataend + yyfg + pointcoordhead + dmf2d(dataGridView1[LongitudeColumn, i].Value.ToString()) + "," + dmf2d(dataGridView1[LatitudeColumn, i].Value.ToString()) + pointcoordend;
 
                                 }
                                 else
                                 {
                                     if (PTKcheckBox5.Checked)
                                     {
-                                        kmldata = kmldata + cadathead + creatpointinnerpictureforkmz(i) + "<br>" + description + cadatend + yyfg + yyyy + PTKdmf2d(dataGridView1[LongitudeColumn, i].Value.ToString()) + "," + PTKdmf2d(dataGridView1[LatitudeColumn, i].Value.ToString()) + qjzbsj;
-                                        kmldata2 = kmldata2 + cadathead + creatpointinnerpicture(i) + "<br>" + description + cadatend + yyfg + yyyy + PTKdmf2d(dataGridView1[LongitudeColumn, i].Value.ToString()) + "," + PTKdmf2d(dataGridView1[LatitudeColumn, i].Value.ToString()) + qjzbsj;
+                                        kmldata = kmldata + cdatahead + creatpointinnerpictureforkmz(i) + "<br>" + description + cdataend + yyfg + pointcoordhead + PTKdmf2d(dataGridView1[LongitudeColumn, i].Value.ToString()) + "," + PTKdmf2d(dataGridView1[LatitudeColumn, i].Value.ToString()) + pointcoordend;
+                                        kmldata2 = kmldata2 + cdatahead + creatpointinnerpicture(i) + "<br>" + description + cdataend + yyfg + pointcoordhead + PTKdmf2d(dataGridView1[LongitudeColumn, i].Value.ToString()) + "," + PTKdmf2d(dataGridView1[LatitudeColumn, i].Value.ToString()) + pointcoordend;
                                     }
                                     else
                                     {
                                         if (RTKcheckBox5.Checked)
                                         {
-                                            kmldata = kmldata + cadathead + creatpointinnerpictureforkmz(i) + "<br>" + description + cadatend + yyfg + yyyy + RTKdmf2d(dataGridView1[LongitudeColumn, i].Value.ToString()) + "," + RTKdmf2d(dataGridView1[LatitudeColumn, i].Value.ToString()) + qjzbsj;
-                                            kmldata2 = kmldata2 + cadathead + creatpointinnerpicture(i) + "<br>" + description + cadatend + yyfg + yyyy + RTKdmf2d(dataGridView1[LongitudeColumn, i].Value.ToString()) + "," + RTKdmf2d(dataGridView1[LatitudeColumn, i].Value.ToString()) + qjzbsj;
+                                            kmldata = kmldata + cdatahead + creatpointinnerpictureforkmz(i) + "<br>" + description + cdataend + yyfg + pointcoordhead + RTKdmf2d(dataGridView1[LongitudeColumn, i].Value.ToString()) + "," + RTKdmf2d(dataGridView1[LatitudeColumn, i].Value.ToString()) + pointcoordend;
+                                            kmldata2 = kmldata2 + cdatahead + creatpointinnerpicture(i) + "<br>" + description + cdataend + yyfg + pointcoordhead + RTKdmf2d(dataGridView1[LongitudeColumn, i].Value.ToString()) + "," + RTKdmf2d(dataGridView1[LatitudeColumn, i].Value.ToString()) + pointcoordend;
                                         }
                                         else
                                         {
-                                            kmldata = kmldata + cadathead + creatpointinnerpictureforkmz(i) + "<br>" + description + cadatend + yyfg + yyyy + dataGridView1[LongitudeColumn, i].Value.ToString() + "," + dataGridView1[LatitudeColumn, i].Value.ToString() + qjzbsj;
-                                            kmldata2 = kmldata2 + cadathead + creatpointinnerpicture(i) + "<br>" + description + cadatend + yyfg + yyyy + dataGridView1[LongitudeColumn, i].Value.ToString() + "," + dataGridView1[LatitudeColumn, i].Value.ToString() + qjzbsj;
+                                            kmldata = kmldata + cdatahead + creatpointinnerpictureforkmz(i) + "<br>" + description + cdataend + yyfg + pointcoordhead + dataGridView1[LongitudeColumn, i].Value.ToString() + "," + dataGridView1[LatitudeColumn, i].Value.ToString() + pointcoordend;
+                                            kmldata2 = kmldata2 + cdatahead + creatpointinnerpicture(i) + "<br>" + description + cdataend + yyfg + pointcoordhead + dataGridView1[LongitudeColumn, i].Value.ToString() + "," + dataGridView1[LatitudeColumn, i].Value.ToString() + pointcoordend;
                                         }
                                     }
                                 }
@@ -441,38 +441,38 @@ namespace EXCEL转KML高级模式通用版本
                                 }
                             }
 
-                            // In shared mode IconSyle is replaced each row rather than appended.
+                            // In shared mode IconStyle is replaced each row rather than appended.
                             // It ends up as one "ABC" style built only from the form controls, so
                             // per-row column values are ignored.
                             if (ShareIconCheckedBox.Checked == true)
                             {
                                 if (isHightlightMode)
                                 {
-                                    IconSyle =
+                                    IconStyle =
                                      cr.creatpointarraystyle("ABC",ToHexColor(NormalIconColorButton8.BackColor), NormalIconScale.Value.ToString(), NormalIcon.BackgroundImage.Tag.ToString(), ToHexColor(NormalLabelColorbutton8.BackColor), NormalLabelScale.Value.ToString(), ToHexColor(HiglightIconColorButton.BackColor), HiglightIconScal.Value.ToString(), HiglightIcon.BackgroundImage.Tag.ToString(), ToHexColor(this.HiglightLabelColorbutton.BackColor), HiglightLabelScal.Value.ToString());
                                  
                                 }
                                 else
                                 {
-                                    IconSyle = cr.creatzdyplacemarkstyle("ABC",ToHexColor(NormalIconColorButton8.BackColor), NormalIconScale.Value.ToString(), NormalIcon.BackgroundImage.Tag.ToString(), ToHexColor(NormalLabelColorbutton8.BackColor), NormalLabelScale.Value.ToString());
+                                    IconStyle = cr.creatzdyplacemarkstyle("ABC",ToHexColor(NormalIconColorButton8.BackColor), NormalIconScale.Value.ToString(), NormalIcon.BackgroundImage.Tag.ToString(), ToHexColor(NormalLabelColorbutton8.BackColor), NormalLabelScale.Value.ToString());
                                    
                                 }
                             }
                             else
                             {
-                                // In per-row mode styles are appended, so IconSyle grows by one or
+                                // In per-row mode styles are appended, so IconStyle grows by one or
                                 // three style blocks for each row.
                                 if (isHightlightMode)
                                 {
-                                    IconSyle = IconSyle +   
-                                        creatzdyiconfrom(plackname  + i.ToString() + "号塔") +
-                                        creatzdyplacemarkstyle(plackname + i.ToString() + "号塔正常", NormalIconColord, NormalIconScald, NormalIconHrefd, NormalLabelColord, NormalLabelScald)
-                                        + creatzdyplacemarkstyle(plackname + i.ToString() + "号塔高亮", HighlightIconColord, HighlightIconScaled, HighlightIconHrefd, HighlightLabelColord, HighlightLabelScaled);
+                                    IconStyle = IconStyle +   
+                                        creatzdyiconfrom(placemarkname  + i.ToString() + "号塔") +
+                                        creatzdyplacemarkstyle(placemarkname + i.ToString() + "号塔正常", NormalIconColord, NormalIconScald, NormalIconHrefd, NormalLabelColord, NormalLabelScald)
+                                        + creatzdyplacemarkstyle(placemarkname + i.ToString() + "号塔高亮", HighlightIconColord, HighlightIconScaled, HighlightIconHrefd, HighlightLabelColord, HighlightLabelScaled);
                                 }
                                 else
                                 {
-                                    IconSyle +=
-                                        creatzdyplacemarkstyle(plackname + i.ToString() + "号塔正常", NormalIconColord, NormalIconScald, NormalIconHrefd, NormalLabelColord, NormalLabelScald);
+                                    IconStyle +=
+                                        creatzdyplacemarkstyle(placemarkname + i.ToString() + "号塔正常", NormalIconColord, NormalIconScald, NormalIconHrefd, NormalLabelColord, NormalLabelScald);
                                 }
                             }
                             #endregion
@@ -501,10 +501,10 @@ namespace EXCEL转KML高级模式通用版本
                 pointcolect.Append(kmldata);
                 // The document name is the file name without its extension. Styles come before all
                 // folders, so each styleUrl refers to an id defined earlier in the document.
-                kmldata3 = kmlstartconname + Path.GetFileNameWithoutExtension(savefile) + "</name>" + IconSyle + pointcolect.ToString() + "</Document></kml>";
+                kmldata3 = kmlstartconname + Path.GetFileNameWithoutExtension(savefile) + "</name>" + IconStyle + pointcolect.ToString() + "</Document></kml>";
                 // kmldata2 is built from its own folders, so the standalone file gets the local
                 // picture text.
-                kmldata2 = kmlstartconname + Path.GetFileNameWithoutExtension(savefile) + "</name>" + IconSyle + pointcolect2.ToString() + "</Document></kml>";
+                kmldata2 = kmlstartconname + Path.GetFileNameWithoutExtension(savefile) + "</name>" + IconStyle + pointcolect2.ToString() + "</Document></kml>";
                 // Any other extension is kept and ".kml" is added, so "a.txt" becomes "a.txt.kml".
                 // The archive name at Save then becomes "a.txt.kmz".
                 if (Path.GetExtension(savefile) != ".kml")
@@ -543,7 +543,7 @@ namespace EXCEL转KML高级模式通用版本
                     {
                         if (dataGridView1[LongitudeColumn, i].Value.ToString().Trim() != "" && dataGridView1[LatitudeColumn, i].Value.ToString().Trim() != "")
                         {
-                            plackname = creatpointname(i);
+                            placemarkname = creatpointname(i);
                            
 
                             // Same style id rule as the category branch: per-row ids need
@@ -551,11 +551,11 @@ namespace EXCEL转KML高级模式通用版本
                             // below.
                             if (!IsShareIconMode)
                             { if (isHightlightMode) {
-                                yyfg = plackname + i.ToString() + "号塔";
+                                yyfg = placemarkname + i.ToString() + "号塔";
                             }
                                 else
                             {
-                                yyfg = plackname + i.ToString() + "号塔正常";
+                                yyfg = placemarkname + i.ToString() + "号塔正常";
                             }
                             }
                             else
@@ -563,8 +563,8 @@ namespace EXCEL转KML高级模式通用版本
                                 yyfg = "ABC";
                             }
                             
-                            kmldata += conplacemarkname + plackname + condescriptiontxt;
-                            kmldata2 += conplacemarkname + plackname + condescriptiontxt;
+                            kmldata += conplacemarkname + placemarkname + condescriptiontxt;
+                            kmldata2 += conplacemarkname + placemarkname + condescriptiontxt;
                             for (int t = 0; t < pointdescriptionarray.Count; t++)
                             {
                                 description = description + "<hr>" + dataGridView1.Columns[Convert.ToInt32(pointdescriptionarray[t])].HeaderCell.Value.ToString() + ":" + dataGridView1[Convert.ToInt32(pointdescriptionarray[t]), i].Value.ToString() + "</hr>";
@@ -586,28 +586,28 @@ namespace EXCEL转KML高级模式通用版本
                             // order is always longitude first, then latitude.
                             if (checkBox5DMS.Checked)
                             {
-                                kmldata = kmldata + cadathead + creatpointinnerpictureforkmz(i) + "<br>" + description + cadatend + yyfg + yyyy + dmf2d(dataGridView1[LongitudeColumn, i].Value.ToString()) + "," + dmf2d(dataGridView1[LatitudeColumn, i].Value.ToString()) + qjzbsj;
-                                kmldata2 = kmldata2 + cadathead + creatpointinnerpicture(i) + "<br>" + description + cadatend + yyfg + yyyy + dmf2d(dataGridView1[LongitudeColumn, i].Value.ToString()) + "," + dmf2d(dataGridView1[LatitudeColumn, i].Value.ToString()) + qjzbsj;
+                                kmldata = kmldata + cdatahead + creatpointinnerpictureforkmz(i) + "<br>" + description + cdataend + yyfg + pointcoordhead + dmf2d(dataGridView1[LongitudeColumn, i].Value.ToString()) + "," + dmf2d(dataGridView1[LatitudeColumn, i].Value.ToString()) + pointcoordend;
+                                kmldata2 = kmldata2 + cdatahead + creatpointinnerpicture(i) + "<br>" + description + cdataend + yyfg + pointcoordhead + dmf2d(dataGridView1[LongitudeColumn, i].Value.ToString()) + "," + dmf2d(dataGridView1[LatitudeColumn, i].Value.ToString()) + pointcoordend;
 
                             }
                             else
                             {
                                 if (PTKcheckBox5.Checked)
                                 {
-                                    kmldata = kmldata + cadathead + creatpointinnerpictureforkmz(i) + "<br>" + description + cadatend + yyfg + yyyy + PTKdmf2d(dataGridView1[LongitudeColumn, i].Value.ToString()) + "," + PTKdmf2d(dataGridView1[LatitudeColumn, i].Value.ToString()) + qjzbsj;
-                                    kmldata2 = kmldata2 + cadathead + creatpointinnerpicture(i) + "<br>" + description + cadatend + yyfg + yyyy + PTKdmf2d(dataGridView1[LongitudeColumn, i].Value.ToString()) + "," + PTKdmf2d(dataGridView1[LatitudeColumn, i].Value.ToString()) + qjzbsj;
+                                    kmldata = kmldata + cdatahead + creatpointinnerpictureforkmz(i) + "<br>" + description + cdataend + yyfg + pointcoordhead + PTKdmf2d(dataGridView1[LongitudeColumn, i].Value.ToString()) + "," + PTKdmf2d(dataGridView1[LatitudeColumn, i].Value.ToString()) + pointcoordend;
+                                    kmldata2 = kmldata2 + cdatahead + creatpointinnerpicture(i) + "<br>" + description + cdataend + yyfg + pointcoordhead + PTKdmf2d(dataGridView1[LongitudeColumn, i].Value.ToString()) + "," + PTKdmf2d(dataGridView1[LatitudeColumn, i].Value.ToString()) + pointcoordend;
                                 }
                                 else
                                 {
                                     if (RTKcheckBox5.Checked)
                                     {
-                                        kmldata = kmldata + cadathead + creatpointinnerpictureforkmz(i) + "<br>" + description + cadatend + yyfg + yyyy + RTKdmf2d(dataGridView1[LongitudeColumn, i].Value.ToString()) + "," + RTKdmf2d(dataGridView1[LatitudeColumn, i].Value.ToString()) + qjzbsj;
-                                        kmldata2 = kmldata2 + cadathead + creatpointinnerpicture(i) + "<br>" + description + cadatend + yyfg + yyyy + RTKdmf2d(dataGridView1[LongitudeColumn, i].Value.ToString()) + "," + RTKdmf2d(dataGridView1[LatitudeColumn, i].Value.ToString()) + qjzbsj;
+                                        kmldata = kmldata + cdatahead + creatpointinnerpictureforkmz(i) + "<br>" + description + cdataend + yyfg + pointcoordhead + RTKdmf2d(dataGridView1[LongitudeColumn, i].Value.ToString()) + "," + RTKdmf2d(dataGridView1[LatitudeColumn, i].Value.ToString()) + pointcoordend;
+                                        kmldata2 = kmldata2 + cdatahead + creatpointinnerpicture(i) + "<br>" + description + cdataend + yyfg + pointcoordhead + RTKdmf2d(dataGridView1[LongitudeColumn, i].Value.ToString()) + "," + RTKdmf2d(dataGridView1[LatitudeColumn, i].Value.ToString()) + pointcoordend;
                                     }
                                     else
                                     {
-                                        kmldata = kmldata + cadathead + creatpointinnerpictureforkmz(i) + "<br>" + description + cadatend + yyfg + yyyy + dataGridView1[LongitudeColumn, i].Value.ToString() + "," + dataGridView1[LatitudeColumn, i].Value.ToString() + qjzbsj;
-                                        kmldata2 = kmldata2 + cadathead + creatpointinnerpicture(i) + "<br>" + description + cadatend + yyfg + yyyy + dataGridView1[LongitudeColumn, i].Value.ToString() + "," + dataGridView1[LatitudeColumn, i].Value.ToString() + qjzbsj;
+                                        kmldata = kmldata + cdatahead + creatpointinnerpictureforkmz(i) + "<br>" + description + cdataend + yyfg + pointcoordhead + dataGridView1[LongitudeColumn, i].Value.ToString() + "," + dataGridView1[LatitudeColumn, i].Value.ToString() + pointcoordend;
+                                        kmldata2 = kmldata2 + cdatahead + creatpointinnerpicture(i) + "<br>" + description + cdataend + yyfg + pointcoordhead + dataGridView1[LongitudeColumn, i].Value.ToString() + "," + dataGridView1[LatitudeColumn, i].Value.ToString() + pointcoordend;
                                     }
                                 }
                             }
@@ -807,13 +807,13 @@ namespace EXCEL转KML高级模式通用版本
                             {
                                 if (isHightlightMode)
                                 {
-                                    IconSyle =
+                                    IconStyle =
                                      cr.creatpointarraystyle("ABC",ToHexColor(NormalIconColorButton8.BackColor), NormalIconScale.Value.ToString(), NormalIcon.BackgroundImage.Tag.ToString(), ToHexColor(NormalLabelColorbutton8.BackColor), NormalLabelScale.Value.ToString(), ToHexColor(HiglightIconColorButton.BackColor), HiglightIconScal.Value.ToString(), HiglightIcon.BackgroundImage.Tag.ToString(), ToHexColor(this.HiglightLabelColorbutton.BackColor), HiglightLabelScal.Value.ToString());
                                   
                                 }
                                 else
                                 {
-                                    IconSyle = cr.creatzdyplacemarkstyle("ABC",ToHexColor(NormalIconColorButton8.BackColor), NormalIconScale.Value.ToString(), NormalIcon.BackgroundImage.Tag.ToString(), ToHexColor(NormalLabelColorbutton8.BackColor), NormalLabelScale.Value.ToString());
+                                    IconStyle = cr.creatzdyplacemarkstyle("ABC",ToHexColor(NormalIconColorButton8.BackColor), NormalIconScale.Value.ToString(), NormalIcon.BackgroundImage.Tag.ToString(), ToHexColor(NormalLabelColorbutton8.BackColor), NormalLabelScale.Value.ToString());
                                     
                                 }
                             }
@@ -821,15 +821,15 @@ namespace EXCEL转KML高级模式通用版本
                             {
                                 if (isHightlightMode)
                                 {
-                                    IconSyle = IconSyle +   
-                                        creatzdyiconfrom(plackname + i.ToString() + "号塔") +
-                                        creatzdyplacemarkstyle(plackname + i.ToString() + "号塔正常", NormalIconColord, NormalIconScald, NormalIconHrefd, NormalLabelColord, NormalLabelScald)
-                                        + creatzdyplacemarkstyle(plackname + i.ToString() + "号塔高亮", HighlightIconColord, HighlightIconScaled, HighlightIconHrefd, HighlightLabelColord, HighlightLabelScaled);
+                                    IconStyle = IconStyle +   
+                                        creatzdyiconfrom(placemarkname + i.ToString() + "号塔") +
+                                        creatzdyplacemarkstyle(placemarkname + i.ToString() + "号塔正常", NormalIconColord, NormalIconScald, NormalIconHrefd, NormalLabelColord, NormalLabelScald)
+                                        + creatzdyplacemarkstyle(placemarkname + i.ToString() + "号塔高亮", HighlightIconColord, HighlightIconScaled, HighlightIconHrefd, HighlightLabelColord, HighlightLabelScaled);
                                 }
                                 else
                                 {
-                                    IconSyle +=
-                                        creatzdyplacemarkstyle(plackname + i.ToString() + "号塔正常", NormalIconColord, NormalIconScald, NormalIconHrefd, NormalLabelColord, NormalLabelScald);
+                                    IconStyle +=
+                                        creatzdyplacemarkstyle(placemarkname + i.ToString() + "号塔正常", NormalIconColord, NormalIconScald, NormalIconHrefd, NormalLabelColord, NormalLabelScald);
                                 }
                             }
                         }
@@ -840,8 +840,8 @@ namespace EXCEL转KML高级模式通用版本
                 saveFileDialog1.Filter = "KML或KMZ文件|*.kml";
                 // In flat mode placemarks sit directly in the Document, with no folders. Each text
                 // gets its own picture variant, as in the category branch.
-                kmldata = kmlstartconname + Path.GetFileNameWithoutExtension(savefile) + "</name>" + IconSyle + kmldata + "</Document></kml>";
-                kmldata2 = kmlstartconname + Path.GetFileNameWithoutExtension(savefile) + "</name>" + IconSyle + kmldata2 + "</Document></kml>";
+                kmldata = kmlstartconname + Path.GetFileNameWithoutExtension(savefile) + "</name>" + IconStyle + kmldata + "</Document></kml>";
+                kmldata2 = kmlstartconname + Path.GetFileNameWithoutExtension(savefile) + "</name>" + IconStyle + kmldata2 + "</Document></kml>";
                 if (Path.GetExtension(savefile) != ".kml")
                 {
                     savefile += ".kml";

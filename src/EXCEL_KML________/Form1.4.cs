@@ -162,7 +162,7 @@ namespace EXCEL转KML高级模式通用版本
                         linestyletxt += cr.creatlinearraystyle("linestyle" + j.ToString(), dataGridView1[NormalLineColor, j].Value.ToString(), dataGridView1[NormalLineScale, j].Value.ToString(), dataGridView1[HighlightLineColor, j].Value.ToString(), dataGridView1[HighlightLineScale, j].Value.ToString());
                         kmldata = conplacemarkname + creatpointname(j) + condescriptiontxt + description +
                                      "</description><styleUrl>#linestyle" + j.ToString() +
-                                     conattiduemode + dataGridView1[LineHightMode, j].Value.ToString() + linemodend + dataGridView1[LonLatColumn, j].Value.ToString() + lineplaceend;
+                                     conaltitudemode + dataGridView1[LineHightMode, j].Value.ToString() + linemodend + dataGridView1[LonLatColumn, j].Value.ToString() + lineplaceend;
                         linecolcet += kmldata;
                     }
                     // Cleared after every row, processed or skipped, so the next row's description
@@ -346,7 +346,7 @@ namespace EXCEL转KML高级模式通用版本
                         linestyletxt += cr.creatlinearraystyle("linestyle" + j.ToString(), dataGridView1[NormalLineColor, j].Value.ToString(), dataGridView1[NormalLineScale, j].Value.ToString(), dataGridView1[HighlightLineColor, j].Value.ToString(), dataGridView1[HighlightLineScale, j].Value.ToString());
                         kmldata = conplacemarkname + creatpointname(j) + condescriptiontxt + description +
                                      "</description><styleUrl>#linestyle" + j.ToString() +
-                                     conattiduemode + dataGridView1[LineHightMode, j].Value.ToString() + linemodend + dataGridView1[LonLatColumn, j].Value.ToString() + lineplaceend;
+                                     conaltitudemode + dataGridView1[LineHightMode, j].Value.ToString() + linemodend + dataGridView1[LonLatColumn, j].Value.ToString() + lineplaceend;
                         linecolcet += kmldata;
                     }
                     // After each row, description is set back to the advertisement text, whatever

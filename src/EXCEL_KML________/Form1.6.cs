@@ -83,8 +83,8 @@ namespace EXCEL转KML高级模式通用版本
             yyfg = "";
             kmldata = "";
             kmldata2 = "";
-            IconSyle = "";
-            plackname = "";
+            IconStyle = "";
+            placemarkname = "";
             pointcolect.Clear();
 
             int i;
@@ -158,10 +158,10 @@ namespace EXCEL转KML高级模式通用版本
                             if (dataGridView1[LongitudeColumn, i].Value.ToString().Trim() != "" && dataGridView1[LatitudeColumn, i].Value.ToString().Trim() != "")
                             {
 
-                                // plackname together with the row index i makes up every per-row
+                                // placemarkname together with the row index i makes up every per-row
                                 // style id below. The styleUrl text in yyfg has to match those ids
                                 // exactly.
-                                plackname = creatpointname(i);
+                                placemarkname = creatpointname(i);
                                 //处理styleUrl标签////////////////////////////////////////////////
 
                                 if (IsShareIconMode == false)
@@ -177,12 +177,12 @@ namespace EXCEL转KML高级模式通用版本
                                         }
                                         else
                                         {
-                                            yyfg = plackname + i.ToString() + "号塔";
+                                            yyfg = placemarkname + i.ToString() + "号塔";
                                         }
                                     }
                                     else
                                     {
-                                        yyfg = plackname + i.ToString() + "号塔正常";
+                                        yyfg = placemarkname + i.ToString() + "号塔正常";
                                     }
 
                                 }
@@ -198,8 +198,8 @@ namespace EXCEL转KML高级模式通用版本
                                 // They differ only in the picture markup: the kmz form goes into
                                 // the bundled file, and the local form goes into the plain .kml
                                 // kept next to it.
-                                kmldata = kmldata + conplacemarkname + plackname + condescriptiontxt;
-                                kmldata2 = kmldata2 + conplacemarkname + plackname + condescriptiontxt;
+                                kmldata = kmldata + conplacemarkname + placemarkname + condescriptiontxt;
+                                kmldata2 = kmldata2 + conplacemarkname + placemarkname + condescriptiontxt;
 
                                 for (j = 0; j < pointdescriptionarray.Count; j++)
                                 {
@@ -232,29 +232,29 @@ namespace EXCEL转KML高级模式通用版本
                                 // latitude because KML coordinates are in lon,lat order.
                                 if (this.checkBox5DMS.Checked)
                                 {
-                                    kmldata = kmldata + cadathead + creatpointinnerpictureforkmz(i) + "<br>" + description + cadatend + yyfg + yyyy + this.dmf2d(dataGridView1[LongitudeColumn, i].Value.ToString()) + "," + this.dmf2d(dataGridView1[LatitudeColumn, i].Value.ToString()) + qjzbsj;
+                                    kmldata = kmldata + cdatahead + creatpointinnerpictureforkmz(i) + "<br>" + description + cdataend + yyfg + pointcoordhead + this.dmf2d(dataGridView1[LongitudeColumn, i].Value.ToString()) + "," + this.dmf2d(dataGridView1[LatitudeColumn, i].Value.ToString()) + pointcoordend;
 
-                                    kmldata2 = kmldata2 + cadathead + creatpointinnerpicture(i) + "<br>" + description + cadatend + yyfg + yyyy + this.dmf2d(dataGridView1[LongitudeColumn, i].Value.ToString()) + "," + this.dmf2d(dataGridView1[LatitudeColumn, i].Value.ToString()) + qjzbsj;
+                                    kmldata2 = kmldata2 + cdatahead + creatpointinnerpicture(i) + "<br>" + description + cdataend + yyfg + pointcoordhead + this.dmf2d(dataGridView1[LongitudeColumn, i].Value.ToString()) + "," + this.dmf2d(dataGridView1[LatitudeColumn, i].Value.ToString()) + pointcoordend;
 
                                 }
                                 else if (PTKcheckBox5.Checked)
                                 {
-                                    kmldata = kmldata + cadathead + creatpointinnerpictureforkmz(i) + "<br>" + description + cadatend + yyfg + yyyy + this.PTKdmf2d(dataGridView1[LongitudeColumn, i].Value.ToString()) + "," + this.PTKdmf2d(dataGridView1[LatitudeColumn, i].Value.ToString()) + qjzbsj;
+                                    kmldata = kmldata + cdatahead + creatpointinnerpictureforkmz(i) + "<br>" + description + cdataend + yyfg + pointcoordhead + this.PTKdmf2d(dataGridView1[LongitudeColumn, i].Value.ToString()) + "," + this.PTKdmf2d(dataGridView1[LatitudeColumn, i].Value.ToString()) + pointcoordend;
 
-                                    kmldata2 = kmldata2 + cadathead + creatpointinnerpicture(i) + "<br>" + description + cadatend + yyfg + yyyy + this.PTKdmf2d(dataGridView1[LongitudeColumn, i].Value.ToString()) + "," + this.PTKdmf2d(dataGridView1[LatitudeColumn, i].Value.ToString()) + qjzbsj;
+                                    kmldata2 = kmldata2 + cdatahead + creatpointinnerpicture(i) + "<br>" + description + cdataend + yyfg + pointcoordhead + this.PTKdmf2d(dataGridView1[LongitudeColumn, i].Value.ToString()) + "," + this.PTKdmf2d(dataGridView1[LatitudeColumn, i].Value.ToString()) + pointcoordend;
                                 }
                                 else if (RTKcheckBox5.Checked)
                                 {
-                                    kmldata = kmldata + cadathead + creatpointinnerpictureforkmz(i) + "<br>" + description + cadatend + yyfg + yyyy + this.RTKdmf2d(dataGridView1[LongitudeColumn, i].Value.ToString()) + "," + this.RTKdmf2d(dataGridView1[LatitudeColumn, i].Value.ToString()) + qjzbsj;
+                                    kmldata = kmldata + cdatahead + creatpointinnerpictureforkmz(i) + "<br>" + description + cdataend + yyfg + pointcoordhead + this.RTKdmf2d(dataGridView1[LongitudeColumn, i].Value.ToString()) + "," + this.RTKdmf2d(dataGridView1[LatitudeColumn, i].Value.ToString()) + pointcoordend;
 
-                                    kmldata2 = kmldata2 + cadathead + creatpointinnerpicture(i) + "<br>" + description + cadatend + yyfg + yyyy + this.RTKdmf2d(dataGridView1[LongitudeColumn, i].Value.ToString()) + "," + this.RTKdmf2d(dataGridView1[LatitudeColumn, i].Value.ToString()) + qjzbsj;
+                                    kmldata2 = kmldata2 + cdatahead + creatpointinnerpicture(i) + "<br>" + description + cdataend + yyfg + pointcoordhead + this.RTKdmf2d(dataGridView1[LongitudeColumn, i].Value.ToString()) + "," + this.RTKdmf2d(dataGridView1[LatitudeColumn, i].Value.ToString()) + pointcoordend;
 
                                 }
                                 else
                                 {
-                                    kmldata = kmldata + cadathead + creatpointinnerpictureforkmz(i) + "<br>" + description + cadatend + yyfg + yyyy + dataGridView1[LongitudeColumn, i].Value.ToString() + "," + dataGridView1[LatitudeColumn, i].Value.ToString() + qjzbsj;
+                                    kmldata = kmldata + cdatahead + creatpointinnerpictureforkmz(i) + "<br>" + description + cdataend + yyfg + pointcoordhead + dataGridView1[LongitudeColumn, i].Value.ToString() + "," + dataGridView1[LatitudeColumn, i].Value.ToString() + pointcoordend;
 
-                                    kmldata2 = kmldata2 + cadathead + creatpointinnerpicture(i) + "<br>" + description + cadatend + yyfg + yyyy + dataGridView1[LongitudeColumn, i].Value.ToString() + "," + dataGridView1[LatitudeColumn, i].Value.ToString() + qjzbsj;
+                                    kmldata2 = kmldata2 + cdatahead + creatpointinnerpicture(i) + "<br>" + description + cdataend + yyfg + pointcoordhead + dataGridView1[LongitudeColumn, i].Value.ToString() + "," + dataGridView1[LatitudeColumn, i].Value.ToString() + pointcoordend;
                                 }
 
                             }
@@ -488,17 +488,17 @@ namespace EXCEL转KML高级模式通用版本
                             }
 
 
-                            // In shared-icon mode IconSyle is replaced on every row with the same
+                            // In shared-icon mode IconStyle is replaced on every row with the same
                             // single "ABC" style, so the document ends up with exactly one style.
                             if (ShareIconCheckedBox.Checked)
                             {
                                 if (this.isHightlightMode)
                                 {
-                                    IconSyle = cr.creatpointarraystyle("ABC", ToHexColor(NormalIconColorButton8.BackColor), NormalIconScale.Value.ToString(), NormalIcon.BackgroundImage.Tag.ToString(), ToHexColor(NormalLabelColorbutton8.BackColor), NormalLabelScale.Value.ToString(), ToHexColor(HiglightIconColorButton.BackColor), HiglightIconScal.Value.ToString(), HiglightIcon.BackgroundImage.Tag.ToString(), ToHexColor(HiglightLabelColorbutton.BackColor), HiglightLabelScal.Value.ToString());
+                                    IconStyle = cr.creatpointarraystyle("ABC", ToHexColor(NormalIconColorButton8.BackColor), NormalIconScale.Value.ToString(), NormalIcon.BackgroundImage.Tag.ToString(), ToHexColor(NormalLabelColorbutton8.BackColor), NormalLabelScale.Value.ToString(), ToHexColor(HiglightIconColorButton.BackColor), HiglightIconScal.Value.ToString(), HiglightIcon.BackgroundImage.Tag.ToString(), ToHexColor(HiglightLabelColorbutton.BackColor), HiglightLabelScal.Value.ToString());
                                 }
                                 else
                                 {
-                                    IconSyle = cr.creatzdyplacemarkstyle("ABC", ToHexColor(NormalIconColorButton8.BackColor), NormalIconScale.Value.ToString(), NormalIcon.BackgroundImage.Tag.ToString(), ToHexColor(NormalLabelColorbutton8.BackColor), NormalLabelScale.Value.ToString());
+                                    IconStyle = cr.creatzdyplacemarkstyle("ABC", ToHexColor(NormalIconColorButton8.BackColor), NormalIconScale.Value.ToString(), NormalIcon.BackgroundImage.Tag.ToString(), ToHexColor(NormalLabelColorbutton8.BackColor), NormalLabelScale.Value.ToString());
                                 }
                             }
                             else
@@ -508,28 +508,28 @@ namespace EXCEL转KML高级模式通用版本
                                     if (this.checkBoxXmlStyle.Checked == false)
                                     {
                                         // Highlight mode writes three styles for each row. The
-                                        // first, id plackname+i+"号塔", pairs the other two, which
+                                        // first, id placemarkname+i+"号塔", pairs the other two, which
                                         // are the "正常" normal and "高亮" highlight styles. The pair
                                         // id is what yyfg points to.
-                                        IconSyle = IconSyle + creatzdyiconfrom(plackname + i.ToString() + "号塔") + this.creatzdyplacemarkstyle(plackname + i.ToString() + "号塔正常", NormalIconColord, NormalIconScald, NormalIconHrefd, NormalLabelColord, NormalLabelScald) + this.creatzdyplacemarkstyle(plackname + i.ToString() + "号塔高亮", HighlightIconColord, HighlightIconScaled, HighlightIconHrefd, HighlightLabelColord, HighlightLabelScaled);
+                                        IconStyle = IconStyle + creatzdyiconfrom(placemarkname + i.ToString() + "号塔") + this.creatzdyplacemarkstyle(placemarkname + i.ToString() + "号塔正常", NormalIconColord, NormalIconScald, NormalIconHrefd, NormalLabelColord, NormalLabelScald) + this.creatzdyplacemarkstyle(placemarkname + i.ToString() + "号塔高亮", HighlightIconColord, HighlightIconScaled, HighlightIconHrefd, HighlightLabelColord, HighlightLabelScaled);
                                     }
                                     else
                                     {
                                         // In XML-style mode the cells hold ready-made style XML.
                                         // The substring test skips a block that is already in
-                                        // IconSyle, so rows sharing a style add it only once.
-                                        if (IconSyle.Contains(dataGridView1[comboBoxPairStyle.SelectedIndex, i].Value.ToString()) == false)
+                                        // IconStyle, so rows sharing a style add it only once.
+                                        if (IconStyle.Contains(dataGridView1[comboBoxPairStyle.SelectedIndex, i].Value.ToString()) == false)
                                         {
-                                            IconSyle += dataGridView1[comboBoxPairStyle.SelectedIndex, i].Value.ToString();
+                                            IconStyle += dataGridView1[comboBoxPairStyle.SelectedIndex, i].Value.ToString();
                                         }
 
-                                        if (IconSyle.Contains(dataGridView1[comboBoxNormalStyrl.SelectedIndex, i].Value.ToString()) == false)
+                                        if (IconStyle.Contains(dataGridView1[comboBoxNormalStyrl.SelectedIndex, i].Value.ToString()) == false)
                                         {
-                                            IconSyle += dataGridView1[comboBoxNormalStyrl.SelectedIndex, i].Value.ToString();
+                                            IconStyle += dataGridView1[comboBoxNormalStyrl.SelectedIndex, i].Value.ToString();
                                         }
-                                        if (IconSyle.Contains(dataGridView1[comboBoxHightligtStyle.SelectedIndex, i].Value.ToString()) == false)
+                                        if (IconStyle.Contains(dataGridView1[comboBoxHightligtStyle.SelectedIndex, i].Value.ToString()) == false)
                                         {
-                                            IconSyle += dataGridView1[comboBoxHightligtStyle.SelectedIndex, i].Value.ToString();
+                                            IconStyle += dataGridView1[comboBoxHightligtStyle.SelectedIndex, i].Value.ToString();
                                         }
                                     }
 
@@ -538,7 +538,7 @@ namespace EXCEL转KML高级模式通用版本
                                 {
                                     // Without highlight mode each row gets only its "正常" style,
                                     // which matches the yyfg set for that case.
-                                    IconSyle = IconSyle + this.creatzdyplacemarkstyle(plackname + i.ToString() + "号塔正常", NormalIconColord, NormalIconScald, NormalIconHrefd, NormalLabelColord, NormalLabelScald);
+                                    IconStyle = IconStyle + this.creatzdyplacemarkstyle(placemarkname + i.ToString() + "号塔正常", NormalIconColord, NormalIconScald, NormalIconHrefd, NormalLabelColord, NormalLabelScald);
                                 }
                             }
                         }
@@ -569,9 +569,9 @@ namespace EXCEL转KML高级模式通用版本
                 // savefilename parameter. Styles go before all folders because placemarks refer to
                 // them by id.
                 kmldata3 = kmlstartconname + Path.GetFileNameWithoutExtension(saveFileDialog1.FileName) +
-                    "</name>" + IconSyle + pointcolect.ToString() + "</Document></kml>";
+                    "</name>" + IconStyle + pointcolect.ToString() + "</Document></kml>";
                 kmldata2 = kmlstartconname + Path.GetFileNameWithoutExtension(saveFileDialog1.FileName) +
-                    "</name>" + IconSyle + pointcolect2.ToString() + "</Document></kml>";
+                    "</name>" + IconStyle + pointcolect2.ToString() + "</Document></kml>";
 
 
                 // The extension comparison is case-sensitive, so "x.KML" becomes "x.KML.kml".
@@ -619,7 +619,7 @@ namespace EXCEL转KML高级模式通用版本
                     if (dataGridView1[LongitudeColumn, i].Value != null && dataGridView1[LatitudeColumn, i].Value != null && dataGridView1[LongitudeColumn, i].Value.ToString().Trim() != "" && dataGridView1[LatitudeColumn, i].Value.ToString().Trim() != "")
                     {
 
-                        plackname = creatpointname(i);
+                        placemarkname = creatpointname(i);
                         //处理styleurl对应的
 
                         if (IsShareIconMode == false)
@@ -633,13 +633,13 @@ namespace EXCEL转KML高级模式通用版本
                                 }
                                 else
                                 {
-                                    yyfg = plackname + i.ToString() + "号塔";
+                                    yyfg = placemarkname + i.ToString() + "号塔";
                                 }
 
                             }
                             else
                             {
-                                yyfg = plackname + i.ToString() + "号塔正常";
+                                yyfg = placemarkname + i.ToString() + "号塔正常";
                             }
 
                         }
@@ -651,8 +651,8 @@ namespace EXCEL转KML高级模式通用版本
 
                         // Both strings get the same name and description prefix, as in the grouped
                         // branch.
-                        kmldata = kmldata + conplacemarkname + plackname + condescriptiontxt;
-                        kmldata2 = kmldata2 + conplacemarkname + plackname + condescriptiontxt;
+                        kmldata = kmldata + conplacemarkname + placemarkname + condescriptiontxt;
+                        kmldata2 = kmldata2 + conplacemarkname + placemarkname + condescriptiontxt;
 
                         for (j = 0; j < pointdescriptionarray.Count; j++)
                         {
@@ -689,25 +689,25 @@ namespace EXCEL转KML高级模式通用版本
                         // DMS, PTK, RTK, then raw text.
                         if (this.checkBox5DMS.Checked)
                         {
-                            kmldata = kmldata + cadathead + creatpointinnerpictureforkmz(i) + "<br>" + description + cadatend + yyfg + yyyy + this.dmf2d(dataGridView1[LongitudeColumn, i].Value.ToString()) + "," + this.dmf2d(dataGridView1[LatitudeColumn, i].Value.ToString()) + qjzbsj;
-                            kmldata2 = kmldata2 + cadathead + creatpointinnerpicture(i) + "<br>" + description + cadatend + yyfg + yyyy + this.dmf2d(dataGridView1[LongitudeColumn, i].Value.ToString()) + "," + this.dmf2d(dataGridView1[LatitudeColumn, i].Value.ToString()) + qjzbsj;
+                            kmldata = kmldata + cdatahead + creatpointinnerpictureforkmz(i) + "<br>" + description + cdataend + yyfg + pointcoordhead + this.dmf2d(dataGridView1[LongitudeColumn, i].Value.ToString()) + "," + this.dmf2d(dataGridView1[LatitudeColumn, i].Value.ToString()) + pointcoordend;
+                            kmldata2 = kmldata2 + cdatahead + creatpointinnerpicture(i) + "<br>" + description + cdataend + yyfg + pointcoordhead + this.dmf2d(dataGridView1[LongitudeColumn, i].Value.ToString()) + "," + this.dmf2d(dataGridView1[LatitudeColumn, i].Value.ToString()) + pointcoordend;
                         }
                         else if (PTKcheckBox5.Checked)
                         {
-                            kmldata = kmldata + cadathead + creatpointinnerpictureforkmz(i) + "<br>" + description + cadatend + yyfg + yyyy + this.PTKdmf2d(dataGridView1[LongitudeColumn, i].Value.ToString()) + "," + this.PTKdmf2d(dataGridView1[LatitudeColumn, i].Value.ToString()) + qjzbsj;
-                            kmldata2 = kmldata2 + cadathead + creatpointinnerpicture(i) + "<br>" + description + cadatend + yyfg + yyyy + this.PTKdmf2d(dataGridView1[LongitudeColumn, i].Value.ToString()) + "," + this.PTKdmf2d(dataGridView1[LatitudeColumn, i].Value.ToString()) + qjzbsj;
+                            kmldata = kmldata + cdatahead + creatpointinnerpictureforkmz(i) + "<br>" + description + cdataend + yyfg + pointcoordhead + this.PTKdmf2d(dataGridView1[LongitudeColumn, i].Value.ToString()) + "," + this.PTKdmf2d(dataGridView1[LatitudeColumn, i].Value.ToString()) + pointcoordend;
+                            kmldata2 = kmldata2 + cdatahead + creatpointinnerpicture(i) + "<br>" + description + cdataend + yyfg + pointcoordhead + this.PTKdmf2d(dataGridView1[LongitudeColumn, i].Value.ToString()) + "," + this.PTKdmf2d(dataGridView1[LatitudeColumn, i].Value.ToString()) + pointcoordend;
 
 
                         }
                         else if (RTKcheckBox5.Checked)
                         {
-                            kmldata = kmldata + cadathead + creatpointinnerpictureforkmz(i) + "<br>" + description + cadatend + yyfg + yyyy + this.RTKdmf2d(dataGridView1[LongitudeColumn, i].Value.ToString()) + "," + this.RTKdmf2d(dataGridView1[LatitudeColumn, i].Value.ToString()) + qjzbsj;
-                            kmldata2 = kmldata2 + cadathead + creatpointinnerpicture(i) + "<br>" + description + cadatend + yyfg + yyyy + this.RTKdmf2d(dataGridView1[LongitudeColumn, i].Value.ToString()) + "," + this.RTKdmf2d(dataGridView1[LatitudeColumn, i].Value.ToString()) + qjzbsj;
+                            kmldata = kmldata + cdatahead + creatpointinnerpictureforkmz(i) + "<br>" + description + cdataend + yyfg + pointcoordhead + this.RTKdmf2d(dataGridView1[LongitudeColumn, i].Value.ToString()) + "," + this.RTKdmf2d(dataGridView1[LatitudeColumn, i].Value.ToString()) + pointcoordend;
+                            kmldata2 = kmldata2 + cdatahead + creatpointinnerpicture(i) + "<br>" + description + cdataend + yyfg + pointcoordhead + this.RTKdmf2d(dataGridView1[LongitudeColumn, i].Value.ToString()) + "," + this.RTKdmf2d(dataGridView1[LatitudeColumn, i].Value.ToString()) + pointcoordend;
                         }
                         else
                         {
-                            kmldata = kmldata + cadathead + creatpointinnerpictureforkmz(i) + "<br>" + description + cadatend + yyfg + yyyy + dataGridView1[LongitudeColumn, i].Value.ToString() + "," + dataGridView1[LatitudeColumn, i].Value.ToString() + qjzbsj;
-                            kmldata2 = kmldata2 + cadathead + creatpointinnerpicture(i) + "<br>" + description + cadatend + yyfg + yyyy + dataGridView1[LongitudeColumn, i].Value.ToString() + "," + dataGridView1[LatitudeColumn, i].Value.ToString() + qjzbsj;
+                            kmldata = kmldata + cdatahead + creatpointinnerpictureforkmz(i) + "<br>" + description + cdataend + yyfg + pointcoordhead + dataGridView1[LongitudeColumn, i].Value.ToString() + "," + dataGridView1[LatitudeColumn, i].Value.ToString() + pointcoordend;
+                            kmldata2 = kmldata2 + cdatahead + creatpointinnerpicture(i) + "<br>" + description + cdataend + yyfg + pointcoordhead + dataGridView1[LongitudeColumn, i].Value.ToString() + "," + dataGridView1[LatitudeColumn, i].Value.ToString() + pointcoordend;
                         }
                         // Cleared so the next row's description starts empty.
                         description = "";
@@ -917,16 +917,16 @@ namespace EXCEL转KML高级模式通用版本
                         }
 
 
-                        // Shared mode overwrites IconSyle with the one "ABC" style on every row.
+                        // Shared mode overwrites IconStyle with the one "ABC" style on every row.
                         if (ShareIconCheckedBox.Checked)
                         {
                             if (this.isHightlightMode)
                             {
-                                IconSyle = cr.creatpointarraystyle("ABC", ToHexColor(NormalIconColorButton8.BackColor), NormalIconScale.Value.ToString(), NormalIcon.BackgroundImage.Tag.ToString(), ToHexColor(NormalLabelColorbutton8.BackColor), NormalLabelScale.Value.ToString(), ToHexColor(HiglightIconColorButton.BackColor), HiglightIconScal.Value.ToString(), HiglightIcon.BackgroundImage.Tag.ToString(), ToHexColor(HiglightLabelColorbutton.BackColor), HiglightLabelScal.Value.ToString());
+                                IconStyle = cr.creatpointarraystyle("ABC", ToHexColor(NormalIconColorButton8.BackColor), NormalIconScale.Value.ToString(), NormalIcon.BackgroundImage.Tag.ToString(), ToHexColor(NormalLabelColorbutton8.BackColor), NormalLabelScale.Value.ToString(), ToHexColor(HiglightIconColorButton.BackColor), HiglightIconScal.Value.ToString(), HiglightIcon.BackgroundImage.Tag.ToString(), ToHexColor(HiglightLabelColorbutton.BackColor), HiglightLabelScal.Value.ToString());
                             }
                             else
                             {
-                                IconSyle = cr.creatzdyplacemarkstyle("ABC", ToHexColor(NormalIconColorButton8.BackColor), NormalIconScale.Value.ToString(), NormalIcon.BackgroundImage.Tag.ToString(), ToHexColor(NormalLabelColorbutton8.BackColor), NormalLabelScale.Value.ToString());
+                                IconStyle = cr.creatzdyplacemarkstyle("ABC", ToHexColor(NormalIconColorButton8.BackColor), NormalIconScale.Value.ToString(), NormalIcon.BackgroundImage.Tag.ToString(), ToHexColor(NormalLabelColorbutton8.BackColor), NormalLabelScale.Value.ToString());
                             }
 
                         }
@@ -938,31 +938,31 @@ namespace EXCEL转KML高级模式通用版本
                                 {
                                     // Three styles per row: the pair, normal and highlight styles.
                                     // yyfg points to the pair id.
-                                    IconSyle = IconSyle + creatzdyiconfrom(plackname + i.ToString() + "号塔") + this.creatzdyplacemarkstyle(plackname + i.ToString() + "号塔正常", NormalIconColord, NormalIconScald, NormalIconHrefd, NormalLabelColord, NormalLabelScald) + this.creatzdyplacemarkstyle(plackname + i.ToString() + "号塔高亮", HighlightIconColord, HighlightIconScaled, HighlightIconHrefd, HighlightLabelColord, HighlightLabelScaled);
+                                    IconStyle = IconStyle + creatzdyiconfrom(placemarkname + i.ToString() + "号塔") + this.creatzdyplacemarkstyle(placemarkname + i.ToString() + "号塔正常", NormalIconColord, NormalIconScald, NormalIconHrefd, NormalLabelColord, NormalLabelScald) + this.creatzdyplacemarkstyle(placemarkname + i.ToString() + "号塔高亮", HighlightIconColord, HighlightIconScaled, HighlightIconHrefd, HighlightLabelColord, HighlightLabelScaled);
 
                                 }
                                 else
                                 {
                                     // Style XML from the cells is appended only if the same text
-                                    // is not already in IconSyle.
-                                    if (IconSyle.Contains(dataGridView1[comboBoxPairStyle.SelectedIndex, i].Value.ToString()) == false)
+                                    // is not already in IconStyle.
+                                    if (IconStyle.Contains(dataGridView1[comboBoxPairStyle.SelectedIndex, i].Value.ToString()) == false)
                                     {
-                                        IconSyle += dataGridView1[comboBoxPairStyle.SelectedIndex, i].Value.ToString();
+                                        IconStyle += dataGridView1[comboBoxPairStyle.SelectedIndex, i].Value.ToString();
                                     }
 
-                                    if (IconSyle.Contains(dataGridView1[comboBoxNormalStyrl.SelectedIndex, i].Value.ToString()) == false)
+                                    if (IconStyle.Contains(dataGridView1[comboBoxNormalStyrl.SelectedIndex, i].Value.ToString()) == false)
                                     {
-                                        IconSyle += dataGridView1[comboBoxNormalStyrl.SelectedIndex, i].Value.ToString();
+                                        IconStyle += dataGridView1[comboBoxNormalStyrl.SelectedIndex, i].Value.ToString();
                                     }
-                                    if (IconSyle.Contains(dataGridView1[comboBoxHightligtStyle.SelectedIndex, i].Value.ToString()) == false)
+                                    if (IconStyle.Contains(dataGridView1[comboBoxHightligtStyle.SelectedIndex, i].Value.ToString()) == false)
                                     {
-                                        IconSyle += dataGridView1[comboBoxHightligtStyle.SelectedIndex, i].Value.ToString();
+                                        IconStyle += dataGridView1[comboBoxHightligtStyle.SelectedIndex, i].Value.ToString();
                                     }
                                 }
                             }
                             else
                             {
-                                IconSyle = IconSyle + this.creatzdyplacemarkstyle(plackname + i.ToString() + "号塔正常", NormalIconColord, NormalIconScald, NormalIconHrefd, NormalLabelColord, NormalLabelScald);
+                                IconStyle = IconStyle + this.creatzdyplacemarkstyle(placemarkname + i.ToString() + "号塔正常", NormalIconColord, NormalIconScald, NormalIconHrefd, NormalLabelColord, NormalLabelScald);
                             }
 
                         }
@@ -972,8 +972,8 @@ namespace EXCEL转KML高级模式通用版本
 
                 // The styles go ahead of the placemarks, and the document name comes from the save
                 // dialog.
-                kmldata = kmlstartconname + Path.GetFileNameWithoutExtension(saveFileDialog1.FileName) + "</name>" + IconSyle + kmldata + "</Document></kml>";
-                kmldata2 = kmlstartconname + Path.GetFileNameWithoutExtension(saveFileDialog1.FileName) + "</name>" + IconSyle + kmldata2 + "</Document></kml>";
+                kmldata = kmlstartconname + Path.GetFileNameWithoutExtension(saveFileDialog1.FileName) + "</name>" + IconStyle + kmldata + "</Document></kml>";
+                kmldata2 = kmlstartconname + Path.GetFileNameWithoutExtension(saveFileDialog1.FileName) + "</name>" + IconStyle + kmldata2 + "</Document></kml>";
 
 
                 if (Path.GetExtension(savefilename) != ".kml")

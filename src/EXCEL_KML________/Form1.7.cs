@@ -86,8 +86,8 @@ namespace EXCEL转KML高级模式通用版本
             yyfg = "";
             kmldata = "";
             kmldata2 = "";
-            IconSyle = "";
-            plackname = "";
+            IconStyle = "";
+            placemarkname = "";
             pointcolect.Clear();
             // Checked positions are stored as strings and parsed back with Convert.ToInt32 when
             // used. The list position must equal the grid column index.
@@ -155,7 +155,7 @@ namespace EXCEL转KML高级模式通用版本
                                 // The row index is appended to this name to form the style ids
                                 // below. The ids therefore stay unique even when two rows share a
                                 // name.
-                                plackname = creatpointname(i);
+                                placemarkname = creatpointname(i);
                                 if (!IsShareIconMode)
                                 {
                                     if (isHightlightMode)
@@ -169,13 +169,13 @@ namespace EXCEL转KML高级模式通用版本
                                         }
                                         else
                                         {
-                                            yyfg = plackname + i.ToString() + "号塔";
+                                            yyfg = placemarkname + i.ToString() + "号塔";
                                         }
 
                                     }
                                     else
                                     {
-                                        yyfg = plackname + i.ToString() + "号塔正常";
+                                        yyfg = placemarkname + i.ToString() + "号塔正常";
                                     }
                                 }
                                 else
@@ -187,8 +187,8 @@ namespace EXCEL转KML高级模式通用版本
                                 // Two documents are built side by side. kmldata is meant for the
                                 // packed file and kmldata2 for the plain file; they differ only in
                                 // how pictures are referenced.
-                                kmldata = kmldata + conplacemarkname + plackname + condescriptiontxt;
-                                kmldata2 = kmldata2 + conplacemarkname + plackname + condescriptiontxt;
+                                kmldata = kmldata + conplacemarkname + placemarkname + condescriptiontxt;
+                                kmldata2 = kmldata2 + conplacemarkname + placemarkname + condescriptiontxt;
                                 for (int k = 0; k < pointdescriptionarray.Count; k++)
                                 {
                                     // Each checked text column adds one header:value line. The
@@ -223,24 +223,24 @@ namespace EXCEL转KML高级模式通用版本
                                     // The packed variant uses the picture helper meant for paths
                                     // inside the archive. The plain variant on the next line uses
                                     // the other helper.
-                                    kmldata = kmldata + cadathead + creatpointinnerpictureforkmz(i) + "<br>" + description + cadatend + yyfg + yyyy + dmf2d(dataGridView1[LongitudeColumn, i].Value.ToString()) + "," + dmf2d(dataGridView1[LatitudeColumn, i].Value.ToString()) + qjzbsj;
-                                    kmldata2 = kmldata2 + cadathead + creatpointinnerpicture(i) + "<br>" + description + cadatend + yyfg + yyyy + dmf2d(dataGridView1[LongitudeColumn, i].Value.ToString()) + "," + dmf2d(dataGridView1[LatitudeColumn, i].Value.ToString()) + qjzbsj;
+                                    kmldata = kmldata + cdatahead + creatpointinnerpictureforkmz(i) + "<br>" + description + cdataend + yyfg + pointcoordhead + dmf2d(dataGridView1[LongitudeColumn, i].Value.ToString()) + "," + dmf2d(dataGridView1[LatitudeColumn, i].Value.ToString()) + pointcoordend;
+                                    kmldata2 = kmldata2 + cdatahead + creatpointinnerpicture(i) + "<br>" + description + cdataend + yyfg + pointcoordhead + dmf2d(dataGridView1[LongitudeColumn, i].Value.ToString()) + "," + dmf2d(dataGridView1[LatitudeColumn, i].Value.ToString()) + pointcoordend;
 
                                 }
                                 else if (PTKcheckBox5.Checked)
                                 {
-                                    kmldata = kmldata + cadathead + creatpointinnerpictureforkmz(i) + "<br>" + description + cadatend + yyfg + yyyy + PTKdmf2d(dataGridView1[LongitudeColumn, i].Value.ToString()) + "," + PTKdmf2d(dataGridView1[LatitudeColumn, i].Value.ToString()) + qjzbsj;
-                                    kmldata2 = kmldata2 + cadathead + creatpointinnerpicture(i) + "<br>" + description + cadatend + yyfg + yyyy + PTKdmf2d(dataGridView1[LongitudeColumn, i].Value.ToString()) + "," + PTKdmf2d(dataGridView1[LatitudeColumn, i].Value.ToString()) + qjzbsj;
+                                    kmldata = kmldata + cdatahead + creatpointinnerpictureforkmz(i) + "<br>" + description + cdataend + yyfg + pointcoordhead + PTKdmf2d(dataGridView1[LongitudeColumn, i].Value.ToString()) + "," + PTKdmf2d(dataGridView1[LatitudeColumn, i].Value.ToString()) + pointcoordend;
+                                    kmldata2 = kmldata2 + cdatahead + creatpointinnerpicture(i) + "<br>" + description + cdataend + yyfg + pointcoordhead + PTKdmf2d(dataGridView1[LongitudeColumn, i].Value.ToString()) + "," + PTKdmf2d(dataGridView1[LatitudeColumn, i].Value.ToString()) + pointcoordend;
                                 }
                                 else if (RTKcheckBox5.Checked)//经纬度使用度格式,保留6位小数
                                 {
-                                    kmldata = kmldata + cadathead + creatpointinnerpictureforkmz(i) + "<br>" + description + cadatend + yyfg + yyyy + RTKdmf2d(dataGridView1[LongitudeColumn, i].Value.ToString()) + "," + RTKdmf2d(dataGridView1[LatitudeColumn, i].Value.ToString()) + qjzbsj;
-                                    kmldata2 = kmldata2 + cadathead + creatpointinnerpicture(i) + "<br>" + description + cadatend + yyfg + yyyy + RTKdmf2d(dataGridView1[LongitudeColumn, i].Value.ToString()) + "," + RTKdmf2d(dataGridView1[LatitudeColumn, i].Value.ToString()) + qjzbsj;
+                                    kmldata = kmldata + cdatahead + creatpointinnerpictureforkmz(i) + "<br>" + description + cdataend + yyfg + pointcoordhead + RTKdmf2d(dataGridView1[LongitudeColumn, i].Value.ToString()) + "," + RTKdmf2d(dataGridView1[LatitudeColumn, i].Value.ToString()) + pointcoordend;
+                                    kmldata2 = kmldata2 + cdatahead + creatpointinnerpicture(i) + "<br>" + description + cdataend + yyfg + pointcoordhead + RTKdmf2d(dataGridView1[LongitudeColumn, i].Value.ToString()) + "," + RTKdmf2d(dataGridView1[LatitudeColumn, i].Value.ToString()) + pointcoordend;
                                 }
                                 else
                                 {
-                                    kmldata = kmldata + cadathead + creatpointinnerpictureforkmz(i) + "<br>" + description + cadatend + yyfg + yyyy + dataGridView1[LongitudeColumn, i].Value.ToString() + "," + dataGridView1[LatitudeColumn, i].Value.ToString() + qjzbsj;
-                                    kmldata2 = kmldata2 + cadathead + creatpointinnerpicture(i) + "<br>" + description + cadatend + yyfg + yyyy + dataGridView1[LongitudeColumn, i].Value.ToString() + "," + dataGridView1[LatitudeColumn, i].Value.ToString() + qjzbsj;
+                                    kmldata = kmldata + cdatahead + creatpointinnerpictureforkmz(i) + "<br>" + description + cdataend + yyfg + pointcoordhead + dataGridView1[LongitudeColumn, i].Value.ToString() + "," + dataGridView1[LatitudeColumn, i].Value.ToString() + pointcoordend;
+                                    kmldata2 = kmldata2 + cdatahead + creatpointinnerpicture(i) + "<br>" + description + cdataend + yyfg + pointcoordhead + dataGridView1[LongitudeColumn, i].Value.ToString() + "," + dataGridView1[LatitudeColumn, i].Value.ToString() + pointcoordend;
                                 }
 
                             }
@@ -421,18 +421,18 @@ namespace EXCEL转KML高级模式通用版本
                                 HighlightLabelScaled = HiglightLabelScal.Value.ToString();
                             }
 
-                            // In shared mode, IconSyle is overwritten on every row rather than
+                            // In shared mode, IconStyle is overwritten on every row rather than
                             // appended. It ends up holding exactly one style built from the form
                             // controls.
                             if (ShareIconCheckedBox.Checked)
                             {
                                 if (isHightlightMode)
                                 {
-                                    IconSyle = cr.creatpointarraystyle("ABC", ToHexColor(NormalIconColorButton8.BackColor), NormalIconScale.Value.ToString(), NormalIcon.BackgroundImage.Tag.ToString(), ToHexColor(NormalLabelColorbutton8.BackColor), NormalLabelScale.Value.ToString(), ToHexColor(HiglightIconColorButton.BackColor), HiglightIconScal.Value.ToString(), HiglightIcon.BackgroundImage.Tag.ToString(), ToHexColor(HiglightLabelColorbutton.BackColor), HiglightLabelScal.Value.ToString());
+                                    IconStyle = cr.creatpointarraystyle("ABC", ToHexColor(NormalIconColorButton8.BackColor), NormalIconScale.Value.ToString(), NormalIcon.BackgroundImage.Tag.ToString(), ToHexColor(NormalLabelColorbutton8.BackColor), NormalLabelScale.Value.ToString(), ToHexColor(HiglightIconColorButton.BackColor), HiglightIconScal.Value.ToString(), HiglightIcon.BackgroundImage.Tag.ToString(), ToHexColor(HiglightLabelColorbutton.BackColor), HiglightLabelScal.Value.ToString());
                                 }
                                 else
                                 {
-                                    IconSyle = cr.creatzdyplacemarkstyle("ABC", ToHexColor(NormalIconColorButton8.BackColor), NormalIconScale.Value.ToString(), NormalIcon.BackgroundImage.Tag.ToString(), ToHexColor(NormalLabelColorbutton8.BackColor), NormalLabelScale.Value.ToString());
+                                    IconStyle = cr.creatzdyplacemarkstyle("ABC", ToHexColor(NormalIconColorButton8.BackColor), NormalIconScale.Value.ToString(), NormalIcon.BackgroundImage.Tag.ToString(), ToHexColor(NormalLabelColorbutton8.BackColor), NormalLabelScale.Value.ToString());
                                 }
                             }
                             else if (isHightlightMode)
@@ -442,24 +442,24 @@ namespace EXCEL转KML高级模式通用版本
                                     // Three blocks are appended per row: the pair with suffix 号塔,
                                     // plus its normal and highlight styles. The names must match
                                     // the yyfg value chosen above.
-                                    IconSyle = IconSyle + creatzdyiconfrom(plackname + i.ToString() + "号塔") + creatzdyplacemarkstyle(plackname + i.ToString() + "号塔正常", NormalIconColord, NormalIconScald, NormalIconHrefd, NormalLabelColord, NormalLabelScald) + creatzdyplacemarkstyle(plackname + i.ToString() + "号塔高亮", HighlightIconColord, HighlightIconScaled, HighlightIconHrefd, HighlightLabelColord, HighlightLabelScaled);
+                                    IconStyle = IconStyle + creatzdyiconfrom(placemarkname + i.ToString() + "号塔") + creatzdyplacemarkstyle(placemarkname + i.ToString() + "号塔正常", NormalIconColord, NormalIconScald, NormalIconHrefd, NormalLabelColord, NormalLabelScald) + creatzdyplacemarkstyle(placemarkname + i.ToString() + "号塔高亮", HighlightIconColord, HighlightIconScaled, HighlightIconHrefd, HighlightLabelColord, HighlightLabelScaled);
                                 }
                                 else
                                 {
                                     // The style text is taken whole from the cell. Contains keeps
                                     // identical blocks from being appended twice when many rows
                                     // share one style.
-                                    if (!IconSyle.Contains(dataGridView1[comboBoxPairStyle.SelectedIndex, i].Value.ToString()))
+                                    if (!IconStyle.Contains(dataGridView1[comboBoxPairStyle.SelectedIndex, i].Value.ToString()))
                                     {
-                                        IconSyle = IconSyle + dataGridView1[comboBoxPairStyle.SelectedIndex, i].Value.ToString();
+                                        IconStyle = IconStyle + dataGridView1[comboBoxPairStyle.SelectedIndex, i].Value.ToString();
                                     }
-                                    if (!IconSyle.Contains(dataGridView1[comboBoxNormalStyrl.SelectedIndex, i].Value.ToString()))
+                                    if (!IconStyle.Contains(dataGridView1[comboBoxNormalStyrl.SelectedIndex, i].Value.ToString()))
                                     {
-                                        IconSyle = IconSyle + dataGridView1[comboBoxNormalStyrl.SelectedIndex, i].Value.ToString();
+                                        IconStyle = IconStyle + dataGridView1[comboBoxNormalStyrl.SelectedIndex, i].Value.ToString();
                                     }
-                                    if (!IconSyle.Contains(dataGridView1[comboBoxHightligtStyle.SelectedIndex, i].Value.ToString()))
+                                    if (!IconStyle.Contains(dataGridView1[comboBoxHightligtStyle.SelectedIndex, i].Value.ToString()))
                                     {
-                                        IconSyle = IconSyle + dataGridView1[comboBoxHightligtStyle.SelectedIndex, i].Value.ToString();
+                                        IconStyle = IconStyle + dataGridView1[comboBoxHightligtStyle.SelectedIndex, i].Value.ToString();
                                     }
                                 }
                             }
@@ -467,7 +467,7 @@ namespace EXCEL转KML高级模式通用版本
                             {//只有正常状态，高亮状态在其它应用中能显示
                                 // Without highlight mode, only the normal style with suffix 号塔正常
                                 // is generated, matching yyfg.
-                                IconSyle = IconSyle + creatzdyplacemarkstyle(plackname + i.ToString() + "号塔正常", NormalIconColord, NormalIconScald, NormalIconHrefd, NormalLabelColord, NormalLabelScald);
+                                IconStyle = IconStyle + creatzdyplacemarkstyle(placemarkname + i.ToString() + "号塔正常", NormalIconColord, NormalIconScald, NormalIconHrefd, NormalLabelColord, NormalLabelScald);
                             }
 
                         }
@@ -494,8 +494,8 @@ namespace EXCEL转KML高级模式通用版本
                 pointcolect.Append(kmldata);
                 // The packed document takes its folders from pointcolect and the plain one from
                 // pointcolect2, so only the plain file refers to pictures by their own paths.
-                kmldata3 = kmlstartconname + Path.GetFileNameWithoutExtension(saveFileDialog1.FileName) + "</name>" + IconSyle + pointcolect + "</Document></kml>";
-                kmldata2 = kmlstartconname + Path.GetFileNameWithoutExtension(saveFileDialog1.FileName) + "</name>" + IconSyle + pointcolect2 + "</Document></kml>";
+                kmldata3 = kmlstartconname + Path.GetFileNameWithoutExtension(saveFileDialog1.FileName) + "</name>" + IconStyle + pointcolect + "</Document></kml>";
+                kmldata2 = kmlstartconname + Path.GetFileNameWithoutExtension(saveFileDialog1.FileName) + "</name>" + IconStyle + pointcolect2 + "</Document></kml>";
                 // The extension is forced so that ChangeExtension below gives the same base name
                 // with .kmz.
                 if (Path.GetExtension(savefilename) != ".kml")
@@ -537,7 +537,7 @@ namespace EXCEL转KML高级模式通用版本
                     {
                         if (dataGridView1[LongitudeColumn, i].Value.ToString().Trim() != "" && dataGridView1[LatitudeColumn, i].Value.ToString().Trim() != "")
                         { 
-                        plackname = creatpointname(i);
+                        placemarkname = creatpointname(i);
 
                         if (!IsShareIconMode)
                         {
@@ -549,13 +549,13 @@ namespace EXCEL转KML高级模式通用版本
                                 }
                                 else
                                 {
-                                    yyfg = plackname + i.ToString() + "号塔";
+                                    yyfg = placemarkname + i.ToString() + "号塔";
                                 }
 
                             }
                             else
                             {
-                                yyfg = plackname + i.ToString() + "号塔正常";
+                                yyfg = placemarkname + i.ToString() + "号塔正常";
                             }
 
                         }
@@ -564,8 +564,8 @@ namespace EXCEL转KML高级模式通用版本
                             yyfg = "ABC";
                         }
 
-                        kmldata = kmldata + conplacemarkname + plackname + condescriptiontxt;
-                        kmldata2 = kmldata2 + conplacemarkname + plackname + condescriptiontxt;
+                        kmldata = kmldata + conplacemarkname + placemarkname + condescriptiontxt;
+                        kmldata2 = kmldata2 + conplacemarkname + placemarkname + condescriptiontxt;
                         for (int k = 0; k < pointdescriptionarray.Count; k++)
                         {
                             description = description + "<hr>" + dataGridView1.Columns[Convert.ToInt32(pointdescriptionarray[k])].HeaderCell.Value.ToString() + ":" + dataGridView1[Convert.ToInt32(pointdescriptionarray[k]), i].Value.ToString() + "</hr>";
@@ -589,24 +589,24 @@ namespace EXCEL转KML高级模式通用版本
 
                         if (checkBox5DMS.Checked)//经纬度使用度格式,保留6位小数
                         {
-                            kmldata = kmldata + cadathead + creatpointinnerpictureforkmz(i) + "<br>" + description + cadatend + yyfg + yyyy + dmf2d(dataGridView1[LongitudeColumn, i].Value.ToString()) + "," + dmf2d(dataGridView1[LatitudeColumn, i].Value.ToString()) + qjzbsj;
-                            kmldata2 = kmldata2 + cadathead + creatpointinnerpicture(i) + "<br>" + description + cadatend + yyfg + yyyy + dmf2d(dataGridView1[LongitudeColumn, i].Value.ToString()) + "," + dmf2d(dataGridView1[LatitudeColumn, i].Value.ToString()) + qjzbsj;
+                            kmldata = kmldata + cdatahead + creatpointinnerpictureforkmz(i) + "<br>" + description + cdataend + yyfg + pointcoordhead + dmf2d(dataGridView1[LongitudeColumn, i].Value.ToString()) + "," + dmf2d(dataGridView1[LatitudeColumn, i].Value.ToString()) + pointcoordend;
+                            kmldata2 = kmldata2 + cdatahead + creatpointinnerpicture(i) + "<br>" + description + cdataend + yyfg + pointcoordhead + dmf2d(dataGridView1[LongitudeColumn, i].Value.ToString()) + "," + dmf2d(dataGridView1[LatitudeColumn, i].Value.ToString()) + pointcoordend;
 
                         }
                         else if (PTKcheckBox5.Checked)
                         {
-                            kmldata = kmldata + cadathead + creatpointinnerpictureforkmz(i) + "<br>" + description + cadatend + yyfg + yyyy + PTKdmf2d(dataGridView1[LongitudeColumn, i].Value.ToString()) + "," + PTKdmf2d(dataGridView1[LatitudeColumn, i].Value.ToString()) + qjzbsj;
-                            kmldata2 = kmldata2 + cadathead + creatpointinnerpicture(i) + "<br>" + description + cadatend + yyfg + yyyy + PTKdmf2d(dataGridView1[LongitudeColumn, i].Value.ToString()) + "," + PTKdmf2d(dataGridView1[LatitudeColumn, i].Value.ToString()) + qjzbsj;
+                            kmldata = kmldata + cdatahead + creatpointinnerpictureforkmz(i) + "<br>" + description + cdataend + yyfg + pointcoordhead + PTKdmf2d(dataGridView1[LongitudeColumn, i].Value.ToString()) + "," + PTKdmf2d(dataGridView1[LatitudeColumn, i].Value.ToString()) + pointcoordend;
+                            kmldata2 = kmldata2 + cdatahead + creatpointinnerpicture(i) + "<br>" + description + cdataend + yyfg + pointcoordhead + PTKdmf2d(dataGridView1[LongitudeColumn, i].Value.ToString()) + "," + PTKdmf2d(dataGridView1[LatitudeColumn, i].Value.ToString()) + pointcoordend;
                         }
                         else if (RTKcheckBox5.Checked)//经纬度使用度格式,保留6位小数
                         {
-                            kmldata = kmldata + cadathead + creatpointinnerpictureforkmz(i) + "<br>" + description + cadatend + yyfg + yyyy + RTKdmf2d(dataGridView1[LongitudeColumn, i].Value.ToString()) + "," + RTKdmf2d(dataGridView1[LatitudeColumn, i].Value.ToString()) + qjzbsj;
-                            kmldata2 = kmldata2 + cadathead + creatpointinnerpicture(i) + "<br>" + description + cadatend + yyfg + yyyy + RTKdmf2d(dataGridView1[LongitudeColumn, i].Value.ToString()) + "," + RTKdmf2d(dataGridView1[LatitudeColumn, i].Value.ToString()) + qjzbsj;
+                            kmldata = kmldata + cdatahead + creatpointinnerpictureforkmz(i) + "<br>" + description + cdataend + yyfg + pointcoordhead + RTKdmf2d(dataGridView1[LongitudeColumn, i].Value.ToString()) + "," + RTKdmf2d(dataGridView1[LatitudeColumn, i].Value.ToString()) + pointcoordend;
+                            kmldata2 = kmldata2 + cdatahead + creatpointinnerpicture(i) + "<br>" + description + cdataend + yyfg + pointcoordhead + RTKdmf2d(dataGridView1[LongitudeColumn, i].Value.ToString()) + "," + RTKdmf2d(dataGridView1[LatitudeColumn, i].Value.ToString()) + pointcoordend;
                         }
                         else
                         {
-                            kmldata = kmldata + cadathead + creatpointinnerpictureforkmz(i) + "<br>" + description + cadatend + yyfg + yyyy + dataGridView1[LongitudeColumn, i].Value.ToString() + "," + dataGridView1[LatitudeColumn, i].Value.ToString() + qjzbsj;
-                            kmldata2 = kmldata2 + cadathead + creatpointinnerpicture(i) + "<br>" + description + cadatend + yyfg + yyyy + dataGridView1[LongitudeColumn, i].Value.ToString() + "," + dataGridView1[LatitudeColumn, i].Value.ToString() + qjzbsj;
+                            kmldata = kmldata + cdatahead + creatpointinnerpictureforkmz(i) + "<br>" + description + cdataend + yyfg + pointcoordhead + dataGridView1[LongitudeColumn, i].Value.ToString() + "," + dataGridView1[LatitudeColumn, i].Value.ToString() + pointcoordend;
+                            kmldata2 = kmldata2 + cdatahead + creatpointinnerpicture(i) + "<br>" + description + cdataend + yyfg + pointcoordhead + dataGridView1[LongitudeColumn, i].Value.ToString() + "," + dataGridView1[LatitudeColumn, i].Value.ToString() + pointcoordend;
                         }
 
                         description = "";
@@ -774,11 +774,11 @@ namespace EXCEL转KML高级模式通用版本
                         {
                             if (isHightlightMode)
                             {
-                                IconSyle = cr.creatpointarraystyle("ABC", ToHexColor(NormalIconColorButton8.BackColor), NormalIconScale.Value.ToString(), NormalIcon.BackgroundImage.Tag.ToString(), ToHexColor(NormalLabelColorbutton8.BackColor), NormalLabelScale.Value.ToString(), ToHexColor(HiglightIconColorButton.BackColor), HiglightIconScal.Value.ToString(), HiglightIcon.BackgroundImage.Tag.ToString(), ToHexColor(HiglightLabelColorbutton.BackColor), HiglightLabelScal.Value.ToString());
+                                IconStyle = cr.creatpointarraystyle("ABC", ToHexColor(NormalIconColorButton8.BackColor), NormalIconScale.Value.ToString(), NormalIcon.BackgroundImage.Tag.ToString(), ToHexColor(NormalLabelColorbutton8.BackColor), NormalLabelScale.Value.ToString(), ToHexColor(HiglightIconColorButton.BackColor), HiglightIconScal.Value.ToString(), HiglightIcon.BackgroundImage.Tag.ToString(), ToHexColor(HiglightLabelColorbutton.BackColor), HiglightLabelScal.Value.ToString());
                             }
                             else
                             {
-                                IconSyle = cr.creatzdyplacemarkstyle("ABC", ToHexColor(NormalIconColorButton8.BackColor), NormalIconScale.Value.ToString(), NormalIcon.BackgroundImage.Tag.ToString(), ToHexColor(NormalLabelColorbutton8.BackColor), NormalLabelScale.Value.ToString());
+                                IconStyle = cr.creatzdyplacemarkstyle("ABC", ToHexColor(NormalIconColorButton8.BackColor), NormalIconScale.Value.ToString(), NormalIcon.BackgroundImage.Tag.ToString(), ToHexColor(NormalLabelColorbutton8.BackColor), NormalLabelScale.Value.ToString());
                             }
                         }
                         else if (isHightlightMode)
@@ -786,21 +786,21 @@ namespace EXCEL转KML高级模式通用版本
                             {
                                 if (!checkBoxXmlStyle.Checked)
                                 {
-                                    IconSyle = IconSyle + creatzdyiconfrom(plackname + i.ToString() + "号塔") + creatzdyplacemarkstyle(plackname + i.ToString() + "号塔正常", NormalIconColord, NormalIconScald, NormalIconHrefd, NormalLabelColord, NormalLabelScald) + creatzdyplacemarkstyle(plackname + i.ToString() + "号塔高亮", HighlightIconColord, HighlightIconScaled, HighlightIconHrefd, HighlightLabelColord, HighlightLabelScaled);
+                                    IconStyle = IconStyle + creatzdyiconfrom(placemarkname + i.ToString() + "号塔") + creatzdyplacemarkstyle(placemarkname + i.ToString() + "号塔正常", NormalIconColord, NormalIconScald, NormalIconHrefd, NormalLabelColord, NormalLabelScald) + creatzdyplacemarkstyle(placemarkname + i.ToString() + "号塔高亮", HighlightIconColord, HighlightIconScaled, HighlightIconHrefd, HighlightLabelColord, HighlightLabelScaled);
                                 }
                                 else
                                 {
-                                    if (!IconSyle.Contains(dataGridView1[comboBoxPairStyle.SelectedIndex, i].Value.ToString()))
+                                    if (!IconStyle.Contains(dataGridView1[comboBoxPairStyle.SelectedIndex, i].Value.ToString()))
                                     {
-                                        IconSyle = IconSyle + dataGridView1[comboBoxPairStyle.SelectedIndex, i].Value.ToString();
+                                        IconStyle = IconStyle + dataGridView1[comboBoxPairStyle.SelectedIndex, i].Value.ToString();
                                     }
-                                    if (!IconSyle.Contains(dataGridView1[comboBoxNormalStyrl.SelectedIndex, i].Value.ToString()))
+                                    if (!IconStyle.Contains(dataGridView1[comboBoxNormalStyrl.SelectedIndex, i].Value.ToString()))
                                     {
-                                        IconSyle = IconSyle + dataGridView1[comboBoxNormalStyrl.SelectedIndex, i].Value.ToString();
+                                        IconStyle = IconStyle + dataGridView1[comboBoxNormalStyrl.SelectedIndex, i].Value.ToString();
                                     }
-                                    if (!IconSyle.Contains(dataGridView1[comboBoxHightligtStyle.SelectedIndex, i].Value.ToString()))
+                                    if (!IconStyle.Contains(dataGridView1[comboBoxHightligtStyle.SelectedIndex, i].Value.ToString()))
                                     {
-                                        IconSyle = IconSyle + dataGridView1[comboBoxHightligtStyle.SelectedIndex, i].Value.ToString();
+                                        IconStyle = IconStyle + dataGridView1[comboBoxHightligtStyle.SelectedIndex, i].Value.ToString();
                                     }
                                 }
                             }
@@ -808,7 +808,7 @@ namespace EXCEL转KML高级模式通用版本
                         }
                         else
                         {//只有正常状态，高亮状态在其它应用中能显示
-                            IconSyle = IconSyle + creatzdyplacemarkstyle(plackname + i.ToString() + "号塔正常", NormalIconColord, NormalIconScald, NormalIconHrefd, NormalLabelColord, NormalLabelScald);
+                            IconStyle = IconStyle + creatzdyplacemarkstyle(placemarkname + i.ToString() + "号塔正常", NormalIconColord, NormalIconScald, NormalIconHrefd, NormalLabelColord, NormalLabelScald);
                         }
                         }
                     }//if (dataGridView1[LongitudeColumn, i])......                     
@@ -816,9 +816,9 @@ namespace EXCEL转KML高级模式通用版本
                 }//end  for
                 // Styles go in front of the placemarks. This text, without a document header, is
                 // what is packed into the .kmz and what the method returns.
-                kmldata = IconSyle + kmldata;
+                kmldata = IconStyle + kmldata;
                 // The plain file uses the no-XML-header opening and ends at </Document>.
-                kmldata2 = kmlstartconnameNoXmlHeader + Path.GetFileNameWithoutExtension(saveFileDialog1.FileName) + "</name>" + IconSyle + kmldata2 + "</Document>";
+                kmldata2 = kmlstartconnameNoXmlHeader + Path.GetFileNameWithoutExtension(saveFileDialog1.FileName) + "</name>" + IconStyle + kmldata2 + "</Document>";
                 
                  
                    if (Path.GetExtension(savefilename) != ".kml")

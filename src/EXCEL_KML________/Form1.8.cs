@@ -55,8 +55,8 @@ namespace EXCEL转KML高级模式通用版本
                 yyfg = "";//备用数组
                 kmldata = "";//清空kml输出数据  
                 kmldata2= "";//清空kml输出数据
-                IconSyle = "";//kml内占位符清空
-                plackname = "";//名称 
+                IconStyle = "";//kml内占位符清空
+                placemarkname = "";//名称 
                 // Checked item indices are stored as strings and converted back to column indices
                 // when used, so item order must match the grid's column order.
                 for (int i = 0; i < IconNameColumns.Items.Count; i++)//设置图标名称占坑符列表启用
@@ -105,7 +105,7 @@ namespace EXCEL转KML高级模式通用版本
                     if (dataGridView1[LongitudeColumn, j].Value != null && dataGridView1[LongitudeColumn, j].Value.ToString().Trim() != "" && dataGridView1[LatitudeColumn, j].Value.ToString().Trim() != "")
                     {
                         //生成mark名称
-                        plackname = creatpointname(j);
+                        placemarkname = creatpointname(j);
                          // The style id referenced here must match an id emitted in the style
                          // block below. Here the id carries the row index j, so "A" in row 5
                          // refers to "A5号塔正常" or "A5号塔".
@@ -113,11 +113,11 @@ namespace EXCEL转KML高级模式通用版本
                          {
                              if (isHightlightMode)
                              {
-                                 yyfg =plackname + j.ToString() + "号塔";
+                                 yyfg =placemarkname + j.ToString() + "号塔";
                              }
                              else
                              {
-                                 yyfg = plackname + j.ToString() + "号塔正常";
+                                 yyfg = placemarkname + j.ToString() + "号塔正常";
                              }
                          }
                          else
@@ -128,9 +128,9 @@ namespace EXCEL转KML高级模式通用版本
                              // reference to resolve.
                              yyfg = "ABC";//共享图标模式将高亮关掉，相关数据改为 ABC
                          }
-                        kmldata += conplacemarkname + plackname + condescriptiontxt;//生成kml
+                        kmldata += conplacemarkname + placemarkname + condescriptiontxt;//生成kml
 
-                        kmldata2 += conplacemarkname + plackname + condescriptiontxt;//生成kml
+                        kmldata2 += conplacemarkname + placemarkname + condescriptiontxt;//生成kml
 
                         // The checked columns are visited in index order. Each one adds a
                         // "header:value" line wrapped in hr tags.
@@ -160,24 +160,24 @@ namespace EXCEL转KML高级模式通用版本
                             // The package output and the plain output differ only in the picture
                             // helper they call. Everything else in the two lines must stay
                             // identical so the two files describe the same points.
-                            kmldata += cadathead + creatpointinnerpictureforkmz(j).ToString() + "<br>" + description + cadatend + yyfg + yyyy + this.dmf2d(dataGridView1[LongitudeColumn, j].Value.ToString()) + "," + this.dmf2d(dataGridView1[LatitudeColumn, j].Value.ToString()) + qjzbsj;
+                            kmldata += cdatahead + creatpointinnerpictureforkmz(j).ToString() + "<br>" + description + cdataend + yyfg + pointcoordhead + this.dmf2d(dataGridView1[LongitudeColumn, j].Value.ToString()) + "," + this.dmf2d(dataGridView1[LatitudeColumn, j].Value.ToString()) + pointcoordend;
 
-                            kmldata2 += cadathead + creatpointinnerpicture(j).ToString() + "<br>" + description + cadatend + yyfg + yyyy + this.dmf2d(dataGridView1[LongitudeColumn, j].Value.ToString()) + "," + this.dmf2d(dataGridView1[LatitudeColumn, j].Value.ToString()) + qjzbsj; 
+                            kmldata2 += cdatahead + creatpointinnerpicture(j).ToString() + "<br>" + description + cdataend + yyfg + pointcoordhead + this.dmf2d(dataGridView1[LongitudeColumn, j].Value.ToString()) + "," + this.dmf2d(dataGridView1[LatitudeColumn, j].Value.ToString()) + pointcoordend; 
                         }
                       else if (PTKcheckBox5.Checked)//生成坐标文本框，文本框用于生成描述气泡
                         {
-                            kmldata += cadathead + creatpointinnerpictureforkmz(j) + "<br>" + description + cadatend + yyfg + yyyy + this.PTKdmf2d(dataGridView1[LongitudeColumn, j].Value.ToString()) + "," + this.PTKdmf2d(dataGridView1[LatitudeColumn, j].Value.ToString()) + qjzbsj ;
-                            kmldata2 += cadathead + creatpointinnerpicture(j) + "<br>" + description + cadatend + yyfg + yyyy + this.PTKdmf2d(dataGridView1[LongitudeColumn, j].Value.ToString()) + "," + this.PTKdmf2d(dataGridView1[LatitudeColumn, j].Value.ToString()) + qjzbsj ;
+                            kmldata += cdatahead + creatpointinnerpictureforkmz(j) + "<br>" + description + cdataend + yyfg + pointcoordhead + this.PTKdmf2d(dataGridView1[LongitudeColumn, j].Value.ToString()) + "," + this.PTKdmf2d(dataGridView1[LatitudeColumn, j].Value.ToString()) + pointcoordend ;
+                            kmldata2 += cdatahead + creatpointinnerpicture(j) + "<br>" + description + cdataend + yyfg + pointcoordhead + this.PTKdmf2d(dataGridView1[LongitudeColumn, j].Value.ToString()) + "," + this.PTKdmf2d(dataGridView1[LatitudeColumn, j].Value.ToString()) + pointcoordend ;
                         }
                        else if (RTKcheckBox5.Checked)//生成RTK坐标文本框
                         {
-                            kmldata += cadathead + creatpointinnerpictureforkmz(j) + "<br>" + description + cadatend + yyfg + yyyy + this.RTKdmf2d(dataGridView1[LongitudeColumn, j].Value.ToString()) + "," + this.RTKdmf2d(dataGridView1[LatitudeColumn, j].Value.ToString()) + qjzbsj;
-                            kmldata2 += cadathead + creatpointinnerpicture(j) + "<br>" + description + cadatend + yyfg + yyyy + this.RTKdmf2d(dataGridView1[LongitudeColumn, j].Value.ToString()) + "," + this.RTKdmf2d(dataGridView1[LatitudeColumn, j].Value.ToString()) + qjzbsj;
+                            kmldata += cdatahead + creatpointinnerpictureforkmz(j) + "<br>" + description + cdataend + yyfg + pointcoordhead + this.RTKdmf2d(dataGridView1[LongitudeColumn, j].Value.ToString()) + "," + this.RTKdmf2d(dataGridView1[LatitudeColumn, j].Value.ToString()) + pointcoordend;
+                            kmldata2 += cdatahead + creatpointinnerpicture(j) + "<br>" + description + cdataend + yyfg + pointcoordhead + this.RTKdmf2d(dataGridView1[LongitudeColumn, j].Value.ToString()) + "," + this.RTKdmf2d(dataGridView1[LatitudeColumn, j].Value.ToString()) + pointcoordend;
                         }
                         else
                         {                                                     //生成普通坐标文本框
-                            kmldata += cadathead + creatpointinnerpictureforkmz(j) + "<br>" + description + cadatend + yyfg + yyyy + dataGridView1[LongitudeColumn, j].Value.ToString() + "," + dataGridView1[LatitudeColumn, j].Value.ToString() + qjzbsj ;
-                            kmldata2 += cadathead + creatpointinnerpicture(j) + "<br>" + description + cadatend + yyfg + yyyy + dataGridView1[LongitudeColumn, j].Value.ToString() + "," + dataGridView1[LatitudeColumn, j].Value.ToString() + qjzbsj ;
+                            kmldata += cdatahead + creatpointinnerpictureforkmz(j) + "<br>" + description + cdataend + yyfg + pointcoordhead + dataGridView1[LongitudeColumn, j].Value.ToString() + "," + dataGridView1[LatitudeColumn, j].Value.ToString() + pointcoordend ;
+                            kmldata2 += cdatahead + creatpointinnerpicture(j) + "<br>" + description + cdataend + yyfg + pointcoordhead + dataGridView1[LongitudeColumn, j].Value.ToString() + "," + dataGridView1[LatitudeColumn, j].Value.ToString() + pointcoordend ;
                         }
                       
                         //生成图标样式语句并添加到kml文件  #icon-1899-0288D1-nodesc-normal这种格式
@@ -340,17 +340,17 @@ namespace EXCEL转KML高级模式通用版本
                                 HighlightLabelScaled = HiglightLabelScal.Value.ToString();
                             }  
                         }
-                        // In shared mode IconSyle is assigned rather than appended, so only one
+                        // In shared mode IconStyle is assigned rather than appended, so only one
                         // "ABC" style is ever emitted, built purely from the form defaults.
                         if (ShareIconCheckedBox.Checked)
                         {
                             if (HighlightModeCheckedBox.Checked)
                             {
-                                IconSyle = cr.creatpointarraystyle("ABC", ToHexColor(NormalIconColorButton8.BackColor), NormalIconScale.Value.ToString(), NormalIcon.BackgroundImage.Tag.ToString(), ToHexColor(NormalLabelColorbutton8.BackColor), NormalLabelScale.Value.ToString(), ToHexColor(HiglightIconColorButton.BackColor), HiglightIconScal.Value.ToString(), HiglightIcon.BackgroundImage.Tag.ToString(), ToHexColor(HiglightLabelColorbutton.BackColor), HiglightLabelScal.Value.ToString());//在kml中生成高亮图标样式
+                                IconStyle = cr.creatpointarraystyle("ABC", ToHexColor(NormalIconColorButton8.BackColor), NormalIconScale.Value.ToString(), NormalIcon.BackgroundImage.Tag.ToString(), ToHexColor(NormalLabelColorbutton8.BackColor), NormalLabelScale.Value.ToString(), ToHexColor(HiglightIconColorButton.BackColor), HiglightIconScal.Value.ToString(), HiglightIcon.BackgroundImage.Tag.ToString(), ToHexColor(HiglightLabelColorbutton.BackColor), HiglightLabelScal.Value.ToString());//在kml中生成高亮图标样式
                             }
                             else
                             {
-                                IconSyle = cr.creatzdyplacemarkstyle("ABC", ToHexColor(NormalIconColorButton8.BackColor), NormalIconScale.Value.ToString(), NormalIcon.BackgroundImage.Tag.ToString(), ToHexColor(NormalLabelColorbutton8.BackColor), NormalLabelScale.Value.ToString());//在kml中生成普通模式图标样式
+                                IconStyle = cr.creatzdyplacemarkstyle("ABC", ToHexColor(NormalIconColorButton8.BackColor), NormalIconScale.Value.ToString(), NormalIcon.BackgroundImage.Tag.ToString(), ToHexColor(NormalLabelColorbutton8.BackColor), NormalLabelScale.Value.ToString());//在kml中生成普通模式图标样式
                             }
                         }
                         else if (HighlightModeCheckedBox.Checked)
@@ -358,18 +358,18 @@ namespace EXCEL转KML高级模式通用版本
                             // Highlight mode emits three pieces per row: an icon entry named with
                             // the "号塔" id, plus a normal and a highlight style. The placemark
                             // references the "号塔" id.
-                            IconSyle += creatzdyiconfrom(plackname + j.ToString() + "号塔") + creatzdyplacemarkstyle(plackname + j.ToString() + "号塔正常", NormalIconColord, NormalIconScald, NormalIconHrefd, NormalLabelColord, NormalLabelScald) + creatzdyplacemarkstyle(plackname + j.ToString() + "号塔高亮", HighlightIconColord, HighlightIconScaled, HighlightIconHrefd, HighlightLabelColord, HighlightLabelScaled);
+                            IconStyle += creatzdyiconfrom(placemarkname + j.ToString() + "号塔") + creatzdyplacemarkstyle(placemarkname + j.ToString() + "号塔正常", NormalIconColord, NormalIconScald, NormalIconHrefd, NormalLabelColord, NormalLabelScald) + creatzdyplacemarkstyle(placemarkname + j.ToString() + "号塔高亮", HighlightIconColord, HighlightIconScaled, HighlightIconHrefd, HighlightLabelColord, HighlightLabelScaled);
                         }
                         else
                         {
-                            IconSyle += creatzdyplacemarkstyle(plackname + j.ToString() + "号塔正常", NormalIconColord, NormalIconScald, NormalIconHrefd, NormalLabelColord, NormalLabelScald);
+                            IconStyle += creatzdyplacemarkstyle(placemarkname + j.ToString() + "号塔正常", NormalIconColord, NormalIconScald, NormalIconHrefd, NormalLabelColord, NormalLabelScald);
                         }
                     }
                 }
                 // The document name comes from saveFileDialog1.FileName, not from the savefilename
-                // argument. Both outputs share the same header and the same IconSyle block.
-                kmldata = kmlstartconname + System.IO.Path.GetFileNameWithoutExtension(saveFileDialog1.FileName) + "</name>" + IconSyle + kmldata + "</Document></kml>";
-                kmldata2 = kmlstartconname + System.IO.Path.GetFileNameWithoutExtension(saveFileDialog1.FileName) + "</name>" + IconSyle + kmldata2 + "</Document></kml>";
+                // argument. Both outputs share the same header and the same IconStyle block.
+                kmldata = kmlstartconname + System.IO.Path.GetFileNameWithoutExtension(saveFileDialog1.FileName) + "</name>" + IconStyle + kmldata + "</Document></kml>";
+                kmldata2 = kmlstartconname + System.IO.Path.GetFileNameWithoutExtension(saveFileDialog1.FileName) + "</name>" + IconStyle + kmldata2 + "</Document></kml>";
 
                 //自动补全扩展名
                 if (System.IO.Path.GetExtension(savefilename) != ".kml")
@@ -438,8 +438,8 @@ namespace EXCEL转KML高级模式通用版本
                 description = "";//备用数组
                 yyfg = "";//备用数组
                 kmldata = "";//清空kml输出数据             
-                IconSyle = "";//kml内占位符清空
-                plackname = "";//名称 
+                IconStyle = "";//kml内占位符清空
+                placemarkname = "";//名称 
                 for (int i = 0; i < IconNameColumns.Items.Count; i++)//设置图标名称占坑符列表启用
                 {
                     if (IconNameColumns.GetItemChecked(i))
@@ -490,26 +490,26 @@ namespace EXCEL转KML高级模式通用版本
                     if (dataGridView1[LongitudeColumn, j].Value != null && dataGridView1[LongitudeColumn, j].Value.ToString().Trim() != ""  && dataGridView1[LatitudeColumn, j].Value.ToString().Trim() != "")//生成kml点坐标数据前排除坐标是空的行
                     {
                         //生成mark名称
-                        plackname= creatpointname(j);
+                        placemarkname= creatpointname(j);
                         // The style id carries the row index j, so rows that share a name still
                         // refer to their own styles.
                         if (!IsShareIconMode)
                         {
                             if (isHightlightMode)
                             {
-                                yyfg = plackname + j.ToString() + "号塔";
+                                yyfg = placemarkname + j.ToString() + "号塔";
                             }
                             else
                             {
-                                yyfg = plackname + j.ToString() + "号塔正常";
+                                yyfg = placemarkname + j.ToString() + "号塔正常";
                             }
                         }
                         else
                         {
                             yyfg = "ABC";//共享图标模式将高亮关掉，相关数据改为 ABC
                         }
-                        kmldata += conplacemarkname + plackname  + condescriptiontxt;//生成kml
-                        kmldata2 += conplacemarkname + plackname + condescriptiontxt;
+                        kmldata += conplacemarkname + placemarkname  + condescriptiontxt;//生成kml
+                        kmldata2 += conplacemarkname + placemarkname + condescriptiontxt;
                         for (int a = 0; a < pointdescriptionarray.Count; a++)            //遍历图标描述占位符数组，用于在气泡中添加说明行
                         {
                             description = description + "<hr>" + dataGridView1.Columns[Convert.ToInt32(pointdescriptionarray[a])].HeaderCell.Value.ToString() + ":" + dataGridView1[Convert.ToInt32(pointdescriptionarray[a]), j].Value.ToString() + "</hr>";
@@ -527,23 +527,23 @@ namespace EXCEL转KML高级模式通用版本
                         }
                         if (checkBox5DMS.Checked )//生成坐标文本框，文本框用于生成描述气泡
                         {
-                            kmldata += cadathead + creatpointinnerpicture(j) + "<br>" + description + cadatend + yyfg + yyyy + this.dmf2d(dataGridView1[LongitudeColumn, j].Value.ToString()) + "," + this.dmf2d(dataGridView1[LatitudeColumn, j].Value.ToString()) + qjzbsj;
-                            kmldata2 += cadathead + creatpointinnerpicture(j) + "<br>" + description + cadatend + yyfg + yyyy + this.dmf2d(dataGridView1[LongitudeColumn, j].Value.ToString()) + "," + this.dmf2d(dataGridView1[LatitudeColumn, j].Value.ToString()) + qjzbsj; 
+                            kmldata += cdatahead + creatpointinnerpicture(j) + "<br>" + description + cdataend + yyfg + pointcoordhead + this.dmf2d(dataGridView1[LongitudeColumn, j].Value.ToString()) + "," + this.dmf2d(dataGridView1[LatitudeColumn, j].Value.ToString()) + pointcoordend;
+                            kmldata2 += cdatahead + creatpointinnerpicture(j) + "<br>" + description + cdataend + yyfg + pointcoordhead + this.dmf2d(dataGridView1[LongitudeColumn, j].Value.ToString()) + "," + this.dmf2d(dataGridView1[LatitudeColumn, j].Value.ToString()) + pointcoordend; 
                         }
                         else if (PTKcheckBox5.Checked)//生成PTK坐标文本框，文本框用于生成描述气泡
                         {
-                            kmldata += cadathead + creatpointinnerpicture(j) + "<br>" + description + cadatend + yyfg + yyyy + this.PTKdmf2d(dataGridView1[LongitudeColumn, j].Value.ToString()) + "," + this.PTKdmf2d(dataGridView1[LatitudeColumn, j].Value.ToString()) + qjzbsj;
-                            kmldata2 += cadathead + creatpointinnerpicture(j) + "<br>" + description + cadatend + yyfg + yyyy + this.PTKdmf2d(dataGridView1[LongitudeColumn, j].Value.ToString()) + "," + this.PTKdmf2d(dataGridView1[LatitudeColumn, j].Value.ToString()) + qjzbsj ;
+                            kmldata += cdatahead + creatpointinnerpicture(j) + "<br>" + description + cdataend + yyfg + pointcoordhead + this.PTKdmf2d(dataGridView1[LongitudeColumn, j].Value.ToString()) + "," + this.PTKdmf2d(dataGridView1[LatitudeColumn, j].Value.ToString()) + pointcoordend;
+                            kmldata2 += cdatahead + creatpointinnerpicture(j) + "<br>" + description + cdataend + yyfg + pointcoordhead + this.PTKdmf2d(dataGridView1[LongitudeColumn, j].Value.ToString()) + "," + this.PTKdmf2d(dataGridView1[LatitudeColumn, j].Value.ToString()) + pointcoordend ;
                         }
                         else if (RTKcheckBox5.Checked)//生成RTK坐标文本框
                         {
-                            kmldata += cadathead + creatpointinnerpicture(j) + "<br>" + description + cadatend + yyfg + yyyy + this.RTKdmf2d(dataGridView1[LongitudeColumn, j].Value.ToString()) + "," + this.RTKdmf2d(dataGridView1[LatitudeColumn, j].Value.ToString()) + qjzbsj;
-                            kmldata2 += cadathead + creatpointinnerpicture(j) + "<br>" + description + cadatend + yyfg + yyyy + this.RTKdmf2d(dataGridView1[LongitudeColumn, j].Value.ToString()) + "," + this.RTKdmf2d(dataGridView1[LatitudeColumn, j].Value.ToString()) + qjzbsj;
+                            kmldata += cdatahead + creatpointinnerpicture(j) + "<br>" + description + cdataend + yyfg + pointcoordhead + this.RTKdmf2d(dataGridView1[LongitudeColumn, j].Value.ToString()) + "," + this.RTKdmf2d(dataGridView1[LatitudeColumn, j].Value.ToString()) + pointcoordend;
+                            kmldata2 += cdatahead + creatpointinnerpicture(j) + "<br>" + description + cdataend + yyfg + pointcoordhead + this.RTKdmf2d(dataGridView1[LongitudeColumn, j].Value.ToString()) + "," + this.RTKdmf2d(dataGridView1[LatitudeColumn, j].Value.ToString()) + pointcoordend;
                         }
                         else
                         {
-                            kmldata += cadathead + creatpointinnerpicture(j) + "<br>" + description + cadatend + yyfg + yyyy + dataGridView1[LongitudeColumn, j].Value.ToString() + "," + dataGridView1[LatitudeColumn, j].Value.ToString() + qjzbsj ;
-                            kmldata2 += cadathead + creatpointinnerpicture(j) + "<br>" + description + cadatend + yyfg + yyyy + dataGridView1[LongitudeColumn, j].Value.ToString() + "," + dataGridView1[LatitudeColumn, j].Value.ToString() + qjzbsj ;
+                            kmldata += cdatahead + creatpointinnerpicture(j) + "<br>" + description + cdataend + yyfg + pointcoordhead + dataGridView1[LongitudeColumn, j].Value.ToString() + "," + dataGridView1[LatitudeColumn, j].Value.ToString() + pointcoordend ;
+                            kmldata2 += cdatahead + creatpointinnerpicture(j) + "<br>" + description + cdataend + yyfg + pointcoordhead + dataGridView1[LongitudeColumn, j].Value.ToString() + "," + dataGridView1[LatitudeColumn, j].Value.ToString() + pointcoordend ;
                         }
                        //生成图标样式语句并添加到kml文件  #icon-1899-0288D1-nodesc-normal这种格式
                         description = "";
@@ -634,32 +634,32 @@ namespace EXCEL转KML高级模式通用版本
                         {
                             if (isHightlightMode)
                             {  
-                                IconSyle += creatzdyiconfrom(plackname + j.ToString() + "号塔") + creatzdyplacemarkstyle(plackname + j.ToString() + "号塔正常", NormalIconColord, NormalIconScald, NormalIconHrefd, NormalLabelColord, NormalLabelScald) + creatzdyplacemarkstyle(plackname + j.ToString() + "号塔高亮", HighlightIconColord, HighlightIconScaled, HighlightIconHrefd, HighlightLabelColord, HighlightLabelScaled);//在kml中生成高亮图标样式
+                                IconStyle += creatzdyiconfrom(placemarkname + j.ToString() + "号塔") + creatzdyplacemarkstyle(placemarkname + j.ToString() + "号塔正常", NormalIconColord, NormalIconScald, NormalIconHrefd, NormalLabelColord, NormalLabelScald) + creatzdyplacemarkstyle(placemarkname + j.ToString() + "号塔高亮", HighlightIconColord, HighlightIconScaled, HighlightIconHrefd, HighlightLabelColord, HighlightLabelScaled);//在kml中生成高亮图标样式
                             }
                             else
                             {
-                                IconSyle +=  creatzdyplacemarkstyle(plackname + j.ToString() + "号塔正常", NormalIconColord, NormalIconScald, NormalIconHrefd, NormalLabelColord, NormalLabelScald);//在kml中生成普通模式图标样式
+                                IconStyle +=  creatzdyplacemarkstyle(placemarkname + j.ToString() + "号塔正常", NormalIconColord, NormalIconScald, NormalIconHrefd, NormalLabelColord, NormalLabelScald);//在kml中生成普通模式图标样式
                             }
                         }
                     }
                     // This block runs for every row, including skipped ones, and reassigns
-                    // IconSyle each time. The result is one "ABC" style whenever at least one row
+                    // IconStyle each time. The result is one "ABC" style whenever at least one row
                     // is visited.
                     if (IsShareIconMode)//如果是共享图标模式，按高亮开关生成共享图标样式
                     {
                         if (isHightlightMode)
                         {
-                            IconSyle = cr.creatpointarraystyle("ABC", ToHexColor(NormalIconColorButton8.BackColor), NormalIconScale.Value.ToString(), NormalIcon.BackgroundImage.Tag.ToString(), ToHexColor(NormalLabelColorbutton8.BackColor), NormalLabelScale.Value.ToString(), ToHexColor(HiglightIconColorButton.BackColor), HiglightIconScal.Value.ToString(), HiglightIcon.BackgroundImage.Tag.ToString(), ToHexColor(HiglightLabelColorbutton.BackColor), HiglightLabelScal.Value.ToString());//在kml中生成高亮图标样式
+                            IconStyle = cr.creatpointarraystyle("ABC", ToHexColor(NormalIconColorButton8.BackColor), NormalIconScale.Value.ToString(), NormalIcon.BackgroundImage.Tag.ToString(), ToHexColor(NormalLabelColorbutton8.BackColor), NormalLabelScale.Value.ToString(), ToHexColor(HiglightIconColorButton.BackColor), HiglightIconScal.Value.ToString(), HiglightIcon.BackgroundImage.Tag.ToString(), ToHexColor(HiglightLabelColorbutton.BackColor), HiglightLabelScal.Value.ToString());//在kml中生成高亮图标样式
                         }
                         else
                         {
-                            IconSyle = cr.creatzdyplacemarkstyle("ABC", ToHexColor(NormalIconColorButton8.BackColor), NormalIconScale.Value.ToString(), NormalIcon.BackgroundImage.Tag.ToString(), ToHexColor(NormalLabelColorbutton8.BackColor), NormalLabelScale.Value.ToString());//在kml中生成普通模式图标样式
+                            IconStyle = cr.creatzdyplacemarkstyle("ABC", ToHexColor(NormalIconColorButton8.BackColor), NormalIconScale.Value.ToString(), NormalIcon.BackgroundImage.Tag.ToString(), ToHexColor(NormalLabelColorbutton8.BackColor), NormalLabelScale.Value.ToString());//在kml中生成普通模式图标样式
                         }
                     }
                 }
 
                 // Only kmldata goes to disk in this variant.
-                kmldata = kmlstartconname + System.IO.Path.GetFileNameWithoutExtension(savefilename) + "</name>" + IconSyle + kmldata + "</Document></kml>";//生成最终kml数据
+                kmldata = kmlstartconname + System.IO.Path.GetFileNameWithoutExtension(savefilename) + "</name>" + IconStyle + kmldata + "</Document></kml>";//生成最终kml数据
                 //自动补全扩展名
                 if (System.IO.Path.GetExtension(savefilename) != ".kml")
                 {

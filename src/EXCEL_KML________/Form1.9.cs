@@ -68,8 +68,8 @@ namespace EXCEL转KML高级模式通用版本
             description = "";
             yyfg = "";
             kmldata = "";
-            IconSyle = "";
-            plackname = "";
+            IconStyle = "";
+            placemarkname = "";
             for (int i = 0; i < IconNameColumns.Items.Count; i++)
             {
                 if (IconNameColumns.GetItemChecked(i))
@@ -126,18 +126,18 @@ namespace EXCEL转KML高级模式通用版本
 
                     )
                 {
-                    plackname = creatpointname(i);
+                    placemarkname = creatpointname(i);
                     if (!IsShareIconMode)
                     {
                         if (isHightlightMode)
                         {
                             // The highlight style map is named "<name>号塔"; the two styles it pairs
                             // are "<name>号塔正常" and "<name>号塔高亮".
-                            yyfg = plackname + "号塔";
+                            yyfg = placemarkname + "号塔";
                         }
                         else
                         {
-                            yyfg = plackname + "号塔正常";
+                            yyfg = placemarkname + "号塔正常";
                         }
 
                     }
@@ -148,7 +148,7 @@ namespace EXCEL转KML高级模式通用版本
                         yyfg = "ABC";
                     }
 
-                    kmldata = kmldata + conplacemarkname + plackname + condescriptiontxt;
+                    kmldata = kmldata + conplacemarkname + placemarkname + condescriptiontxt;
                     for (int j = 0; j < pointdescriptionarray.Count; j++)
                     {
                         description = description + "<hr>" + dataGridView1.Columns[Convert.ToInt32(pointdescriptionarray[j])].HeaderCell.Value.ToString() + ":" + dataGridView1[Convert.ToInt32(pointdescriptionarray[j]), i].Value.ToString() + "</hr>";
@@ -166,7 +166,7 @@ namespace EXCEL转KML高级模式通用版本
                             description = description + Environment.NewLine + advertisement;
                         }
                     }
-                    kmldata = kmldata + cadathead + creatpointinnerpicture(i) + "<br>" + description + cadatend + yyfg + yyyy + dataGridView1[LongitudeColumn, i].Value.ToString() + "," + dataGridView1[LatitudeColumn, i].Value.ToString() + qjzbsj;
+                    kmldata = kmldata + cdatahead + creatpointinnerpicture(i) + "<br>" + description + cdataend + yyfg + pointcoordhead + dataGridView1[LongitudeColumn, i].Value.ToString() + "," + dataGridView1[LatitudeColumn, i].Value.ToString() + pointcoordend;
                     // Description is reset to the advertisement text rather than to empty, so from
                     // the second placemark on it starts with that text, and the registration and
                     // checkBox1 test above is applied on top of it.
@@ -178,13 +178,13 @@ namespace EXCEL转KML高级模式通用版本
                         {
                             // A placemark name that repeats across rows emits its style ids again,
                             // so the output holds duplicate ids.
-                            IconSyle = IconSyle + creatzdyiconfrom(plackname + "号塔") + creatzdyplacemarkstyle(plackname + "号塔正常",
+                            IconStyle = IconStyle + creatzdyiconfrom(placemarkname + "号塔") + creatzdyplacemarkstyle(placemarkname + "号塔正常",
                                      dataGridView1[NormalIconColor, i].Value.ToString(),
                                      dataGridView1[NormalIconScal, i].Value.ToString(),
                                      dataGridView1[NormalIconHref, i].Value.ToString(),
                                      dataGridView1[NormalLabelColor, i].Value.ToString(),
                                      dataGridView1[NormalLabelScal, i].Value.ToString()) +
-                                     creatzdyplacemarkstyle(plackname + "号塔高亮",
+                                     creatzdyplacemarkstyle(placemarkname + "号塔高亮",
                                      dataGridView1[HighlightIconColor, i].Value.ToString(),
                                      dataGridView1[HighlightIconScale, i].Value.ToString(),
                                      dataGridView1[HighlightIconHref, i].Value.ToString(),
@@ -193,7 +193,7 @@ namespace EXCEL转KML高级模式通用版本
                         }
                         else
                         {
-                            IconSyle = IconSyle + creatzdyplacemarkstyle(plackname + "号塔正常", dataGridView1[NormalIconColor, i].Value.ToString(),
+                            IconStyle = IconStyle + creatzdyplacemarkstyle(placemarkname + "号塔正常", dataGridView1[NormalIconColor, i].Value.ToString(),
                                                   dataGridView1[NormalIconScal, i].Value.ToString(),
                                                   dataGridView1[NormalIconHref, i].Value.ToString(),
                                                   dataGridView1[NormalLabelColor, i].Value.ToString(),
@@ -203,12 +203,12 @@ namespace EXCEL转KML高级模式通用版本
                 }
 
                 // In shared icon mode the single "ABC" style is rebuilt on every row; only the
-                // last assignment counts and it replaces everything IconSyle held.
+                // last assignment counts and it replaces everything IconStyle held.
                 if (IsShareIconMode)
                 {
                     if (isHightlightMode)
                     {
-                        IconSyle = cr.creatpointarraystyle("ABC", ToHexColor(NormalIconColorButton8.BackColor), NormalIconScale.Value.ToString(),
+                        IconStyle = cr.creatpointarraystyle("ABC", ToHexColor(NormalIconColorButton8.BackColor), NormalIconScale.Value.ToString(),
                                                                 NormalIcon.BackgroundImage.Tag.ToString(), ToHexColor(NormalLabelColorbutton8.BackColor),
                                                                 NormalLabelScale.Value.ToString(), ToHexColor(HiglightIconColorButton.BackColor),
                                                                 HiglightIconScal.Value.ToString(), HiglightIcon.BackgroundImage.Tag.ToString(),
@@ -216,7 +216,7 @@ namespace EXCEL转KML高级模式通用版本
                     }
                     else
                     {
-                        IconSyle = cr.creatzdyplacemarkstyle("ABC", ToHexColor(NormalIconColorButton8.BackColor), NormalIconScale.Value.ToString(),
+                        IconStyle = cr.creatzdyplacemarkstyle("ABC", ToHexColor(NormalIconColorButton8.BackColor), NormalIconScale.Value.ToString(),
                                                              NormalIcon.BackgroundImage.Tag.ToString(), ToHexColor(NormalLabelColorbutton8.BackColor),
                                                              NormalLabelScale.Value.ToString());
                     }
@@ -229,7 +229,7 @@ namespace EXCEL转KML高级模式通用版本
 
             // Styles come before placemarks in the returned string so the style ids are defined
             // ahead of the placemarks that reference them.
-            return IconSyle + kmldata;
+            return IconStyle + kmldata;
 
 
 
@@ -565,19 +565,19 @@ namespace EXCEL转KML高级模式通用版本
                         // in the last branch.
                         if (!checkBox5DMS.Checked)
                         {
-                            kmldata = conplacemarkname + creatpointname(i) + condescriptiontxt + description + desctiptionconid + linestyleurl + conattiduemode + LineHightModed + linemodend + dataGridView1[LonLatColumn, i].Value.ToString() + lineplaceend;
+                            kmldata = conplacemarkname + creatpointname(i) + condescriptiontxt + description + descriptionconid + linestyleurl + conaltitudemode + LineHightModed + linemodend + dataGridView1[LonLatColumn, i].Value.ToString() + lineplaceend;
                         }
                         else if (PTKcheckBox5.Checked)
                         {
-                            kmldata = conplacemarkname + creatpointname(i) + condescriptiontxt + description + desctiptionconid + linestyleurl + conattiduemode + LineHightModed + linemodend + PTKdmf2d(dataGridView1[LonLatColumn, i].Value.ToString()) + lineplaceend;
+                            kmldata = conplacemarkname + creatpointname(i) + condescriptiontxt + description + descriptionconid + linestyleurl + conaltitudemode + LineHightModed + linemodend + PTKdmf2d(dataGridView1[LonLatColumn, i].Value.ToString()) + lineplaceend;
                         }
                         else if (RTKcheckBox5.Checked)
                         {
-                            kmldata = conplacemarkname + creatpointname(i) + condescriptiontxt + description + desctiptionconid + linestyleurl + conattiduemode + LineHightModed + linemodend + RTKdmf2d(dataGridView1[LonLatColumn, i].Value.ToString()) + lineplaceend;
+                            kmldata = conplacemarkname + creatpointname(i) + condescriptiontxt + description + descriptionconid + linestyleurl + conaltitudemode + LineHightModed + linemodend + RTKdmf2d(dataGridView1[LonLatColumn, i].Value.ToString()) + lineplaceend;
                         }
                         else
                         {
-                            kmldata = conplacemarkname + creatpointname(i) + condescriptiontxt + description + desctiptionconid + linestyleurl + conattiduemode + LineHightModed + linemodend + dmf2d(dataGridView1[LonLatColumn, i].Value.ToString()) + lineplaceend;
+                            kmldata = conplacemarkname + creatpointname(i) + condescriptiontxt + description + descriptionconid + linestyleurl + conaltitudemode + LineHightModed + linemodend + dmf2d(dataGridView1[LonLatColumn, i].Value.ToString()) + lineplaceend;
                         }
                         //解决旧版的直角坐标问题
                         // Only zero altitudes in the coordinates (",0" before a space or the
@@ -668,19 +668,19 @@ namespace EXCEL转KML高级模式通用版本
 
                         if (!checkBox5DMS.Checked && !PTKcheckBox5.Checked && !RTKcheckBox5.Checked)
                         {
-                            kmldata = conplacemarkname + creatpointname(i) + condescriptiontxt + description + "</description><styleUrl>#linestyle" + i.ToString() + conattiduemode + LineHightModed + linemodend + dataGridView1[LongitudeColumn, i].Value.ToString() + "," + dataGridView1[LatitudeColumn, i].Value.ToString() + "," + LineHightd + " " + dataGridView1[endLongitudeColumn, i].Value.ToString() + "," + dataGridView1[endLatitudeColumn, i].Value.ToString() + "," + LineHightd + lineplaceend;
+                            kmldata = conplacemarkname + creatpointname(i) + condescriptiontxt + description + "</description><styleUrl>#linestyle" + i.ToString() + conaltitudemode + LineHightModed + linemodend + dataGridView1[LongitudeColumn, i].Value.ToString() + "," + dataGridView1[LatitudeColumn, i].Value.ToString() + "," + LineHightd + " " + dataGridView1[endLongitudeColumn, i].Value.ToString() + "," + dataGridView1[endLatitudeColumn, i].Value.ToString() + "," + LineHightd + lineplaceend;
                         }
                         else if (RTKcheckBox5.Checked)
                         {
-                            kmldata = conplacemarkname + creatpointname(i) + condescriptiontxt + description + "</description><styleUrl>#linestyle" + i.ToString() + conattiduemode + LineHightModed + linemodend + RTKdmf2d(dataGridView1[LongitudeColumn, i].Value.ToString()) + "," + RTKdmf2d(dataGridView1[LatitudeColumn, i].Value.ToString()) + "," + LineHightd + " " + RTKdmf2d(dataGridView1[endLongitudeColumn, i].Value.ToString()) + "," + RTKdmf2d(dataGridView1[endLatitudeColumn, i].Value.ToString()) + "," + LineHightd + lineplaceend;
+                            kmldata = conplacemarkname + creatpointname(i) + condescriptiontxt + description + "</description><styleUrl>#linestyle" + i.ToString() + conaltitudemode + LineHightModed + linemodend + RTKdmf2d(dataGridView1[LongitudeColumn, i].Value.ToString()) + "," + RTKdmf2d(dataGridView1[LatitudeColumn, i].Value.ToString()) + "," + LineHightd + " " + RTKdmf2d(dataGridView1[endLongitudeColumn, i].Value.ToString()) + "," + RTKdmf2d(dataGridView1[endLatitudeColumn, i].Value.ToString()) + "," + LineHightd + lineplaceend;
                         }
                         else if (PTKcheckBox5.Checked)
                         {
-                            kmldata = conplacemarkname + creatpointname(i) + condescriptiontxt + description + "</description><styleUrl>#linestyle" + i.ToString() + conattiduemode + LineHightModed + linemodend + PTKdmf2d(dataGridView1[LongitudeColumn, i].Value.ToString()) + "," + PTKdmf2d(dataGridView1[LatitudeColumn, i].Value.ToString()) + "," + LineHightd + " " + PTKdmf2d(dataGridView1[endLongitudeColumn, i].Value.ToString()) + "," + PTKdmf2d(dataGridView1[endLatitudeColumn, i].Value.ToString()) + "," + LineHightd + lineplaceend;
+                            kmldata = conplacemarkname + creatpointname(i) + condescriptiontxt + description + "</description><styleUrl>#linestyle" + i.ToString() + conaltitudemode + LineHightModed + linemodend + PTKdmf2d(dataGridView1[LongitudeColumn, i].Value.ToString()) + "," + PTKdmf2d(dataGridView1[LatitudeColumn, i].Value.ToString()) + "," + LineHightd + " " + PTKdmf2d(dataGridView1[endLongitudeColumn, i].Value.ToString()) + "," + PTKdmf2d(dataGridView1[endLatitudeColumn, i].Value.ToString()) + "," + LineHightd + lineplaceend;
                         }
                         else
                         {
-                            kmldata = conplacemarkname + creatpointname(i) + condescriptiontxt + description + "</description><styleUrl>#linestyle" + i.ToString() + conattiduemode + LineHightModed + linemodend + dmf2d(dataGridView1[LongitudeColumn, i].Value.ToString()) + "," + dmf2d(dataGridView1[LatitudeColumn, i].Value.ToString()) + "," + LineHightd + " " + dmf2d(dataGridView1[endLongitudeColumn, i].Value.ToString()) + "," + dmf2d(dataGridView1[endLatitudeColumn, i].Value.ToString()) + "," + LineHightd + lineplaceend;
+                            kmldata = conplacemarkname + creatpointname(i) + condescriptiontxt + description + "</description><styleUrl>#linestyle" + i.ToString() + conaltitudemode + LineHightModed + linemodend + dmf2d(dataGridView1[LongitudeColumn, i].Value.ToString()) + "," + dmf2d(dataGridView1[LatitudeColumn, i].Value.ToString()) + "," + LineHightd + " " + dmf2d(dataGridView1[endLongitudeColumn, i].Value.ToString()) + "," + dmf2d(dataGridView1[endLatitudeColumn, i].Value.ToString()) + "," + LineHightd + lineplaceend;
                         }
                         description = "";
                         linecolcet = linecolcet + kmldata;

@@ -79,8 +79,8 @@ namespace EXCEL转KML高级模式通用版本
             yyfg = "";
             kmldata = "";
             kmldata2 = "";
-            IconSyle = "";
-            plackname = "";
+            IconStyle = "";
+            placemarkname = "";
             pointcolect.Clear();
 
 
@@ -165,7 +165,7 @@ namespace EXCEL转KML高级模式通用版本
 
                             if ((dataGridView1[LongitudeColumn, row].Value.ToString().Trim() != "") && (dataGridView1[LatitudeColumn, row].Value.ToString().Trim() != ""))
                             {
-                                plackname = creatpointname(row);
+                                placemarkname = creatpointname(row);
 
 
 
@@ -185,14 +185,14 @@ namespace EXCEL转KML高级模式通用版本
                                     if (isHightlightMode)
                                     {
 
-                                        yyfg = plackname + row.ToString() + "号塔";
+                                        yyfg = placemarkname + row.ToString() + "号塔";
 
 
 
                                     }
                                     else
                                     {
-                                        yyfg = plackname + row.ToString() + "号塔正常";
+                                        yyfg = placemarkname + row.ToString() + "号塔正常";
                                     }
 
                                 }
@@ -206,8 +206,8 @@ namespace EXCEL转KML高级模式通用版本
 
                                 // kmldata receives the KMZ text and kmldata2 the plain KML text.
                                 // They differ only in which picture markup function is used.
-                                kmldata = kmldata + conplacemarkname + plackname + condescriptiontxt;
-                                kmldata2 = kmldata2 + conplacemarkname + plackname + condescriptiontxt;
+                                kmldata = kmldata + conplacemarkname + placemarkname + condescriptiontxt;
+                                kmldata2 = kmldata2 + conplacemarkname + placemarkname + condescriptiontxt;
                                 // Each checked column adds a "header:value" line to the balloon
                                 // text, in the order of the checked-list boxes.
                                 for (int j = 0; j < pointdescriptionarray.Count; j++)
@@ -237,23 +237,23 @@ namespace EXCEL转KML高级模式通用版本
                                 // Longitude is written before latitude, as KML coordinates expect.
                                 if (checkBox5DMS.Checked)
                                 {
-                                    kmldata = kmldata + cadathead + creatpointinnerpictureforkmz(row) + "<br>" + description + cadatend + yyfg + yyyy + dmf2d(dataGridView1[LongitudeColumn, row].Value.ToString()) + "," + dmf2d(dataGridView1[LatitudeColumn, row].Value.ToString()) + qjzbsj;
-                                    kmldata2 = kmldata2 + cadathead + creatpointinnerpicture(row) + "<br>" + description + cadatend + yyfg + yyyy + dmf2d(dataGridView1[LongitudeColumn, row].Value.ToString()) + "," + dmf2d(dataGridView1[LatitudeColumn, row].Value.ToString()) + qjzbsj;
+                                    kmldata = kmldata + cdatahead + creatpointinnerpictureforkmz(row) + "<br>" + description + cdataend + yyfg + pointcoordhead + dmf2d(dataGridView1[LongitudeColumn, row].Value.ToString()) + "," + dmf2d(dataGridView1[LatitudeColumn, row].Value.ToString()) + pointcoordend;
+                                    kmldata2 = kmldata2 + cdatahead + creatpointinnerpicture(row) + "<br>" + description + cdataend + yyfg + pointcoordhead + dmf2d(dataGridView1[LongitudeColumn, row].Value.ToString()) + "," + dmf2d(dataGridView1[LatitudeColumn, row].Value.ToString()) + pointcoordend;
                                 }
                                 else if (PTKcheckBox5.Checked)
                                 {
-                                    kmldata = kmldata + cadathead + creatpointinnerpictureforkmz(row) + "<br>" + description + cadatend + yyfg + yyyy + PTKdmf2d(dataGridView1[LongitudeColumn, row].Value.ToString()) + "," + PTKdmf2d(dataGridView1[LatitudeColumn, row].Value.ToString()) + qjzbsj;
-                                    kmldata2 = kmldata2 + cadathead + creatpointinnerpicture(row) + "<br>" + description + cadatend + yyfg + yyyy + PTKdmf2d(dataGridView1[LongitudeColumn, row].Value.ToString()) + "," + PTKdmf2d(dataGridView1[LatitudeColumn, row].Value.ToString()) + qjzbsj;
+                                    kmldata = kmldata + cdatahead + creatpointinnerpictureforkmz(row) + "<br>" + description + cdataend + yyfg + pointcoordhead + PTKdmf2d(dataGridView1[LongitudeColumn, row].Value.ToString()) + "," + PTKdmf2d(dataGridView1[LatitudeColumn, row].Value.ToString()) + pointcoordend;
+                                    kmldata2 = kmldata2 + cdatahead + creatpointinnerpicture(row) + "<br>" + description + cdataend + yyfg + pointcoordhead + PTKdmf2d(dataGridView1[LongitudeColumn, row].Value.ToString()) + "," + PTKdmf2d(dataGridView1[LatitudeColumn, row].Value.ToString()) + pointcoordend;
                                 }
                                 else if (RTKcheckBox5.Checked)
                                 {
-                                    kmldata = kmldata + cadathead + creatpointinnerpictureforkmz(row) + "<br>" + description + cadatend + yyfg + yyyy + RTKdmf2d(dataGridView1[LongitudeColumn, row].Value.ToString()) + "," + RTKdmf2d(dataGridView1[LatitudeColumn, row].Value.ToString()) + qjzbsj;
-                                    kmldata2 = kmldata2 + cadathead + creatpointinnerpicture(row) + "<br>" + description + cadatend + yyfg + yyyy + RTKdmf2d(dataGridView1[LongitudeColumn, row].Value.ToString()) + "," + RTKdmf2d(dataGridView1[LatitudeColumn, row].Value.ToString()) + qjzbsj;
+                                    kmldata = kmldata + cdatahead + creatpointinnerpictureforkmz(row) + "<br>" + description + cdataend + yyfg + pointcoordhead + RTKdmf2d(dataGridView1[LongitudeColumn, row].Value.ToString()) + "," + RTKdmf2d(dataGridView1[LatitudeColumn, row].Value.ToString()) + pointcoordend;
+                                    kmldata2 = kmldata2 + cdatahead + creatpointinnerpicture(row) + "<br>" + description + cdataend + yyfg + pointcoordhead + RTKdmf2d(dataGridView1[LongitudeColumn, row].Value.ToString()) + "," + RTKdmf2d(dataGridView1[LatitudeColumn, row].Value.ToString()) + pointcoordend;
                                 }
                                 else
                                 {
-                                    kmldata = kmldata + cadathead + creatpointinnerpictureforkmz(row) + "<br>" + description + cadatend + yyfg + yyyy + dataGridView1[LongitudeColumn, row].Value.ToString() + "," + dataGridView1[LatitudeColumn, row].Value.ToString() + qjzbsj;
-                                    kmldata2 = kmldata2 + cadathead + creatpointinnerpicture(row) + "<br>" + description + cadatend + yyfg + yyyy + dataGridView1[LongitudeColumn, row].Value.ToString() + "," + dataGridView1[LatitudeColumn, row].Value.ToString() + qjzbsj;
+                                    kmldata = kmldata + cdatahead + creatpointinnerpictureforkmz(row) + "<br>" + description + cdataend + yyfg + pointcoordhead + dataGridView1[LongitudeColumn, row].Value.ToString() + "," + dataGridView1[LatitudeColumn, row].Value.ToString() + pointcoordend;
+                                    kmldata2 = kmldata2 + cdatahead + creatpointinnerpicture(row) + "<br>" + description + cdataend + yyfg + pointcoordhead + dataGridView1[LongitudeColumn, row].Value.ToString() + "," + dataGridView1[LatitudeColumn, row].Value.ToString() + pointcoordend;
                                 }
                             }
 
@@ -428,19 +428,19 @@ namespace EXCEL转KML高级模式通用版本
                             }
 
 
-                            // In shared mode IconSyle is overwritten with one "ABC" style taken
+                            // In shared mode IconStyle is overwritten with one "ABC" style taken
                             // from the on-form controls, so the per-row values computed above are
                             // ignored. In per-point mode styles are appended row by row.
                             if (this.ShareIconCheckedBox.Checked)
                             {
                                 if (isHightlightMode)
                                 {
-                                    IconSyle = cr.creatpointarraystyle("ABC", ToHexColor(this.NormalIconColorButton8.BackColor), this.NormalIconScale.Value.ToString(), this.NormalIcon.BackgroundImage.Tag.ToString(), ToHexColor(this.NormalLabelColorbutton8.BackColor), this.NormalLabelScale.Value.ToString(), ToHexColor(this.HiglightIconColorButton.BackColor), this.HiglightIconScal.Value.ToString(), this.HiglightIcon.BackgroundImage.Tag.ToString(), ToHexColor(this.HiglightLabelColorbutton.BackColor), this.HiglightLabelScal.Value.ToString());
+                                    IconStyle = cr.creatpointarraystyle("ABC", ToHexColor(this.NormalIconColorButton8.BackColor), this.NormalIconScale.Value.ToString(), this.NormalIcon.BackgroundImage.Tag.ToString(), ToHexColor(this.NormalLabelColorbutton8.BackColor), this.NormalLabelScale.Value.ToString(), ToHexColor(this.HiglightIconColorButton.BackColor), this.HiglightIconScal.Value.ToString(), this.HiglightIcon.BackgroundImage.Tag.ToString(), ToHexColor(this.HiglightLabelColorbutton.BackColor), this.HiglightLabelScal.Value.ToString());
 
                                 }
                                 else
                                 {
-                                    IconSyle = cr.creatzdyplacemarkstyle("ABC", ToHexColor(this.NormalIconColorButton8.BackColor), this.NormalIconScale.Value.ToString(), this.NormalIcon.BackgroundImage.Tag.ToString(), ToHexColor(this.NormalLabelColorbutton8.BackColor), this.NormalLabelScale.Value.ToString());
+                                    IconStyle = cr.creatzdyplacemarkstyle("ABC", ToHexColor(this.NormalIconColorButton8.BackColor), this.NormalIconScale.Value.ToString(), this.NormalIcon.BackgroundImage.Tag.ToString(), ToHexColor(this.NormalLabelColorbutton8.BackColor), this.NormalLabelScale.Value.ToString());
                                 }
 
                             }
@@ -449,11 +449,11 @@ namespace EXCEL转KML高级模式通用版本
                                 // Highlight mode emits a style map named after yyfg plus a "正常"
                                 // (normal) and a "高亮" (highlight) style. The name suffixes here
                                 // must match the ones used for yyfg above.
-                                IconSyle = IconSyle + creatzdyiconfrom(plackname + row.ToString() + "号塔") + creatzdyplacemarkstyle(plackname + row.ToString() + "号塔正常", NormalIconColord, NormalIconScald, NormalIconHrefd, NormalLabelColord, NormalLabelScald) + creatzdyplacemarkstyle(plackname + row.ToString() + "号塔高亮", HighlightIconColord, HighlightIconScaled, HighlightIconHrefd, HighlightLabelColord, HighlightLabelScaled);
+                                IconStyle = IconStyle + creatzdyiconfrom(placemarkname + row.ToString() + "号塔") + creatzdyplacemarkstyle(placemarkname + row.ToString() + "号塔正常", NormalIconColord, NormalIconScald, NormalIconHrefd, NormalLabelColord, NormalLabelScald) + creatzdyplacemarkstyle(placemarkname + row.ToString() + "号塔高亮", HighlightIconColord, HighlightIconScaled, HighlightIconHrefd, HighlightLabelColord, HighlightLabelScaled);
                             }
                             else
                             {
-                                IconSyle = IconSyle + creatzdyplacemarkstyle(plackname + row.ToString() + "号塔正常", NormalIconColord, NormalIconScald, NormalIconHrefd, NormalLabelColord, NormalLabelScald);
+                                IconStyle = IconStyle + creatzdyplacemarkstyle(placemarkname + row.ToString() + "号塔正常", NormalIconColord, NormalIconScald, NormalIconHrefd, NormalLabelColord, NormalLabelScald);
                             }
 
                         }
@@ -488,8 +488,8 @@ namespace EXCEL转KML高级模式通用版本
 
                 // The KMZ is built from pointcolect, which holds the ...forkmz picture markup,
                 // and the plain KML from pointcolect2, which holds the other picture markup.
-                kmldata3 = kmlstartconname + Path.GetFileNameWithoutExtension(savefilename) + "</name>" + IconSyle + pointcolect.ToString() + "</Document></kml>";
-                kmldata2 = kmlstartconname + Path.GetFileNameWithoutExtension(savefilename) + "</name>" + IconSyle + pointcolect2.ToString() + "</Document></kml>";
+                kmldata3 = kmlstartconname + Path.GetFileNameWithoutExtension(savefilename) + "</name>" + IconStyle + pointcolect.ToString() + "</Document></kml>";
+                kmldata2 = kmlstartconname + Path.GetFileNameWithoutExtension(savefilename) + "</name>" + IconStyle + pointcolect2.ToString() + "</Document></kml>";
 
 
                 // The extension comparison is case-sensitive, so "x.KML" becomes "x.KML.kml".
@@ -544,7 +544,7 @@ namespace EXCEL转KML高级模式通用版本
 
                     if ((dataGridView1[LongitudeColumn, row].Value.ToString().Trim() != "") && (dataGridView1[LatitudeColumn, row].Value.ToString().Trim() != ""))
                     {
-                        plackname = creatpointname(row);
+                        placemarkname = creatpointname(row);
                         if (!IsShareIconMode)
                         {
 
@@ -555,14 +555,14 @@ namespace EXCEL转KML高级模式通用版本
                             if (isHightlightMode)
                             {
 
-                                yyfg = plackname + row.ToString() + "号塔";
+                                yyfg = placemarkname + row.ToString() + "号塔";
 
 
 
                             }
                             else
                             {
-                                yyfg = plackname + row.ToString() + "号塔正常";
+                                yyfg = placemarkname + row.ToString() + "号塔正常";
                             }
 
                         }
@@ -573,8 +573,8 @@ namespace EXCEL转KML高级模式通用版本
 
 
 
-                        kmldata = kmldata + conplacemarkname + plackname + condescriptiontxt;
-                        kmldata2 = kmldata2 + conplacemarkname + plackname + condescriptiontxt;
+                        kmldata = kmldata + conplacemarkname + placemarkname + condescriptiontxt;
+                        kmldata2 = kmldata2 + conplacemarkname + placemarkname + condescriptiontxt;
                         for (int j = 0; j < pointdescriptionarray.Count; j++)
                         {
                             description = description + "<hr>" + dataGridView1.Columns[Convert.ToInt32(pointdescriptionarray[j])].HeaderCell.Value.ToString() + ":" + dataGridView1[Convert.ToInt32(pointdescriptionarray[j]), row].Value.ToString() + "</hr>";
@@ -593,23 +593,23 @@ namespace EXCEL转KML高级模式通用版本
 
                         if (checkBox5DMS.Checked)
                         {
-                            kmldata = kmldata + cadathead + creatpointinnerpictureforkmz(row) + "<br>" + description + cadatend + yyfg + yyyy + dmf2d(dataGridView1[LongitudeColumn, row].Value.ToString()) + "," + dmf2d(dataGridView1[LatitudeColumn, row].Value.ToString()) + qjzbsj;
-                            kmldata2 = kmldata2 + cadathead + creatpointinnerpicture(row) + "<br>" + description + cadatend + yyfg + yyyy + dmf2d(dataGridView1[LongitudeColumn, row].Value.ToString()) + "," + dmf2d(dataGridView1[LatitudeColumn, row].Value.ToString()) + qjzbsj;
+                            kmldata = kmldata + cdatahead + creatpointinnerpictureforkmz(row) + "<br>" + description + cdataend + yyfg + pointcoordhead + dmf2d(dataGridView1[LongitudeColumn, row].Value.ToString()) + "," + dmf2d(dataGridView1[LatitudeColumn, row].Value.ToString()) + pointcoordend;
+                            kmldata2 = kmldata2 + cdatahead + creatpointinnerpicture(row) + "<br>" + description + cdataend + yyfg + pointcoordhead + dmf2d(dataGridView1[LongitudeColumn, row].Value.ToString()) + "," + dmf2d(dataGridView1[LatitudeColumn, row].Value.ToString()) + pointcoordend;
                         }
                         else if (PTKcheckBox5.Checked)
                         {
-                            kmldata = kmldata + cadathead + creatpointinnerpictureforkmz(row) + "<br>" + description + cadatend + yyfg + yyyy + PTKdmf2d(dataGridView1[LongitudeColumn, row].Value.ToString()) + "," + PTKdmf2d(dataGridView1[LatitudeColumn, row].Value.ToString()) + qjzbsj;
-                            kmldata2 = kmldata2 + cadathead + creatpointinnerpicture(row) + "<br>" + description + cadatend + yyfg + yyyy + PTKdmf2d(dataGridView1[LongitudeColumn, row].Value.ToString()) + "," + PTKdmf2d(dataGridView1[LatitudeColumn, row].Value.ToString()) + qjzbsj;
+                            kmldata = kmldata + cdatahead + creatpointinnerpictureforkmz(row) + "<br>" + description + cdataend + yyfg + pointcoordhead + PTKdmf2d(dataGridView1[LongitudeColumn, row].Value.ToString()) + "," + PTKdmf2d(dataGridView1[LatitudeColumn, row].Value.ToString()) + pointcoordend;
+                            kmldata2 = kmldata2 + cdatahead + creatpointinnerpicture(row) + "<br>" + description + cdataend + yyfg + pointcoordhead + PTKdmf2d(dataGridView1[LongitudeColumn, row].Value.ToString()) + "," + PTKdmf2d(dataGridView1[LatitudeColumn, row].Value.ToString()) + pointcoordend;
                         }
                         else if (RTKcheckBox5.Checked)
                         {
-                            kmldata = kmldata + cadathead + creatpointinnerpictureforkmz(row) + "<br>" + description + cadatend + yyfg + yyyy + RTKdmf2d(dataGridView1[LongitudeColumn, row].Value.ToString()) + "," + RTKdmf2d(dataGridView1[LatitudeColumn, row].Value.ToString()) + qjzbsj;
-                            kmldata2 = kmldata2 + cadathead + creatpointinnerpicture(row) + "<br>" + description + cadatend + yyfg + yyyy + RTKdmf2d(dataGridView1[LongitudeColumn, row].Value.ToString()) + "," + RTKdmf2d(dataGridView1[LatitudeColumn, row].Value.ToString()) + qjzbsj;
+                            kmldata = kmldata + cdatahead + creatpointinnerpictureforkmz(row) + "<br>" + description + cdataend + yyfg + pointcoordhead + RTKdmf2d(dataGridView1[LongitudeColumn, row].Value.ToString()) + "," + RTKdmf2d(dataGridView1[LatitudeColumn, row].Value.ToString()) + pointcoordend;
+                            kmldata2 = kmldata2 + cdatahead + creatpointinnerpicture(row) + "<br>" + description + cdataend + yyfg + pointcoordhead + RTKdmf2d(dataGridView1[LongitudeColumn, row].Value.ToString()) + "," + RTKdmf2d(dataGridView1[LatitudeColumn, row].Value.ToString()) + pointcoordend;
                         }
                         else
                         {
-                            kmldata = kmldata + cadathead + creatpointinnerpictureforkmz(row) + "<br>" + description + cadatend + yyfg + yyyy + dataGridView1[LongitudeColumn, row].Value.ToString() + "," + dataGridView1[LatitudeColumn, row].Value.ToString() + qjzbsj;
-                            kmldata2 = kmldata2 + cadathead + creatpointinnerpicture(row) + "<br>" + description + cadatend + yyfg + yyyy + dataGridView1[LongitudeColumn, row].Value.ToString() + "," + dataGridView1[LatitudeColumn, row].Value.ToString() + qjzbsj;
+                            kmldata = kmldata + cdatahead + creatpointinnerpictureforkmz(row) + "<br>" + description + cdataend + yyfg + pointcoordhead + dataGridView1[LongitudeColumn, row].Value.ToString() + "," + dataGridView1[LatitudeColumn, row].Value.ToString() + pointcoordend;
+                            kmldata2 = kmldata2 + cdatahead + creatpointinnerpicture(row) + "<br>" + description + cdataend + yyfg + pointcoordhead + dataGridView1[LongitudeColumn, row].Value.ToString() + "," + dataGridView1[LatitudeColumn, row].Value.ToString() + pointcoordend;
                         }
 
                         description = "";
@@ -770,23 +770,23 @@ namespace EXCEL转KML高级模式通用版本
                         if (this.ShareIconCheckedBox.Checked)
                         {
                             if (isHightlightMode) {
-                                IconSyle = cr.creatpointarraystyle("ABC", ToHexColor(this.NormalIconColorButton8.BackColor), this.NormalIconScale.Value.ToString(), this.NormalIcon.BackgroundImage.Tag.ToString(), ToHexColor(this.NormalLabelColorbutton8.BackColor), this.NormalLabelScale.Value.ToString(), ToHexColor(this.HiglightIconColorButton.BackColor), this.HiglightIconScal.Value.ToString(), this.HiglightIcon.BackgroundImage.Tag.ToString(), ToHexColor(this.HiglightLabelColorbutton.BackColor), this.HiglightLabelScal.Value.ToString());
+                                IconStyle = cr.creatpointarraystyle("ABC", ToHexColor(this.NormalIconColorButton8.BackColor), this.NormalIconScale.Value.ToString(), this.NormalIcon.BackgroundImage.Tag.ToString(), ToHexColor(this.NormalLabelColorbutton8.BackColor), this.NormalLabelScale.Value.ToString(), ToHexColor(this.HiglightIconColorButton.BackColor), this.HiglightIconScal.Value.ToString(), this.HiglightIcon.BackgroundImage.Tag.ToString(), ToHexColor(this.HiglightLabelColorbutton.BackColor), this.HiglightLabelScal.Value.ToString());
                             }
 
                             else
                             {
 
-                                IconSyle = cr.creatzdyplacemarkstyle("ABC", ToHexColor(this.NormalIconColorButton8.BackColor), this.NormalIconScale.Value.ToString(), this.NormalIcon.BackgroundImage.Tag.ToString(), ToHexColor(this.NormalLabelColorbutton8.BackColor), this.NormalLabelScale.Value.ToString());
+                                IconStyle = cr.creatzdyplacemarkstyle("ABC", ToHexColor(this.NormalIconColorButton8.BackColor), this.NormalIconScale.Value.ToString(), this.NormalIcon.BackgroundImage.Tag.ToString(), ToHexColor(this.NormalLabelColorbutton8.BackColor), this.NormalLabelScale.Value.ToString());
                             }
                         }
 
                         else if (isHightlightMode)
                         {
-                            IconSyle = IconSyle + creatzdyiconfrom(plackname + row.ToString() + "号塔") + creatzdyplacemarkstyle(plackname + row.ToString() + "号塔正常", NormalIconColord, NormalIconScald, NormalIconHrefd, NormalLabelColord, NormalLabelScald) + creatzdyplacemarkstyle(plackname + row.ToString() + "号塔高亮", HighlightIconColord, HighlightIconScaled, HighlightIconHrefd, HighlightLabelColord, HighlightLabelScaled);
+                            IconStyle = IconStyle + creatzdyiconfrom(placemarkname + row.ToString() + "号塔") + creatzdyplacemarkstyle(placemarkname + row.ToString() + "号塔正常", NormalIconColord, NormalIconScald, NormalIconHrefd, NormalLabelColord, NormalLabelScald) + creatzdyplacemarkstyle(placemarkname + row.ToString() + "号塔高亮", HighlightIconColord, HighlightIconScaled, HighlightIconHrefd, HighlightLabelColord, HighlightLabelScaled);
                         }
                         else
                         {
-                            IconSyle = IconSyle + creatzdyplacemarkstyle(plackname + row.ToString() + "号塔正常", NormalIconColord, NormalIconScald, NormalIconHrefd, NormalLabelColord, NormalLabelScald);
+                            IconStyle = IconStyle + creatzdyplacemarkstyle(placemarkname + row.ToString() + "号塔正常", NormalIconColord, NormalIconScald, NormalIconHrefd, NormalLabelColord, NormalLabelScald);
                         }
                     }
 
@@ -800,8 +800,8 @@ namespace EXCEL转KML高级模式通用版本
 
             // The document name is taken from the dialog's FileName, not from savefilename. If
             // those two differ, the name inside the file does not match the file on disk.
-            kmldata = kmlstartconname + Path.GetFileNameWithoutExtension(saveFileDialog1.FileName) + "</name>" + IconSyle + kmldata + "</Document></kml>";
-            kmldata2 = kmlstartconname + Path.GetFileNameWithoutExtension(saveFileDialog1.FileName) + "</name>" + IconSyle + kmldata2 + "</Document></kml>";
+            kmldata = kmlstartconname + Path.GetFileNameWithoutExtension(saveFileDialog1.FileName) + "</name>" + IconStyle + kmldata + "</Document></kml>";
+            kmldata2 = kmlstartconname + Path.GetFileNameWithoutExtension(saveFileDialog1.FileName) + "</name>" + IconStyle + kmldata2 + "</Document></kml>";
 
             if (Path.GetExtension(savefilename) != ".kml")
             {

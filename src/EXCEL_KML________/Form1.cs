@@ -80,15 +80,15 @@ namespace EXCEL转KML高级模式通用版本
         /// unescaped. Text that itself contains "]]&gt;" would end the section early and break the
         /// file.
         /// </summary>
-        public const string cadathead = "<![CDATA[";
-        public const string cadatend = " ]]></description><styleUrl>#";
+        public const string cdatahead = "<![CDATA[";
+        public const string cdataend = " ]]></description><styleUrl>#";
         /// <summary>
         /// The coordinate tuple opened here is longitude first, then latitude, as KML requires.
         /// </summary>
-        public const string yyyy = "</styleUrl><Point><coordinates>";
+        public const string pointcoordhead = "</styleUrl><Point><coordinates>";
         /// <summary>
-        /// Placemark order: conplacemarkname + name + condescriptiontxt + cadathead + description +
-        /// cadatend + style id + yyyy + "lon,lat" + qjzbsj. The name is not inside CDATA, so
+        /// Placemark order: conplacemarkname + name + condescriptiontxt + cdatahead + description +
+        /// cdataend + style id + pointcoordhead + "lon,lat" + pointcoordend. The name is not inside CDATA, so
         /// "&amp;" and "&lt;" in it must be escaped.
         /// </summary>
         public const string conplacemarkname = "<Placemark><name>";
@@ -99,7 +99,7 @@ namespace EXCEL转KML高级模式通用版本
         /// "116.39,39.91,0". Numbers must use "." as the decimal mark, since "," separates the
         /// fields.
         /// </summary>
-        public const string qjzbsj = ",0</coordinates></Point></Placemark>";
+        public const string pointcoordend = ",0</coordinates></Point></Placemark>";
         public const string kmlend = "</Document></kml>";
         /// <summary>
         /// Opens both kml and Document, with the document name fixed to KmlFile. It must be closed
@@ -125,15 +125,15 @@ namespace EXCEL转KML高级模式通用版本
 
         /// <summary>
         /// Line placemark order: conplacemarkname + name + condescriptiontxt + description +
-        /// desctiptionconid + style id + conattiduemode + altitude mode + linemodend + coordinates
+        /// descriptionconid + style id + conaltitudemode + altitude mode + linemodend + coordinates
         /// + lineplaceend.
         /// </summary>
-        public const string desctiptionconid = "</description><styleUrl>#";
+        public const string descriptionconid = "</description><styleUrl>#";
         /// <summary>
         /// With tessellate set to 1 the line follows the terrain, but KML honours this only when
         /// the altitude mode is clampToGround.
         /// </summary>
-        public const string conattiduemode = "</styleUrl><LineString><tessellate>1</tessellate><altitudeMode>";
+        public const string conaltitudemode = "</styleUrl><LineString><tessellate>1</tessellate><altitudeMode>";
         /// <summary>
         /// The altitude mode written before this must be one of the KML values clampToGround,
         /// relativeToGround or absolute. Any other text is not valid KML.
@@ -570,7 +570,7 @@ namespace EXCEL转KML高级模式通用版本
         private string description;
 
         private string yyfg;
-        private string IconSyle;
+        private string IconStyle;
         /// <summary>
         /// kmldata结尾部分
         /// </summary>
@@ -580,7 +580,7 @@ namespace EXCEL转KML高级模式通用版本
         /// </summary>
         private int aa = 0;
 
-        public string plackname;
+        public string placemarkname;
 
 
 
