@@ -53,8 +53,8 @@ namespace EXCEL转KML高级模式通用版本高尔夫
             description = "";  //清空描述表
             yyfg ="";  //清空样式ID
             kmldata = ""; //清空kmldata
-            IconSyle = "";
-            plackname = "";
+            IconStyle = "";
+            placemarkname = "";
 
             //============================================以上是参数设置
 
@@ -125,20 +125,20 @@ namespace EXCEL转KML高级模式通用版本高尔夫
 
                 if (dataGridView1[LongitudeColumn, i].Value != null&&dataGridView1[LongitudeColumn, i].Value.ToString().Trim()!=""&&dataGridView1[LatitudeColumn,i].Value.ToString().Trim()!="")//过滤掉表格没有经纬度列
                 {
-                    plackname = creatpointname(i);
-                    // The style id chosen here must match an id written into IconSyle. Per-row
-                    // mode writes styles named from plackname with the suffixes 正常 and 高亮, plus
+                    placemarkname = creatpointname(i);
+                    // The style id chosen here must match an id written into IconStyle. Per-row
+                    // mode writes styles named from placemarkname with the suffixes 正常 and 高亮, plus
                     // the entry from creatzdyiconfrom in highlight mode. Shared mode writes one
                     // style named ABC. Rows that yield the same name produce repeated style ids.
                     if (!IsShareIconMode)
                     {
                         if (isHightlightMode)
                         {
-                              yyfg = plackname + "号塔";        //高亮切换样式
+                              yyfg = placemarkname + "号塔";        //高亮切换样式
                         }
                         else
                         {
-                              yyfg = plackname + "号塔正常";     //正常切换样式
+                              yyfg = placemarkname + "号塔正常";     //正常切换样式
                         }
                     }
                     else
@@ -150,7 +150,7 @@ namespace EXCEL转KML高级模式通用版本高尔夫
 
 
 
-                    kmldata = kmldata + conplacemarkname + plackname + condescriptiontxt;//添加placemarkname 和　placemarkdescription 
+                    kmldata = kmldata + conplacemarkname + placemarkname + condescriptiontxt;//添加placemarkname 和　placemarkdescription 
                     for (int m = 0; m < pointdescriptionarray.Count; m++)//提取画点的列名+列数==描述信息编译
                     {
                         // Each checked column adds "<hr>header:value</hr>". A null header or a
@@ -171,11 +171,11 @@ namespace EXCEL转KML高级模式通用版本高尔夫
                     }
 
 
-                    // The order of the fragments matters: the style id sits between cadatend and
-                    // yyyy, and the coordinates sit between yyyy and qjzbsj. Coordinates are
+                    // The order of the fragments matters: the style id sits between cdataend and
+                    // pointcoordhead, and the coordinates sit between pointcoordhead and pointcoordend. Coordinates are
                     // written longitude first, as "lon,lat", which is the order KML expects.
-                    kmldata = kmldata + cadathead + creatpointinnerpicture(i) + "<br>" + description + cadatend + yyfg + yyyy + dataGridView1[LongitudeColumn, i].Value.ToString()
-                        + "," + dataGridView1[LatitudeColumn, i].Value.ToString() + qjzbsj;
+                    kmldata = kmldata + cdatahead + creatpointinnerpicture(i) + "<br>" + description + cdataend + yyfg + pointcoordhead + dataGridView1[LongitudeColumn, i].Value.ToString()
+                        + "," + dataGridView1[LatitudeColumn, i].Value.ToString() + pointcoordend;
 
                     //创建点样式
                     description = "";
@@ -184,16 +184,16 @@ namespace EXCEL转KML高级模式通用版本高尔夫
                     {
                         if (isHightlightMode)//如果有切换功能
                         {
-                            IconSyle += creatzdyiconfrom(plackname + "号塔") +
+                            IconStyle += creatzdyiconfrom(placemarkname + "号塔") +
 
-                                creatzdyplacemarkstyle(plackname + "号塔正常",
+                                creatzdyplacemarkstyle(placemarkname + "号塔正常",
                                 dataGridView1[NormalIconColor, i].Value.ToString(),
                                 dataGridView1[NormalIconScal, i].Value.ToString(),
                                 dataGridView1[NormalIconHref, i].Value.ToString(),
                                 dataGridView1[NormalLabelColor, i].Value.ToString(),
                                 dataGridView1[NormalLabelScal, i].Value.ToString()) +
 
-                                creatzdyplacemarkstyle(plackname + "号塔高亮",
+                                creatzdyplacemarkstyle(placemarkname + "号塔高亮",
                                 dataGridView1[HighlightIconColor, i].Value.ToString(),
                                 dataGridView1[HighlightIconScale, i].Value.ToString(),
                                 dataGridView1[HighlightIconHref, i].Value.ToString(),
@@ -204,7 +204,7 @@ namespace EXCEL转KML高级模式通用版本高尔夫
                         }
                         else//没有切换功能
                         {
-                            IconSyle += creatzdyplacemarkstyle(plackname + "号塔正常",
+                            IconStyle += creatzdyplacemarkstyle(placemarkname + "号塔正常",
                                 dataGridView1[NormalIconColor, i].Value.ToString(),
                                 dataGridView1[NormalIconScal, i].Value.ToString(),
                                 dataGridView1[NormalIconHref, i].Value.ToString(),
@@ -219,13 +219,13 @@ namespace EXCEL转KML高级模式通用版本高尔夫
 
 
                 // This block runs for every row, including rows skipped by the coordinate filter.
-                // It replaces IconSyle rather than appending, so exactly one ABC style remains.
+                // It replaces IconStyle rather than appending, so exactly one ABC style remains.
                 // NormalIcon and HiglightIcon must have a BackgroundImage whose Tag is set.
                 if (IsShareIconMode )
                 {
                     if (isHightlightMode)//如果有切换功能
                     {
-                        IconSyle = cr.creatpointarraystyle("ABC",
+                        IconStyle = cr.creatpointarraystyle("ABC",
                         this.ToHexColor(this.NormalIconColorButton8.BackColor),
                         this.NormalIconScale.Value.ToString(),
                         this.NormalIcon.BackgroundImage.Tag.ToString(),
@@ -240,7 +240,7 @@ namespace EXCEL转KML高级模式通用版本高尔夫
                     }
                     else//没有切换功能
                     {
-                        IconSyle = cr.creatzdyplacemarkstyle("ABC",
+                        IconStyle = cr.creatzdyplacemarkstyle("ABC",
                         this.ToHexColor(this.NormalIconColorButton8.BackColor),
                         this.NormalIconScale.Value.ToString(),
                         this.NormalIcon.BackgroundImage.Tag.ToString(),
@@ -259,7 +259,7 @@ namespace EXCEL转KML高级模式通用版本高尔夫
             // The document name comes from saveFileDialog1.FileName, not from the savefilename
             // argument, so the two differ when a caller passes another path. Styles are placed
             // before the placemarks that reference them.
-            kmldata =kmlstartconname+Path.GetFileNameWithoutExtension (saveFileDialog1.FileName) +"</name>" + IconSyle + kmldata + @"</Document></kml>";
+            kmldata =kmlstartconname+Path.GetFileNameWithoutExtension (saveFileDialog1.FileName) +"</name>" + IconStyle + kmldata + @"</Document></kml>";
 
             //任务完成后，保存文件
             if (System.IO.Path.GetExtension(savefilename) != ".kml")//获取定义的文件的文件后缀名
@@ -306,8 +306,8 @@ namespace EXCEL转KML高级模式通用版本高尔夫
             description = "";  //清空描述表
             yyfg = "";  //清空样式ID
             kmldata = ""; //清空kmldata
-            IconSyle = "";
-            plackname = "";
+            IconStyle = "";
+            placemarkname = "";
 
             for (int i = 0; i < IconNameColumns.Items.Count; i++)  //添加名称列到pointnamearray
             {
@@ -358,16 +358,16 @@ namespace EXCEL转KML高级模式通用版本高尔夫
 
                 if (dataGridView1[LongitudeColumn, i].Value != null && dataGridView1[LongitudeColumn, i].Value.ToString().Trim() != "" && dataGridView1[LatitudeColumn, i].Value.ToString().Trim() != "")//过滤掉表格没有经纬度列
                 {
-                    plackname = creatpointname(i);
+                    placemarkname = creatpointname(i);
                     if (!IsShareIconMode)
                     {
                         if (isHightlightMode)
                         {
-                            yyfg = plackname + "号塔";        //高亮切换样式
+                            yyfg = placemarkname + "号塔";        //高亮切换样式
                         }
                         else
                         {
-                            yyfg = plackname + "号塔正常";     //正常切换样式
+                            yyfg = placemarkname + "号塔正常";     //正常切换样式
                         }
                     }
                     else
@@ -379,7 +379,7 @@ namespace EXCEL转KML高级模式通用版本高尔夫
 
 
 
-                    kmldata = kmldata + conplacemarkname + plackname + condescriptiontxt;//添加placemarkname 和　placemarkdescription 
+                    kmldata = kmldata + conplacemarkname + placemarkname + condescriptiontxt;//添加placemarkname 和　placemarkdescription 
                     for (int m = 0; m < pointdescriptionarray.Count; m++)//提取画点的列名+列数==描述信息编译
                     {
                         description += "<hr>" + dataGridView1.Columns[System.Convert.ToInt32(pointdescriptionarray[m])].HeaderCell.Value.ToString()
@@ -396,8 +396,8 @@ namespace EXCEL转KML高级模式通用版本高尔夫
                     }
 
 
-                    kmldata = kmldata + cadathead + creatpointinnerpicture(i) + "<br>" + description + cadatend + yyfg + yyyy + dataGridView1[LongitudeColumn, i].Value.ToString()
-                        + "," + dataGridView1[LatitudeColumn, i].Value.ToString() + qjzbsj;
+                    kmldata = kmldata + cdatahead + creatpointinnerpicture(i) + "<br>" + description + cdataend + yyfg + pointcoordhead + dataGridView1[LongitudeColumn, i].Value.ToString()
+                        + "," + dataGridView1[LatitudeColumn, i].Value.ToString() + pointcoordend;
 
                     //创建点样式
                     description = "";
@@ -406,16 +406,16 @@ namespace EXCEL转KML高级模式通用版本高尔夫
                     {
                         if (isHightlightMode)//如果有切换功能
                         {
-                            IconSyle += creatzdyiconfrom(plackname + "号塔") +
+                            IconStyle += creatzdyiconfrom(placemarkname + "号塔") +
 
-                                creatzdyplacemarkstyle(plackname + "号塔正常",
+                                creatzdyplacemarkstyle(placemarkname + "号塔正常",
                                 dataGridView1[NormalIconColor, i].Value.ToString(),
                                 dataGridView1[NormalIconScal, i].Value.ToString(),
                                 dataGridView1[NormalIconHref, i].Value.ToString(),
                                 dataGridView1[NormalLabelColor, i].Value.ToString(),
                                 dataGridView1[NormalLabelScal, i].Value.ToString()) +
 
-                                creatzdyplacemarkstyle(plackname + "号塔高亮",
+                                creatzdyplacemarkstyle(placemarkname + "号塔高亮",
                                 dataGridView1[HighlightIconColor, i].Value.ToString(),
                                 dataGridView1[HighlightIconScale, i].Value.ToString(),
                                 dataGridView1[HighlightIconHref, i].Value.ToString(),
@@ -426,7 +426,7 @@ namespace EXCEL转KML高级模式通用版本高尔夫
                         }
                         else//没有切换功能
                         {
-                            IconSyle += creatzdyplacemarkstyle(plackname + "号塔正常",
+                            IconStyle += creatzdyplacemarkstyle(placemarkname + "号塔正常",
                                 dataGridView1[NormalIconColor, i].Value.ToString(),
                                 dataGridView1[NormalIconScal, i].Value.ToString(),
                                 dataGridView1[NormalIconHref, i].Value.ToString(),
@@ -442,7 +442,7 @@ namespace EXCEL转KML高级模式通用版本高尔夫
                 {
                     if (isHightlightMode)//如果有切换功能
                     {
-                        IconSyle = cr.creatpointarraystyle("ABC",
+                        IconStyle = cr.creatpointarraystyle("ABC",
                         this.ToHexColor(this.NormalIconColorButton8.BackColor),
                         this.NormalIconScale.Value.ToString(),
                         this.NormalIcon.BackgroundImage.Tag.ToString(),
@@ -457,7 +457,7 @@ namespace EXCEL转KML高级模式通用版本高尔夫
                     }
                     else//没有切换功能
                     {
-                        IconSyle = cr.creatzdyplacemarkstyle("ABC",
+                        IconStyle = cr.creatzdyplacemarkstyle("ABC",
                         this.ToHexColor(this.NormalIconColorButton8.BackColor),
                         this.NormalIconScale.Value.ToString(),
                         this.NormalIcon.BackgroundImage.Tag.ToString(),
@@ -468,7 +468,7 @@ namespace EXCEL转KML高级模式通用版本高尔夫
 
             }
 
-            return IconSyle + kmldata;
+            return IconStyle + kmldata;
 
         }
 
@@ -668,7 +668,7 @@ namespace EXCEL转KML高级模式通用版本高尔夫
                        
 
                         kmldata = conplacemarkname + creatpointname(i) + condescriptiontxt + renwu2
-                        + "</description><styleUrl>#linestyle" + i.ToString() + conattiduemode
+                        + "</description><styleUrl>#linestyle" + i.ToString() + conaltitudemode
                         + dataGridView1[LineHightMode, i].Value.ToString()
                          + linemodend
 

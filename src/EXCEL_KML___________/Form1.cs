@@ -142,29 +142,29 @@ namespace EXCEL转KML高级模式通用版本高尔夫
         public string creatpointname(int hang)
 
         {
-            string plackname = "";
+            string placemarkname = "";
             // Parts are joined with no separator, so "A" and "12" give "A12". With no checked name
             // columns the name is empty.
             for (int i = 0; i < pointnamearray.Count; i++) 
             {
-                plackname += dataGridView1[Convert.ToInt32(pointnamearray[i]), hang].Value.ToString();
+                placemarkname += dataGridView1[Convert.ToInt32(pointnamearray[i]), hang].Value.ToString();
             }
-            return plackname;
+            return placemarkname;
         }
 
         public string creatpointname(int hang,string split)
 
         {
-            string plackname = "";
+            string placemarkname = "";
             for (int i = 0; i < pointnamearray.Count; i++)
             {
-                plackname =plackname+ split + dataGridView1[Convert.ToInt32(pointnamearray[i]), hang].Value.ToString() ;
+                placemarkname =placemarkname+ split + dataGridView1[Convert.ToInt32(pointnamearray[i]), hang].Value.ToString() ;
             }
             // Each part is prefixed with split, so the first character is dropped to remove the
             // leading separator. For example, parts "A" and "12" with "-" give "-A-12" and then
             // "A-12". This relies on a one-character split and at least one checked name column,
             // because Remove(0,1) on an empty string throws.
-            return plackname.Remove(0,1);
+            return placemarkname.Remove(0,1);
         }
         /// <summary>
         /// Each checked column adds one &lt;hr&gt;-wrapped entry, in the order of
@@ -267,8 +267,8 @@ namespace EXCEL转KML高级模式通用版本高尔夫
             description = "";
             yyfg = "";
             kmldata = "";
-            IconSyle = "";
-            plackname = "";
+            IconStyle = "";
+            placemarkname = "";
             // Checked indices are stored as strings and turned back into column indices with
             // Convert.ToInt32. The list items were filled in column order, so an item index equals
             // its column index.
@@ -312,26 +312,26 @@ namespace EXCEL转KML高级模式通用版本高尔夫
                 // per-row style.
                 if (this.dataGridView1[LongitudeColumn, i].Value != null && this.dataGridView1[LongitudeColumn, i].Value.ToString().Trim() != "" && this.dataGridView1[LatitudeColumn, i].Value.ToString().Trim() != "")
                 {
-                    plackname = creatpointname(i);//名称
+                    placemarkname = creatpointname(i);//名称
                     // yyfg becomes the placemark's style id, so it must match an id emitted into
-                    // IconSyle: either the per-row ids built below, or "ABC" for the shared style.
+                    // IconStyle: either the per-row ids built below, or "ABC" for the shared style.
                     if (!this.IsShareIconMode)
                     {
                         if (isHightlightMode)
                         {
                             // In highlight mode the placemark refers to the StyleMap id, which has
                             // no suffix. The two styles it pairs carry the 正常 and 高亮 suffixes.
-                            yyfg = plackname+"号塔";
+                            yyfg = placemarkname+"号塔";
                         }
                         else
                         {
-                            yyfg = plackname + "号塔正常";
+                            yyfg = placemarkname + "号塔正常";
                         }
   
                     }
                     else
                          yyfg ="ABC";
-                  kmldata+=conplacemarkname+plackname+this.condescriptiontxt;
+                  kmldata+=conplacemarkname+placemarkname+this.condescriptiontxt;
                     for (int j = 0; j < pointdescriptionarray.Count; j++)
                     {
                         description += "<hr>" + dataGridView1.Columns[Convert.ToInt32(pointdescriptionarray[j])].HeaderCell.Value.ToString() + ":" + dataGridView1[Convert.ToInt32(pointdescriptionarray[j]), i].Value.ToString() + "</hr>";
@@ -350,7 +350,7 @@ namespace EXCEL转KML高级模式通用版本高尔夫
                       
                             
                     // Coordinates are written as "longitude,latitude", the order KML expects.
-                    kmldata+=cadathead + creatpointinnerpicture(i) + "<br>" + description + this.cadatend+ yyfg+this.yyyy + dataGridView1[LongitudeColumn, i].Value.ToString()+ "," + dataGridView1[LatitudeColumn, i].Value.ToString() + this.qjzbsj;
+                    kmldata+=cdatahead + creatpointinnerpicture(i) + "<br>" + description + this.cdataend+ yyfg+this.pointcoordhead + dataGridView1[LongitudeColumn, i].Value.ToString()+ "," + dataGridView1[LatitudeColumn, i].Value.ToString() + this.pointcoordend;
 
                     // Cleared for each row because the loop above appends to it with +=.
                     description = "";
@@ -358,13 +358,13 @@ namespace EXCEL转KML高级模式通用版本高尔夫
                     {
                         if (isHightlightMode)
                         {
-                            this.IconSyle +=this.creatzdyiconfrom(plackname+"号塔")//样式
-                            + this.creatzdyplacemarkstyle(plackname + "号塔正常", dataGridView1[NormalIconColor, i].Value.ToString(), dataGridView1[NormalIconScal, i].Value.ToString(), dataGridView1[NormalIconHref, i].Value.ToString(),dataGridView1[NormalLabelColor, i].Value.ToString(),dataGridView1[NormalLabelScal, i].Value.ToString())
-                            + this.creatzdyplacemarkstyle(plackname + "号塔高亮", dataGridView1[HighlightIconColor, i].Value.ToString(), dataGridView1[HighlightIconScale, i].Value.ToString(), dataGridView1[HighlightIconHref, i].Value.ToString(), dataGridView1[HighlightLabelColor, i].Value.ToString(), dataGridView1[HighlightLabelScale, i].Value.ToString());
+                            this.IconStyle +=this.creatzdyiconfrom(placemarkname+"号塔")//样式
+                            + this.creatzdyplacemarkstyle(placemarkname + "号塔正常", dataGridView1[NormalIconColor, i].Value.ToString(), dataGridView1[NormalIconScal, i].Value.ToString(), dataGridView1[NormalIconHref, i].Value.ToString(),dataGridView1[NormalLabelColor, i].Value.ToString(),dataGridView1[NormalLabelScal, i].Value.ToString())
+                            + this.creatzdyplacemarkstyle(placemarkname + "号塔高亮", dataGridView1[HighlightIconColor, i].Value.ToString(), dataGridView1[HighlightIconScale, i].Value.ToString(), dataGridView1[HighlightIconHref, i].Value.ToString(), dataGridView1[HighlightLabelColor, i].Value.ToString(), dataGridView1[HighlightLabelScale, i].Value.ToString());
                         }
                         else
                         {
-                            this.IconSyle+=this.creatzdyplacemarkstyle(plackname + "号塔正常", dataGridView1[NormalIconColor, i].Value.ToString(), dataGridView1[NormalIconScal, i].Value.ToString(), dataGridView1[NormalIconHref, i].Value.ToString()
+                            this.IconStyle+=this.creatzdyplacemarkstyle(placemarkname + "号塔正常", dataGridView1[NormalIconColor, i].Value.ToString(), dataGridView1[NormalIconScal, i].Value.ToString(), dataGridView1[NormalIconHref, i].Value.ToString()
                                 , dataGridView1[NormalLabelColor, i].Value.ToString(), dataGridView1[NormalLabelScal, i].Value.ToString());
 
                         }
@@ -381,7 +381,7 @@ namespace EXCEL转KML高级模式通用版本高尔夫
                     if (isHightlightMode)//高亮
                     {
 
-                        IconSyle= cr.creatpointarraystyle("ABC", ToHexColor(NormalIconColorButton8.BackColor),
+                        IconStyle= cr.creatpointarraystyle("ABC", ToHexColor(NormalIconColorButton8.BackColor),
                             NormalIconScale.Value.ToString(), NormalIcon.BackgroundImage.Tag.ToString(),
                             ToHexColor(NormalLabelColorbutton8.BackColor), NormalLabelScale.Value.ToString(),
                             ToHexColor(HiglightIconColorButton.BackColor), HiglightIconScal.Value.ToString(), HiglightIcon.BackgroundImage.Tag.ToString(),
@@ -389,7 +389,7 @@ namespace EXCEL转KML高级模式通用版本高尔夫
                     }
                     else
                     {
-                        IconSyle = cr.creatzdyplacemarkstyle("ABC", ToHexColor(NormalIconColorButton8.BackColor),
+                        IconStyle = cr.creatzdyplacemarkstyle("ABC", ToHexColor(NormalIconColorButton8.BackColor),
                             NormalIconScale.Value.ToString(), NormalIcon.BackgroundImage.Tag.ToString(),
                             ToHexColor(NormalLabelColorbutton8.BackColor), NormalLabelScale.Value.ToString());
 
@@ -403,7 +403,7 @@ namespace EXCEL转KML高级模式通用版本高尔夫
             {
                 // Styles are placed ahead of the placemarks inside the Document. The document name
                 // is the chosen file name without its extension.
-                kmldata = this.kmlstartconname+Path.GetFileNameWithoutExtension(saveFileDialog1.FileName) + "</name>"+IconSyle+kmldata +"</Document></kml>";
+                kmldata = this.kmlstartconname+Path.GetFileNameWithoutExtension(saveFileDialog1.FileName) + "</name>"+IconStyle+kmldata +"</Document></kml>";
                 string filepath = saveFileDialog1.FileName;
                 // The comparison is case-sensitive, so "a.KML" is saved as "a.KML.kml".
                 if (Path.GetExtension(filepath) != ".kml")
@@ -537,7 +537,7 @@ namespace EXCEL转KML高级模式通用版本高尔夫
                         dataGridView1[HighlightLineColor, i].Value.ToString(),
                         dataGridView1[HighlightLineScale, i].Value.ToString());
                         kmldata = conplacemarkname + creatpointname(i) + this.condescriptiontxt + description_qk + "</description>"  //style id
-                              + "<styleUrl>#linestyle"+i.ToString() + conattiduemode + dataGridView1[LineHightMode, i].Value.ToString()+ linemodend
+                              + "<styleUrl>#linestyle"+i.ToString() + conaltitudemode + dataGridView1[LineHightMode, i].Value.ToString()+ linemodend
                                 + dataGridView1[LonLatColumn, i].Value.ToString() + lineplaceend;
                         linecolcet += kmldata;
                     }
