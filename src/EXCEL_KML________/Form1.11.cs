@@ -18,7 +18,7 @@ namespace EXCEL转KML高级模式通用版本
     public partial class Form1 : Form
     {
 
-        public void CreatModelButton_Click(object sender, EventArgs e,string savepath)
+        public void createmodelkmz(string savepath)
         {
             if (cantuse)
             {

@@ -16,7 +16,7 @@ namespace EXCEL转KML高级模式通用版本
         /// Builds the line KML from the grid. Row indices come from textBox6 minus one, and the
         /// loops start one lower again, so entering 3 makes the first row read index 1.
         /// </summary>
-        private void button20_Click(object sender, EventArgs e)
+        private void createlinewithdialog()
         {
             if (cantuse)
             {

@@ -13,14 +13,14 @@ namespace EXCEL转KML高级模式通用版本
 {
     public partial class Form1 : Form
     {
-        #region 点击kml按钮
+        #region 生成点的kml和kmz
         /// <summary>
         /// Builds both outputs from the grid for the path in savefile. The .kmz archive holds the
         /// KML text made with creatpointinnerpictureforkmz plus every path in pics. The .kml left
         /// on disk is overwritten afterwards with a second text. Rows are either grouped into
         /// folders by the category column or written as one flat list.
         /// </summary>
-        public void button3_Click(object sender, EventArgs e, string savefile)
+        public void createpointkmz(string savefile)
         {
             if (cantuse)
             {

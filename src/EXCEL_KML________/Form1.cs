@@ -715,7 +715,7 @@ namespace EXCEL转KML高级模式通用版本
             saveFileDialog1.Filter = "KML或KMZ文件|*.kml";
             if (saveFileDialog1.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
-                CreatModelButton_Click(sender, e, saveFileDialog1.FileName);
+                createmodelkmz(saveFileDialog1.FileName);
             }
         }
 
