@@ -58,7 +58,7 @@ namespace EXCEL转KML高级模式通用版本
         // These fields persist between clicks, so they are reset here; otherwise output from an
         // earlier run would be carried into this one. polygoncoordnates can start as null because
         // string concatenation treats null as empty.
-        this.polygoncoordnates = (string) null;
+        this.polygoncoordnates = null;
         this.pointnamearray.Clear();
         this.pointdescriptionarray.Clear();
         this.pointpicturearray.Clear();
@@ -73,17 +73,17 @@ namespace EXCEL转KML高级模式通用版本
         for (int index = 0; index < this.IconNameColumns.Items.Count; ++index)
         {
           if (this.IconNameColumns.GetItemChecked(index))
-            this.pointnamearray.Add((object) index.ToString());
+            this.pointnamearray.Add(index.ToString());
         }
         for (int index = 0; index < this.IconInnerTextColumns.Items.Count; ++index)
         {
           if (this.IconInnerTextColumns.GetItemChecked(index))
-            this.pointdescriptionarray.Add((object) index.ToString());
+            this.pointdescriptionarray.Add(index.ToString());
         }
         for (int index = 0; index < this.IconInnerImageColumns.Items.Count; ++index)
         {
           if (this.IconInnerImageColumns.GetItemChecked(index))
-            this.pointpicturearray.Add((object) index.ToString());
+            this.pointpicturearray.Add(index.ToString());
         }
         // At most the first placemark written can carry this text, since every branch sets
         // description to null after its first use or before its loop.
@@ -150,8 +150,8 @@ namespace EXCEL转KML高级模式通用版本
           else
             this.kmldata = this.creatpolygonplacemark(this.creatpointname(1), description, "polygonstyleshare", this.PolygonAltituded, this.polygoncoordnates + " " + this.dmf2d(this.dataGridView1[this.LongitudeColumn, this.LonLatStartRow - 1].Value.ToString()) + "," + this.dmf2d(this.dataGridView1[this.LatitudeColumn, this.LonLatStartRow - 1].Value.ToString()) + "," + this.LineHightNumbericUpdown.Value.ToString() + "\r\n");
           this.linecolcet = this.linecolcet + this.kmldata;
-          description = (string) null;
-          this.kmldata = (string) null;
+          description = null;
+          this.kmldata = null;
         }
         // Rows are grouped by the text in grid column 0. Each run of consecutive equal values
         // becomes one polygon named by that value, so a name that reappears after a different one
@@ -195,11 +195,11 @@ namespace EXCEL转KML高级模式通用版本
                   this.kmldata = this.creatpolygonplacemark(this.temp1, description, "polygonstyleshare", this.PolygonAltituded, this.polygoncoordnates + " \r\n");
                   this.temp1 = this.dataGridView1[0, index].Value.ToString();
                   this.linecolcet = this.linecolcet + this.kmldata;
-                  description = (string) null;
-                  this.kmldata = (string) null;
+                  description = null;
+                  this.kmldata = null;
                   // Concatenating onto null yields just the right-hand string, so the new ring
                   // holds only this row's vertex.
-                  this.polygoncoordnates = (string) null;
+                  this.polygoncoordnates = null;
                   this.polygoncoordnates = this.polygoncoordnates + this.dataGridView1[this.LongitudeColumn, index].Value.ToString() + "," + this.dataGridView1[this.LatitudeColumn, index].Value.ToString() + "," + this.LineHightNumbericUpdown.Value.ToString() + "\r\n";
                 }
               }
@@ -213,9 +213,9 @@ namespace EXCEL转KML高级模式通用版本
                 this.kmldata = this.creatpolygonplacemark(this.temp1, description, "polygonstyleshare", this.PolygonAltituded, this.polygoncoordnates + " \r\n");
                 this.temp1 = this.dataGridView1[0, index].Value.ToString();
                 this.linecolcet = this.linecolcet + this.kmldata;
-                description = (string) null;
-                this.kmldata = (string) null;
-                this.polygoncoordnates = (string) null;
+                description = null;
+                this.kmldata = null;
+                this.polygoncoordnates = null;
                 this.polygoncoordnates = this.polygoncoordnates + this.dmf2d(this.dataGridView1[this.LongitudeColumn, index].Value.ToString()) + "," + this.dmf2d(this.dataGridView1[this.LatitudeColumn, index].Value.ToString()) + "," + this.LineHightNumbericUpdown.Value.ToString() + "\r\n";
               }
             }
@@ -229,8 +229,8 @@ namespace EXCEL转KML高级模式通用版本
         // column are collected into one Folder named by that value.
         if (this.isinsamexls)
         {
-          description = (string) null;
-          this.kmldata = (string) null;
+          description = null;
+          this.kmldata = null;
           if (this.comboBox1kindtag.Text != "无")
           {
             this.temp1 = this.dataGridView1[this.kindtag, 0].Value.ToString();
@@ -243,7 +243,7 @@ namespace EXCEL转KML高级模式通用版本
           {
             if (this.dataGridView1[this.LonLatColumn, index1].Value != null && this.dataGridView1[this.LonLatColumn, index1].Value.ToString().Trim() != "")
             {
-              description = (string) null;
+              description = null;
               // Each checked column adds "<hr>", the header, ":", the cell value and "</hr>". For
               // example, header Site with value A1 gives "<hr>Site:A1</hr>".
               for (int index2 = 0; index2 < this.pointdescriptionarray.Count; ++index2)
@@ -308,7 +308,7 @@ namespace EXCEL转KML高级模式通用版本
                 this.linefolder.Append("<Folder><name>");
                 this.linefolder.Append(this.temp1);
                 this.linefolder.Append("</name>");
-                this.linefolder.Append((object) this.linecolectbuilder);
+                this.linefolder.Append(this.linecolectbuilder);
                 this.linecolectbuilder.Clear();
                 this.temp1 = this.dataGridView1[this.kindtag, index1].Value.ToString();
                 this.linefolder.Append("</Folder>");
@@ -321,7 +321,7 @@ namespace EXCEL转KML高级模式通用版本
           this.linefolder.Append("<Folder><name>");
           this.linefolder.Append(this.temp1);
           this.linefolder.Append("</name>");
-          this.linefolder.Append((object) this.linecolectbuilder);
+          this.linefolder.Append(this.linecolectbuilder);
           this.linecolectbuilder.Clear();
           this.linefolder.Append("</Folder>");
           // This replaces linecolcet rather than appending to it, so when isinsamexls is on,
@@ -355,7 +355,7 @@ namespace EXCEL转KML高级模式通用版本
       }
       else
       {
-        坐标解算.Class1 class1 = new 坐标解算.Class1();
+        坐标解算.Class1 sectorCalculator = new 坐标解算.Class1();
         this.TablehasLonStart = Convert.ToInt32(this.textBox1.Text);
         this.LonLatStartRow = Convert.ToInt32(this.textBox6.Text) - 1;
         this.LongitudeColumn = this.LongitudeColumncomboBox1.SelectedIndex;
@@ -401,27 +401,27 @@ namespace EXCEL转KML高级模式通用版本
         for (int index = 0; index < this.IconNameColumns.Items.Count; ++index)
         {
           if (this.IconNameColumns.GetItemChecked(index))
-            this.pointnamearray.Add((object) index.ToString());
+            this.pointnamearray.Add(index.ToString());
         }
         for (int index = 0; index < this.IconInnerTextColumns.Items.Count; ++index)
         {
           if (this.IconInnerTextColumns.GetItemChecked(index))
-            this.pointdescriptionarray.Add((object) index.ToString());
+            this.pointdescriptionarray.Add(index.ToString());
         }
         for (int index = 0; index < this.IconInnerImageColumns.Items.Count; ++index)
         {
           if (this.IconInnerImageColumns.GetItemChecked(index))
-            this.pointpicturearray.Add((object) index.ToString());
+            this.pointpicturearray.Add(index.ToString());
         }
         string description = "";
         if (!this.isreg)
           description += advertisement;
         for (int index1 = this.LonLatStartRow - 1; index1 < this.dataGridView1.RowCount; ++index1)
         {
-          description = (string) null;
-          this.coordsector = (string) null;
-          this.coordsector1 = (string) null;
-          this.coordsector2 = (string) null;
+          description = null;
+          this.coordsector = null;
+          this.coordsector1 = null;
+          this.coordsector2 = null;
           // Rows with a null latitude or a null or blank longitude are skipped.
           if (this.dataGridView1[this.LatitudeColumn, index1].Value != null && this.dataGridView1[this.LongitudeColumn, index1].Value != null && this.dataGridView1[this.LongitudeColumn, index1].Value.ToString().Trim() != "")
           {
@@ -445,20 +445,20 @@ namespace EXCEL转KML高级模式通用版本
               this.theta_default = Convert.ToDouble(this.dataGridView1[this.theta, index1].Value.ToString());
             if (!this.checkBox5DMS.Checked)
             {
-              this.coordsector = class1.getcoordslist(Convert.ToDouble(this.dataGridView1[this.LongitudeColumn, index1].Value.ToString()), Convert.ToDouble(this.dataGridView1[this.LatitudeColumn, index1].Value.ToString()), this.h_default, this.r_default, this.ang_default, this.theta_default, 0.0, this.h_default);
+              this.coordsector = sectorCalculator.getcoordslist(Convert.ToDouble(this.dataGridView1[this.LongitudeColumn, index1].Value.ToString()), Convert.ToDouble(this.dataGridView1[this.LatitudeColumn, index1].Value.ToString()), this.h_default, this.r_default, this.ang_default, this.theta_default, 0.0, this.h_default);
               if (this.checkBox5基站重复.Checked)
               {
-                this.coordsector1 = class1.getcoordslist(Convert.ToDouble(this.dataGridView1[this.LongitudeColumn, index1].Value.ToString()), Convert.ToDouble(this.dataGridView1[this.LatitudeColumn, index1].Value.ToString()), this.h_default, this.r_default, 0.0, this.theta_default, 0.0, this.h_default);
-                this.coordsector2 = class1.getcoordslist(Convert.ToDouble(this.dataGridView1[this.LongitudeColumn, index1].Value.ToString()), Convert.ToDouble(this.dataGridView1[this.LatitudeColumn, index1].Value.ToString()), this.h_default, this.r_default, 240.0, this.theta_default, 0.0, this.h_default);
+                this.coordsector1 = sectorCalculator.getcoordslist(Convert.ToDouble(this.dataGridView1[this.LongitudeColumn, index1].Value.ToString()), Convert.ToDouble(this.dataGridView1[this.LatitudeColumn, index1].Value.ToString()), this.h_default, this.r_default, 0.0, this.theta_default, 0.0, this.h_default);
+                this.coordsector2 = sectorCalculator.getcoordslist(Convert.ToDouble(this.dataGridView1[this.LongitudeColumn, index1].Value.ToString()), Convert.ToDouble(this.dataGridView1[this.LatitudeColumn, index1].Value.ToString()), this.h_default, this.r_default, 240.0, this.theta_default, 0.0, this.h_default);
               }
             }
             else
             {
-              this.coordsector = class1.getcoordslist(Convert.ToDouble(this.dmf2d(this.dataGridView1[this.LongitudeColumn, index1].Value.ToString())), Convert.ToDouble(this.dmf2d(this.dataGridView1[this.LatitudeColumn, index1].Value.ToString())), this.h_default, this.r_default, this.ang_default, this.theta_default, 0.0, this.h_default);
+              this.coordsector = sectorCalculator.getcoordslist(Convert.ToDouble(this.dmf2d(this.dataGridView1[this.LongitudeColumn, index1].Value.ToString())), Convert.ToDouble(this.dmf2d(this.dataGridView1[this.LatitudeColumn, index1].Value.ToString())), this.h_default, this.r_default, this.ang_default, this.theta_default, 0.0, this.h_default);
               if (this.checkBox5基站重复.Checked)
               {
-                this.coordsector1 = class1.getcoordslist(Convert.ToDouble(this.dmf2d(this.dataGridView1[this.LongitudeColumn, index1].Value.ToString())), Convert.ToDouble(this.dmf2d(this.dataGridView1[this.LatitudeColumn, index1].Value.ToString())), this.h_default, this.r_default, 0.0, this.theta_default, 0.0, this.h_default);
-                this.coordsector2 = class1.getcoordslist(Convert.ToDouble(this.dmf2d(this.dataGridView1[this.LongitudeColumn, index1].Value.ToString())), Convert.ToDouble(this.dmf2d(this.dataGridView1[this.LatitudeColumn, index1].Value.ToString())), this.h_default, this.r_default, 240.0, this.theta_default, 240.0, this.h_default);
+                this.coordsector1 = sectorCalculator.getcoordslist(Convert.ToDouble(this.dmf2d(this.dataGridView1[this.LongitudeColumn, index1].Value.ToString())), Convert.ToDouble(this.dmf2d(this.dataGridView1[this.LatitudeColumn, index1].Value.ToString())), this.h_default, this.r_default, 0.0, this.theta_default, 0.0, this.h_default);
+                this.coordsector2 = sectorCalculator.getcoordslist(Convert.ToDouble(this.dmf2d(this.dataGridView1[this.LongitudeColumn, index1].Value.ToString())), Convert.ToDouble(this.dmf2d(this.dataGridView1[this.LatitudeColumn, index1].Value.ToString())), this.h_default, this.r_default, 240.0, this.theta_default, 240.0, this.h_default);
               }
             }
             // Every ",0" in the returned text is rewritten with the row height, or with
