@@ -93,21 +93,21 @@ namespace EXCEL转KML高级模式通用版本
         // All rows with a longitude value form one polygon, with one vertex per row in grid order.
         if (this.isSameColumn)
         {
-          for (int index1 = this.LonLatStartRow - 1; index1 < this.dataGridView1.RowCount; ++index1)
+          for (int row = this.LonLatStartRow - 1; row < this.dataGridView1.RowCount; ++row)
           {
-            if (this.dataGridView1[this.LongitudeColumn, index1].Value != null)
+            if (this.dataGridView1[this.LongitudeColumn, row].Value != null)
             {
               // A blank fill cell falls back to the fill button's colour. With checkBox5 checked,
               // the cell is passed to getColorFromLevelNumber instead of being used as colour
               // text.
               if (this.comboBox6PolorFillColor.Text == "无")
                 this.PolygonFillColord = this.ToHexColor(this.pfillcolorbutton20.BackColor);
-              else if (this.dataGridView1[this.PolygonFillColor, index1].Value.ToString().Trim() != "")
+              else if (this.dataGridView1[this.PolygonFillColor, row].Value.ToString().Trim() != "")
               {
                 if (this.checkBox5.Checked)
-                  this.PolygonFillColord = this.getColorFromLevelNumber(this.dataGridView1[this.PolygonFillColor, index1].Value.ToString());
+                  this.PolygonFillColord = this.getColorFromLevelNumber(this.dataGridView1[this.PolygonFillColor, row].Value.ToString());
                 else
-                  this.PolygonFillColord = this.dataGridView1[this.PolygonFillColor, index1].Value.ToString();
+                  this.PolygonFillColord = this.dataGridView1[this.PolygonFillColor, row].Value.ToString();
               }
               else
                 this.PolygonFillColord = this.ToHexColor(this.pfillcolorbutton20.BackColor);
@@ -117,22 +117,22 @@ namespace EXCEL转KML高级模式通用版本
               if (this.comboBox5PolyonLineWidth.Text == "无")
                 this.PolygonOuterLineWidthd = this.outerlinescalenumericUpDown6.Value.ToString();
               else
-                this.PolygonOuterLineWidthd = this.dataGridView1[this.PolygonOuterLineWidth, index1].Value.ToString();
+                this.PolygonOuterLineWidthd = this.dataGridView1[this.PolygonOuterLineWidth, row].Value.ToString();
               if (this.comboBox3PolygonOutColor.Text == "无")
                 this.PolygonOuterLineColord = this.ToHexColor(this.outerlinecolorbutton21.BackColor);
               else
-                this.PolygonOuterLineColord = this.dataGridView1[this.PolygonOuterLineColor, index1].Value.ToString();
+                this.PolygonOuterLineColord = this.dataGridView1[this.PolygonOuterLineColor, row].Value.ToString();
               if (this.comboBox4PolygonAltitude.Text == "无")
                 this.PolygonAltituded = this.polygonHeightModecomboBox1.Text;
               else
-                this.PolygonAltituded = this.dataGridView1[this.PolygonAltitude, index1].Value.ToString();
+                this.PolygonAltituded = this.dataGridView1[this.PolygonAltitude, row].Value.ToString();
               // Each vertex is "lon,lat,height" plus a line break, with the same height from
               // LineHightNumbericUpdown for every vertex. For example, 113.25, 23.1 and 10 give
               // "113.25,23.1,10". In DMS mode both coordinates go through dmf2d first.
               if (!this.checkBox5DMS.Checked)
-                this.polygoncoordnates = this.polygoncoordnates + this.dataGridView1[this.LongitudeColumn, index1].Value.ToString() + "," + this.dataGridView1[this.LatitudeColumn, index1].Value.ToString() + "," + this.LineHightNumbericUpdown.Value.ToString() + "\r\n";
+                this.polygoncoordnates = this.polygoncoordnates + this.dataGridView1[this.LongitudeColumn, row].Value.ToString() + "," + this.dataGridView1[this.LatitudeColumn, row].Value.ToString() + "," + this.LineHightNumbericUpdown.Value.ToString() + "\r\n";
               else
-                this.polygoncoordnates = this.polygoncoordnates + this.dmf2d(this.dataGridView1[this.LongitudeColumn, index1].Value.ToString()) + "," + this.dmf2d(this.dataGridView1[this.LatitudeColumn, index1].Value.ToString()) + "," + this.LineHightNumbericUpdown.Value.ToString() + "\r\n";
+                this.polygoncoordnates = this.polygoncoordnates + this.dmf2d(this.dataGridView1[this.LongitudeColumn, row].Value.ToString()) + "," + this.dmf2d(this.dataGridView1[this.LatitudeColumn, row].Value.ToString()) + "," + this.LineHightNumbericUpdown.Value.ToString() + "\r\n";
             }
           }
           // One shared style is built after the loop, so it takes the colour, width and fill of
@@ -239,44 +239,44 @@ namespace EXCEL转KML高级模式通用版本
           }
           else
             this.temp1 = "";
-          for (int index1 = this.LonLatStartRow - 1; index1 < this.dataGridView1.RowCount; ++index1)
+          for (int row = this.LonLatStartRow - 1; row < this.dataGridView1.RowCount; ++row)
           {
-            if (this.dataGridView1[this.LonLatColumn, index1].Value != null && this.dataGridView1[this.LonLatColumn, index1].Value.ToString().Trim() != "")
+            if (this.dataGridView1[this.LonLatColumn, row].Value != null && this.dataGridView1[this.LonLatColumn, row].Value.ToString().Trim() != "")
             {
               description = null;
               // Each checked column adds "<hr>", the header, ":", the cell value and "</hr>". For
               // example, header Site with value A1 gives "<hr>Site:A1</hr>".
-              for (int index2 = 0; index2 < this.pointdescriptionarray.Count; ++index2)
-                description = description + "<hr>" + this.dataGridView1.Columns[Convert.ToInt32(this.pointdescriptionarray[index2])].HeaderCell.Value.ToString() + ":" + this.dataGridView1[Convert.ToInt32(this.pointdescriptionarray[index2]), index1].Value.ToString() + "</hr>";
+              for (int j = 0; j < this.pointdescriptionarray.Count; ++j)
+                description = description + "<hr>" + this.dataGridView1.Columns[Convert.ToInt32(this.pointdescriptionarray[j])].HeaderCell.Value.ToString() + ":" + this.dataGridView1[Convert.ToInt32(this.pointdescriptionarray[j]), row].Value.ToString() + "</hr>";
               if (this.comboBox6PolorFillColor.Text == "无")
                 this.PolygonFillColord = this.ToHexColor(this.pfillcolorbutton20.BackColor);
-              else if (this.dataGridView1[this.PolygonFillColor, index1].Value.ToString().Trim() != "")
+              else if (this.dataGridView1[this.PolygonFillColor, row].Value.ToString().Trim() != "")
               {
                 if (this.checkBox7.Checked)
-                  this.PolygonFillColord = this.getColorFromLevelNumber红玫红蓝白(this.dataGridView1[this.PolygonFillColor, index1].Value.ToString());
+                  this.PolygonFillColord = this.getColorFromLevelNumber红玫红蓝白(this.dataGridView1[this.PolygonFillColor, row].Value.ToString());
                 else
-                  this.PolygonFillColord = this.dataGridView1[this.PolygonFillColor, index1].Value.ToString();
+                  this.PolygonFillColord = this.dataGridView1[this.PolygonFillColor, row].Value.ToString();
               }
               else
                 this.PolygonFillColord = this.ToHexColor(this.pfillcolorbutton20.BackColor);
               if (this.comboBox5PolyonLineWidth.Text == "无")
                 this.PolygonOuterLineWidthd = this.outerlinescalenumericUpDown6.Value.ToString();
               else
-                this.PolygonOuterLineWidthd = this.dataGridView1[this.PolygonOuterLineWidth, index1].Value.ToString();
+                this.PolygonOuterLineWidthd = this.dataGridView1[this.PolygonOuterLineWidth, row].Value.ToString();
               if (this.comboBox3PolygonOutColor.Text == "无")
                 this.PolygonOuterLineColord = this.ToHexColor(this.outerlinecolorbutton21.BackColor);
               else
-                this.PolygonOuterLineColord = this.dataGridView1[this.PolygonOuterLineColor, index1].Value.ToString();
+                this.PolygonOuterLineColord = this.dataGridView1[this.PolygonOuterLineColor, row].Value.ToString();
               if (this.comboBox4PolygonAltitude.Text == "无")
                 this.PolygonAltituded = this.polygonHeightModecomboBox1.Text;
               else
-                this.PolygonAltituded = this.dataGridView1[this.PolygonAltitude, index1].Value.ToString();
+                this.PolygonAltituded = this.dataGridView1[this.PolygonAltitude, row].Value.ToString();
               // Per-row styles are named "polygonstyle" plus the row index, which keeps the ids
               // unique within one run, and take the outline and fill worked out above.
               if (!this.checkBoxXmlStyle.Checked)
               {
-                this.linestyleurl = "polygonstyle" + index1.ToString();
-                this.linestyletxt = this.linestyletxt + this.creatpolygonStyle("polygonstyle" + index1.ToString(), this.PolygonOuterLineColord, this.PolygonOuterLineWidthd, this.PolygonFillColord);
+                this.linestyleurl = "polygonstyle" + row.ToString();
+                this.linestyletxt = this.linestyletxt + this.creatpolygonStyle("polygonstyle" + row.ToString(), this.PolygonOuterLineColord, this.PolygonOuterLineWidthd, this.PolygonFillColord);
               }
               else
               {
@@ -284,19 +284,19 @@ namespace EXCEL转KML高级模式通用版本
                 // markup cell is appended only when linestyletxt does not already contain it, so
                 // rows that share a style emit it once. The check is a substring match, so a cell
                 // whose text already appears inside earlier markup is also skipped.
-                this.linestyleurl = this.dataGridView1[this.comboBoxPairStyletag.SelectedIndex, index1].Value.ToString();
-                if (!this.linestyletxt.Contains(this.dataGridView1[this.comboBoxPairStyle.SelectedIndex, index1].Value.ToString()))
-                  this.linestyletxt = this.linestyletxt + this.dataGridView1[this.comboBoxPairStyle.SelectedIndex, index1].Value.ToString();
-                if (!this.linestyletxt.Contains(this.dataGridView1[this.comboBoxNormalStyrl.SelectedIndex, index1].Value.ToString()))
-                  this.linestyletxt = this.linestyletxt + this.dataGridView1[this.comboBoxNormalStyrl.SelectedIndex, index1].Value.ToString();
-                if (!this.linestyletxt.Contains(this.dataGridView1[this.comboBoxHightligtStyle.SelectedIndex, index1].Value.ToString()))
-                  this.linestyletxt = this.linestyletxt + this.dataGridView1[this.comboBoxHightligtStyle.SelectedIndex, index1].Value.ToString();
+                this.linestyleurl = this.dataGridView1[this.comboBoxPairStyletag.SelectedIndex, row].Value.ToString();
+                if (!this.linestyletxt.Contains(this.dataGridView1[this.comboBoxPairStyle.SelectedIndex, row].Value.ToString()))
+                  this.linestyletxt = this.linestyletxt + this.dataGridView1[this.comboBoxPairStyle.SelectedIndex, row].Value.ToString();
+                if (!this.linestyletxt.Contains(this.dataGridView1[this.comboBoxNormalStyrl.SelectedIndex, row].Value.ToString()))
+                  this.linestyletxt = this.linestyletxt + this.dataGridView1[this.comboBoxNormalStyrl.SelectedIndex, row].Value.ToString();
+                if (!this.linestyletxt.Contains(this.dataGridView1[this.comboBoxHightligtStyle.SelectedIndex, row].Value.ToString()))
+                  this.linestyletxt = this.linestyletxt + this.dataGridView1[this.comboBoxHightligtStyle.SelectedIndex, row].Value.ToString();
               }
-              this.kmldata = this.creatpolygonplacemark(this.creatpointname(index1), description, this.linestyleurl, this.PolygonAltituded, this.dataGridView1[this.LonLatColumn, index1].Value.ToString());
+              this.kmldata = this.creatpolygonplacemark(this.creatpointname(row), description, this.linestyleurl, this.PolygonAltituded, this.dataGridView1[this.LonLatColumn, row].Value.ToString());
               // A row of the same kind as the previous one keeps buffering. A new kind closes the
               // folder of the previous kind with the buffered placemarks, then starts a fresh
               // buffer with this row's placemark.
-              if (this.dataGridView1[this.kindtag, index1].Value.ToString() == this.temp1)
+              if (this.dataGridView1[this.kindtag, row].Value.ToString() == this.temp1)
               {
                 this.linecolectbuilder.Append(this.kmldata);
               }
@@ -310,7 +310,7 @@ namespace EXCEL转KML高级模式通用版本
                 this.linefolder.Append("</name>");
                 this.linefolder.Append(this.linecolectbuilder);
                 this.linecolectbuilder.Clear();
-                this.temp1 = this.dataGridView1[this.kindtag, index1].Value.ToString();
+                this.temp1 = this.dataGridView1[this.kindtag, row].Value.ToString();
                 this.linefolder.Append("</Folder>");
                 this.linecolectbuilder.Append(this.kmldata);
               }
@@ -416,49 +416,49 @@ namespace EXCEL转KML高级模式通用版本
         string description = "";
         if (!this.isreg)
           description += advertisement;
-        for (int index1 = this.LonLatStartRow - 1; index1 < this.dataGridView1.RowCount; ++index1)
+        for (int row = this.LonLatStartRow - 1; row < this.dataGridView1.RowCount; ++row)
         {
           description = null;
           this.coordsector = null;
           this.coordsector1 = null;
           this.coordsector2 = null;
           // Rows with a null latitude or a null or blank longitude are skipped.
-          if (this.dataGridView1[this.LatitudeColumn, index1].Value != null && this.dataGridView1[this.LongitudeColumn, index1].Value != null && this.dataGridView1[this.LongitudeColumn, index1].Value.ToString().Trim() != "")
+          if (this.dataGridView1[this.LatitudeColumn, row].Value != null && this.dataGridView1[this.LongitudeColumn, row].Value != null && this.dataGridView1[this.LongitudeColumn, row].Value.ToString().Trim() != "")
           {
-            for (int index2 = 0; index2 < this.pointdescriptionarray.Count; ++index2)
-              description = description + "<hr>" + this.dataGridView1.Columns[Convert.ToInt32(this.pointdescriptionarray[index2])].HeaderCell.Value.ToString() + ":" + this.dataGridView1[Convert.ToInt32(this.pointdescriptionarray[index2]), index1].Value.ToString() + "</hr>";
+            for (int j = 0; j < this.pointdescriptionarray.Count; ++j)
+              description = description + "<hr>" + this.dataGridView1.Columns[Convert.ToInt32(this.pointdescriptionarray[j])].HeaderCell.Value.ToString() + ":" + this.dataGridView1[Convert.ToInt32(this.pointdescriptionarray[j]), row].Value.ToString() + "</hr>";
             if (this.comboBox1半径.Text == "无")
               this.r_default = Convert.ToDouble(this.textBox2默认半径.Text);
             else
-              this.r_default = Convert.ToDouble(this.dataGridView1[this.r, index1].Value.ToString());
+              this.r_default = Convert.ToDouble(this.dataGridView1[this.r, row].Value.ToString());
             if (this.comboBox2高度.Text == "无")
               this.h_default = Convert.ToDouble(this.textBox默认高度.Text);
             else
-              this.h_default = Convert.ToDouble(this.dataGridView1[this.h, index1].Value.ToString());
+              this.h_default = Convert.ToDouble(this.dataGridView1[this.h, row].Value.ToString());
             if (this.comboBox3方向角.Text == "无")
               this.ang_default = Convert.ToDouble(this.textBox5默认方向角.Text);
             else
-              this.ang_default = Convert.ToDouble(this.dataGridView1[this.ang, index1].Value.ToString());
+              this.ang_default = Convert.ToDouble(this.dataGridView1[this.ang, row].Value.ToString());
             if (this.comboBox4半功率角.Text == "无")
               this.theta_default = Convert.ToDouble(this.textBox3默认功率角.Text);
             else
-              this.theta_default = Convert.ToDouble(this.dataGridView1[this.theta, index1].Value.ToString());
+              this.theta_default = Convert.ToDouble(this.dataGridView1[this.theta, row].Value.ToString());
             if (!this.checkBox5DMS.Checked)
             {
-              this.coordsector = sectorCalculator.getcoordslist(Convert.ToDouble(this.dataGridView1[this.LongitudeColumn, index1].Value.ToString()), Convert.ToDouble(this.dataGridView1[this.LatitudeColumn, index1].Value.ToString()), this.h_default, this.r_default, this.ang_default, this.theta_default, 0.0, this.h_default);
+              this.coordsector = sectorCalculator.getcoordslist(Convert.ToDouble(this.dataGridView1[this.LongitudeColumn, row].Value.ToString()), Convert.ToDouble(this.dataGridView1[this.LatitudeColumn, row].Value.ToString()), this.h_default, this.r_default, this.ang_default, this.theta_default, 0.0, this.h_default);
               if (this.checkBox5基站重复.Checked)
               {
-                this.coordsector1 = sectorCalculator.getcoordslist(Convert.ToDouble(this.dataGridView1[this.LongitudeColumn, index1].Value.ToString()), Convert.ToDouble(this.dataGridView1[this.LatitudeColumn, index1].Value.ToString()), this.h_default, this.r_default, 0.0, this.theta_default, 0.0, this.h_default);
-                this.coordsector2 = sectorCalculator.getcoordslist(Convert.ToDouble(this.dataGridView1[this.LongitudeColumn, index1].Value.ToString()), Convert.ToDouble(this.dataGridView1[this.LatitudeColumn, index1].Value.ToString()), this.h_default, this.r_default, 240.0, this.theta_default, 0.0, this.h_default);
+                this.coordsector1 = sectorCalculator.getcoordslist(Convert.ToDouble(this.dataGridView1[this.LongitudeColumn, row].Value.ToString()), Convert.ToDouble(this.dataGridView1[this.LatitudeColumn, row].Value.ToString()), this.h_default, this.r_default, 0.0, this.theta_default, 0.0, this.h_default);
+                this.coordsector2 = sectorCalculator.getcoordslist(Convert.ToDouble(this.dataGridView1[this.LongitudeColumn, row].Value.ToString()), Convert.ToDouble(this.dataGridView1[this.LatitudeColumn, row].Value.ToString()), this.h_default, this.r_default, 240.0, this.theta_default, 0.0, this.h_default);
               }
             }
             else
             {
-              this.coordsector = sectorCalculator.getcoordslist(Convert.ToDouble(this.dmf2d(this.dataGridView1[this.LongitudeColumn, index1].Value.ToString())), Convert.ToDouble(this.dmf2d(this.dataGridView1[this.LatitudeColumn, index1].Value.ToString())), this.h_default, this.r_default, this.ang_default, this.theta_default, 0.0, this.h_default);
+              this.coordsector = sectorCalculator.getcoordslist(Convert.ToDouble(this.dmf2d(this.dataGridView1[this.LongitudeColumn, row].Value.ToString())), Convert.ToDouble(this.dmf2d(this.dataGridView1[this.LatitudeColumn, row].Value.ToString())), this.h_default, this.r_default, this.ang_default, this.theta_default, 0.0, this.h_default);
               if (this.checkBox5基站重复.Checked)
               {
-                this.coordsector1 = sectorCalculator.getcoordslist(Convert.ToDouble(this.dmf2d(this.dataGridView1[this.LongitudeColumn, index1].Value.ToString())), Convert.ToDouble(this.dmf2d(this.dataGridView1[this.LatitudeColumn, index1].Value.ToString())), this.h_default, this.r_default, 0.0, this.theta_default, 0.0, this.h_default);
-                this.coordsector2 = sectorCalculator.getcoordslist(Convert.ToDouble(this.dmf2d(this.dataGridView1[this.LongitudeColumn, index1].Value.ToString())), Convert.ToDouble(this.dmf2d(this.dataGridView1[this.LatitudeColumn, index1].Value.ToString())), this.h_default, this.r_default, 240.0, this.theta_default, 240.0, this.h_default);
+                this.coordsector1 = sectorCalculator.getcoordslist(Convert.ToDouble(this.dmf2d(this.dataGridView1[this.LongitudeColumn, row].Value.ToString())), Convert.ToDouble(this.dmf2d(this.dataGridView1[this.LatitudeColumn, row].Value.ToString())), this.h_default, this.r_default, 0.0, this.theta_default, 0.0, this.h_default);
+                this.coordsector2 = sectorCalculator.getcoordslist(Convert.ToDouble(this.dmf2d(this.dataGridView1[this.LongitudeColumn, row].Value.ToString())), Convert.ToDouble(this.dmf2d(this.dataGridView1[this.LatitudeColumn, row].Value.ToString())), this.h_default, this.r_default, 240.0, this.theta_default, 240.0, this.h_default);
               }
             }
             // Every ",0" in the returned text is rewritten with the row height, or with
@@ -484,7 +484,7 @@ namespace EXCEL转KML高级模式通用版本
             // The site point is placed at both ends of the sector, so the ring starts and ends at
             // the base station and is closed as KML requires. For example, with site 113.25,23.1
             // and height 30 the text begins and ends with "113.25,23.1,30".
-            string site = this.checkBox5DMS.Checked ? this.dmf2d(this.dataGridView1[this.LongitudeColumn, index1].Value.ToString()) + "," + this.dmf2d(this.dataGridView1[this.LatitudeColumn, index1].Value.ToString()) : this.dataGridView1[this.LongitudeColumn, index1].Value.ToString() + "," + this.dataGridView1[this.LatitudeColumn, index1].Value.ToString();
+            string site = this.checkBox5DMS.Checked ? this.dmf2d(this.dataGridView1[this.LongitudeColumn, row].Value.ToString()) + "," + this.dmf2d(this.dataGridView1[this.LatitudeColumn, row].Value.ToString()) : this.dataGridView1[this.LongitudeColumn, row].Value.ToString() + "," + this.dataGridView1[this.LatitudeColumn, row].Value.ToString();
             this.coordsector = site + "," + this.h_default.ToString() + " " + this.coordsector;
             this.coordsector = this.coordsector + " " + site + "," + this.h_default.ToString();
             if (this.checkBox5基站重复.Checked)
@@ -498,11 +498,11 @@ namespace EXCEL转KML高级模式通用版本
             // fill columns. Either way the repeat box adds the row's two other sectors.
             if (!this.ShareIconCheckedBox.Checked)
             {
-              this.linestyletxt = this.linestyletxt + this.creatpolygonStyle("polygonstyle" + index1.ToString(), this.dataGridView1[this.PolygonOuterLineColor, index1].Value.ToString(), this.dataGridView1[this.PolygonOuterLineWidth, index1].Value.ToString(), this.dataGridView1[this.PolygonFillColor, index1].Value.ToString());
-              this.kmldata = this.kmldata + this.creatpolygonplacemark(this.creatpointname(index1), description, "polygonstyle" + index1.ToString(), this.polygonHeightModecomboBox1.Text, this.coordsector) + (this.checkBox5基站重复.Checked ? this.creatpolygonplacemark(this.creatpointname(index1), description, "polygonstyle" + index1.ToString(), this.polygonHeightModecomboBox1.Text, this.coordsector1) + this.creatpolygonplacemark(this.creatpointname(index1), description, "polygonstyle" + index1.ToString(), this.polygonHeightModecomboBox1.Text, this.coordsector2) : "");
+              this.linestyletxt = this.linestyletxt + this.creatpolygonStyle("polygonstyle" + row.ToString(), this.dataGridView1[this.PolygonOuterLineColor, row].Value.ToString(), this.dataGridView1[this.PolygonOuterLineWidth, row].Value.ToString(), this.dataGridView1[this.PolygonFillColor, row].Value.ToString());
+              this.kmldata = this.kmldata + this.creatpolygonplacemark(this.creatpointname(row), description, "polygonstyle" + row.ToString(), this.polygonHeightModecomboBox1.Text, this.coordsector) + (this.checkBox5基站重复.Checked ? this.creatpolygonplacemark(this.creatpointname(row), description, "polygonstyle" + row.ToString(), this.polygonHeightModecomboBox1.Text, this.coordsector1) + this.creatpolygonplacemark(this.creatpointname(row), description, "polygonstyle" + row.ToString(), this.polygonHeightModecomboBox1.Text, this.coordsector2) : "");
             }
             else
-              this.kmldata = this.kmldata + this.creatpolygonplacemark(this.creatpointname(index1), description, "polygonstyleshare", this.polygonHeightModecomboBox1.Text, this.coordsector) + (this.checkBox5基站重复.Checked ? this.creatpolygonplacemark(this.creatpointname(index1), description, "polygonstyleshare", this.polygonHeightModecomboBox1.Text, this.coordsector1) + this.creatpolygonplacemark(this.creatpointname(index1), description, "polygonstyleshare", this.polygonHeightModecomboBox1.Text, this.coordsector2) : "");
+              this.kmldata = this.kmldata + this.creatpolygonplacemark(this.creatpointname(row), description, "polygonstyleshare", this.polygonHeightModecomboBox1.Text, this.coordsector) + (this.checkBox5基站重复.Checked ? this.creatpolygonplacemark(this.creatpointname(row), description, "polygonstyleshare", this.polygonHeightModecomboBox1.Text, this.coordsector1) + this.creatpolygonplacemark(this.creatpointname(row), description, "polygonstyleshare", this.polygonHeightModecomboBox1.Text, this.coordsector2) : "");
           }
         }
         this.saveFileDialog1.Filter = "KML文件|*.kml";

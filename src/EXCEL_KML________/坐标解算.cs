@@ -13,7 +13,7 @@ namespace 坐标解算
         private const double EarthRadius = 6378137.0;
         private const double StepDegrees = 5.0;
 
-        public string getcoordslist(double lon, double lat, double height, double radius, double azimuth, double beamwidth, double x7, double height2)
+        public string getcoordslist(double lon, double lat, double height, double radius, double azimuth, double beamwidth, double downtilt, double height2)
         {
             int steps = Math.Max(1, (int)Math.Ceiling(Math.Abs(beamwidth) / StepDegrees));
             double start = azimuth - beamwidth / 2.0;
