@@ -108,11 +108,11 @@ namespace EXCEL转KML高级模式通用版本
                     this.IconInnerImageColumns.Items.Add(this.dataGridView1.Columns[i].HeaderCell.Value.ToString());//添加列名到正常内部图片窗口中的复选框。
                     this.targetexcelname.Items.Add(this.dataGridView1.Columns[i].HeaderCell.Value.ToString());//添加列名到显示范围复选框。
                     this.ModelColumnscomboBox1.Items.Add(this.dataGridView1.Columns[i].HeaderCell.Value.ToString());//添加列名到3D模型地址列下拉列表中。
-                    this.checkedListBoxTable.Items.Add(this.dataGridView1.Columns[i].HeaderCell.Value.ToString());//添加列名到桌签舞台window复选框列中。
-                    this.comboBoxPairStyle.Items.Add(this.dataGridView1.Columns[i].HeaderCell.Value.ToString());//添加列名到弦带PairStyle复选框列中。
-                    this.comboBoxNormalStyrl.Items.Add(this.dataGridView1.Columns[i].HeaderCell.Value.ToString());//添加列名到弦带Normal复选框列中。
-                    this.comboBoxHightligtStyle.Items.Add(this.dataGridView1.Columns[i].HeaderCell.Value.ToString());//添加列名到弦带Hightlight复选框列中。
-                    this.comboBoxPairStyletag.Items.Add(this.dataGridView1.Columns[i].HeaderCell.Value.ToString());//添加列名到弦带PairStyletag复选框列中。
+                    this.checkedListBoxTable.Items.Add(this.dataGridView1.Columns[i].HeaderCell.Value.ToString());//添加列名到表格复选框列中。
+                    this.comboBoxPairStyle.Items.Add(this.dataGridView1.Columns[i].HeaderCell.Value.ToString());//添加列名到XML样式PairStyle复选框列中。
+                    this.comboBoxNormalStyrl.Items.Add(this.dataGridView1.Columns[i].HeaderCell.Value.ToString());//添加列名到XML样式Normal复选框列中。
+                    this.comboBoxHightligtStyle.Items.Add(this.dataGridView1.Columns[i].HeaderCell.Value.ToString());//添加列名到XML样式Hightlight复选框列中。
+                    this.comboBoxPairStyletag.Items.Add(this.dataGridView1.Columns[i].HeaderCell.Value.ToString());//添加列名到XML样式PairStyletag复选框列中。
 
                     this.comboBox1PolygonName.Items.Add(this.dataGridView1.Columns[i].HeaderCell.Value.ToString());//添加列名到区块名称复选框列中。
                     this.comboBox1PolygonDes.Items.Add(this.dataGridView1.Columns[i].HeaderCell.Value.ToString());//添加列名到区块描述复选框列中。

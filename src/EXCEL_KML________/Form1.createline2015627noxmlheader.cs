@@ -110,7 +110,7 @@ namespace EXCEL转KML高级模式通用版本
                                 if (isSameColumn == true)
                                 {
                                     // The start index is the 1-based row typed in textBox6 minus
-                                    // two, because line 116 already subtracts one. For example, 3
+                                    // two, because LonLatStartRow already subtracts one. For example, 3
                                     // in textBox6 gives row index 1. The bound RowCount - 2 keeps
                                     // i + 1 inside the grid, because each segment joins row i to
                                     // row i + 1. The last row therefore only ever appears as an
@@ -124,7 +124,7 @@ namespace EXCEL转KML高级模式通用版本
                                         if (this.dataGridView1[this.LongitudeColumn, i].Value != null && this.dataGridView1[this.LongitudeColumn, i].Value.ToString().Trim() != "" && dataGridView1[LongitudeColumn, i + 1].Value.ToString().Trim() != "" && dataGridView1[LatitudeColumn, i + 1].Value.ToString().Trim() != "")
                                         {
                                             // In this mode the description is rebuilt for every
-                                            // segment. Any advertisement text set at line 177 is
+                                            // segment. Any advertisement text set before the modes is
                                             // dropped here.
                                             description = "";
                                             for (int j = 0; j < pointdescriptionarray.Count; j++)
@@ -137,7 +137,7 @@ namespace EXCEL转KML高级模式通用版本
                                             {
                                                 // Each segment is named "start到end" from the two
                                                 // rows' names. All segments point at the one shared
-                                                // style "#lineshare", which line 414 defines. Both
+                                                // style "#lineshare", defined after the modes. Both
                                                 // end points get the same height from
                                                 // LineHightNumbericUpdown.
                                                 kmldata = conplacemarkname + creatpointname(i) + "到" + creatpointname(i + 1) + condescriptiontxt + description + "</description><styleUrl>#lineshare" + "</styleUrl><LineString><tessellate>1</tessellate><altitudeMode>" + this.LineModecomboBox1.Text + linemodend + dmf2d(this.dataGridView1[LongitudeColumn, i].Value.ToString()) + "," + dmf2d(this.dataGridView1[LatitudeColumn, i].Value.ToString()) + "," + this.LineHightNumbericUpdown.Value + " " + dmf2d(dataGridView1[LongitudeColumn, i + 1].Value.ToString()) + "," + dmf2d(dataGridView1[LatitudeColumn, i + 1].Value.ToString()) + "," + LineHightNumbericUpdown.Value + lineplaceend;
@@ -164,7 +164,7 @@ namespace EXCEL转KML高级模式通用版本
                                 }
                                 // The description is not cleared before this loop. When the user
                                 // is unregistered, the first row's description therefore starts
-                                // with the advertisement text from line 177. Line 319 clears it
+                                // with the advertisement text set before the modes. It is cleared
                                 // after each row.
                                 if (isinsamexls == true)
                                 {
@@ -375,7 +375,7 @@ namespace EXCEL转KML高级模式通用版本
                                             if (checkBox5DMS.Checked == false && PTKcheckBox5.Checked == false && RTKcheckBox5.Checked == false)
                                             {
                                                 // Both ends use the same height LineHightd. Unlike
-                                                // line 318, no replacement is done here.
+                                                // the coordinate-string mode, no replacement is done here.
                                                 kmldata = conplacemarkname + creatpointname(i) + condescriptiontxt + description + "</description><styleUrl>#linestyle" + i.ToString() + conaltitudemode + this.LineHightModed + linemodend + this.dataGridView1[LongitudeColumn, i].Value.ToString() + "," + this.dataGridView1[LatitudeColumn, i].Value.ToString() + "," + this.LineHightd + " " + this.dataGridView1[endLongitudeColumn, i].Value.ToString() + "," + this.dataGridView1[endLatitudeColumn, i].Value.ToString() + "," + this.LineHightd + lineplaceend;
 
                                             }

@@ -517,7 +517,7 @@ namespace EXCEL转KML高级模式通用版本
                 File.WriteAllText(savefile, kmldata3);
                 pics.Add(savefile);
                 var destinationZip = new ZipFile();
-                IEnumerable<string> filePaths = pics.OfType<string>();//将ARRAYLIST转换为IEUMERBLE类型参数  
+                IEnumerable<string> filePaths = pics.OfType<string>();//将ArrayList转换为IEnumerable类型参数  
                 destinationZip.AddFiles(filePaths, "files");//(将要打包的文件列表,要打包到的文件夹)  
 
                 destinationZip.Save(Path.ChangeExtension(savefile, ".kmz"));
@@ -851,7 +851,7 @@ namespace EXCEL转KML高级模式通用版本
                 File.WriteAllText(savefile, kmldata);
                 pics.Add(savefile);
                 var destinationZip = new ZipFile();
-                IEnumerable<string> filePaths = pics.OfType<string>();//将ARRAYLIST转换为IEUMERBLE类型参数  
+                IEnumerable<string> filePaths = pics.OfType<string>();//将ArrayList转换为IEnumerable类型参数  
                 destinationZip.AddFiles(filePaths, "files");//(将要打包的文件列表,要打包到的文件夹)  
 
                 destinationZip.Save(Path.ChangeExtension(savefile, ".kmz"));
