@@ -399,7 +399,6 @@ namespace EXCEL转KML高级模式通用版本
                 // The picture list is emptied so the next run does not zip this run's files again.
                 pics.Clear();//清空列表为kmz打包做准备
 
-                filesToAdd = pics.OfType<String>(); //准备ZIP到Files文件夹
                 button3.Enabled = true;
 
             }

@@ -201,7 +201,7 @@ namespace EXCEL转KML高级模式通用版本
             // from the grid.
             if (isSameColumn || isSameRow)
             {
-                linestyletxt += cr.creatlinearraystyle("lineshare", this.ToHexColor(NormalLineColorButton8.BackColor).ToString(), NormalLineScalnumericUpDown6.Value.ToString(), this.ToHexColor(HighLightLineColorbutton9.BackColor), HighlighLineScalnumericUpDown8.Value.ToString());
+                linestyletxt += cr.creatlinearraystyle("lineshare", this.ToHexColor(NormalLineColorButton8.BackColor), NormalLineScalnumericUpDown6.Value.ToString(), this.ToHexColor(HighLightLineColorbutton9.BackColor), HighlighLineScalnumericUpDown8.Value.ToString());
             }
 
             //打开对话框，提示用户需要进行保存的操作   
@@ -379,7 +379,7 @@ namespace EXCEL转KML高级模式通用版本
 
             if (isSameColumn || isSameRow)
             {
-                linestyletxt += cr.creatlinearraystyle("lineshare", this.ToHexColor(NormalLineColorButton8.BackColor).ToString(), NormalLineScalnumericUpDown6.Value.ToString(), this.ToHexColor(HighLightLineColorbutton9.BackColor), HighlighLineScalnumericUpDown8.Value.ToString());
+                linestyletxt += cr.creatlinearraystyle("lineshare", this.ToHexColor(NormalLineColorButton8.BackColor), NormalLineScalnumericUpDown6.Value.ToString(), this.ToHexColor(HighLightLineColorbutton9.BackColor), HighlighLineScalnumericUpDown8.Value.ToString());
             }
             // Styles come first in the returned text and placemarks second, the same order the
             // file writers use.
@@ -506,7 +506,7 @@ namespace EXCEL转KML高级模式通用版本
 
 
             // The "lineshare" style is always written here, since both branches reference it.
-            linestyletxt = cr.creatlinearraystyle("lineshare", this.ToHexColor(NormalLineColorButton8.BackColor).ToString(), NormalLineScalnumericUpDown6.Value.ToString(), this.ToHexColor(HighLightLineColorbutton9.BackColor), HighlighLineScalnumericUpDown8.Value.ToString());
+            linestyletxt = cr.creatlinearraystyle("lineshare", this.ToHexColor(NormalLineColorButton8.BackColor), NormalLineScalnumericUpDown6.Value.ToString(), this.ToHexColor(HighLightLineColorbutton9.BackColor), HighlighLineScalnumericUpDown8.Value.ToString());
 
 
             // The extension is added only when missing, and the document name is taken from the

@@ -170,7 +170,7 @@ namespace EXCEL转KML高级模式通用版本
                 {
 					// The shared "lineshare" style takes its colours from the button back colours,
 					// converted to hex, and its widths from the numeric boxes.
-					linestyletxt = cr.creatlinearraystyle("lineshare", ToHexColor(NormalLineColorButton8.BackColor).ToString(), NormalLineScalnumericUpDown6.Value.ToString(), ToHexColor(HighLightLineColorbutton9.BackColor), HighlighLineScalnumericUpDown8.Value.ToString());
+					linestyletxt = cr.creatlinearraystyle("lineshare", ToHexColor(NormalLineColorButton8.BackColor), NormalLineScalnumericUpDown6.Value.ToString(), ToHexColor(HighLightLineColorbutton9.BackColor), HighlighLineScalnumericUpDown8.Value.ToString());
                 }
 
                 if (saveFileDialog1.ShowDialog() == DialogResult.OK)

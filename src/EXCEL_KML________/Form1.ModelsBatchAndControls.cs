@@ -185,7 +185,6 @@ namespace EXCEL转KML高级模式通用版本
             System.IO.File.Delete(savepath);
             // Empty the list so the next run does not zip this run's files again.
             modelist.Clear();
-            query = modelist.OfType<string>();
             #endregion 
             }
             finally

@@ -258,9 +258,7 @@ namespace EXCEL转KML高级模式通用版本
         /// </summary>
         public string creatzdyiconfrom(string id)
         {
-            string s = "";
-            s = iconhead + id + iconnormalhead + id + "正常" + "</styleUrl></Pair><Pair><key>highlight</key><styleUrl>#" + id + "高亮" + "</styleUrl></Pair></StyleMap>";
-            return s;
+            return iconhead + id + iconnormalhead + id + "正常" + "</styleUrl></Pair><Pair><key>highlight</key><styleUrl>#" + id + "高亮" + "</styleUrl></Pair></StyleMap>";
         }
 
         /// <summary>
@@ -269,16 +267,12 @@ namespace EXCEL转KML高级模式通用版本
         /// </summary>
         public string creatzdyplacemarkstyle(string id, string iconcolor, string iconsize, string iconsrc, string icontxtcolor, string iconnamesize)
         {
-            string s = "";
-            s = "<Style id=\"" + id + concolor + iconcolor + "</color><scale>" + iconsize + coniconhref + iconsrc + connamecolor + icontxtcolor + "</color><scale>" + iconnamesize + conplacemarkend;
-            return s;
+            return "<Style id=\"" + id + concolor + iconcolor + "</color><scale>" + iconsize + coniconhref + iconsrc + connamecolor + icontxtcolor + "</color><scale>" + iconnamesize + conplacemarkend;
         }
 
         public string creaticonstyle(string id, string url)
         {
-            string s = "";
-            s = "<Style id=\"" + id + yszj + url + ysw;
-            return s;
+            return "<Style id=\"" + id + yszj + url + ysw;
         }
 
         /// <summary>
@@ -286,9 +280,7 @@ namespace EXCEL转KML高级模式通用版本
         /// </summary>
         public string creatzdylinestyle(string id, string linecolor, string linewidth)
         {
-            string s = "";
-            s += "<Style id=\"" + id + lineconcolor + linecolor + lineconwidth + linewidth + linestyleend;
-            return s;
+            return "<Style id=\"" + id + lineconcolor + linecolor + lineconwidth + linewidth + linestyleend;
         }
 
         /// <summary>

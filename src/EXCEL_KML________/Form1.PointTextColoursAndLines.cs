@@ -482,7 +482,7 @@ namespace EXCEL转KML高级模式通用版本
                         // from the matching form control instead of the row.
                         if (NormalLineColorcomboBox13.Text == "无")
                         {
-                            NormalLineColord = ToHexColor(NormalLineColorButton8.BackColor).ToString();
+                            NormalLineColord = ToHexColor(NormalLineColorButton8.BackColor);
                         }
                         else
                         {
@@ -500,7 +500,7 @@ namespace EXCEL转KML高级模式通用版本
 
                         if (HighlightLineColorcomboBox15.Text == "无")
                         {
-                            HighlightLineColord = ToHexColor(HighLightLineColorbutton9.BackColor).ToString();
+                            HighlightLineColord = ToHexColor(HighLightLineColorbutton9.BackColor);
                         }
                         else
                         {
@@ -609,7 +609,7 @@ namespace EXCEL转KML高级模式通用版本
 
                         if (NormalLineColorcomboBox13.Text == "无")
                         {
-                            NormalLineColord = ToHexColor(NormalLineColorButton8.BackColor).ToString();
+                            NormalLineColord = ToHexColor(NormalLineColorButton8.BackColor);
                         }
                         else
                         {
@@ -627,7 +627,7 @@ namespace EXCEL转KML高级模式通用版本
 
                         if (HighlightLineColorcomboBox15.Text == "无")
                         {
-                            HighlightLineColord = ToHexColor(HighLightLineColorbutton9.BackColor).ToString();
+                            HighlightLineColord = ToHexColor(HighLightLineColorbutton9.BackColor);
                         }
                         else
                         {
@@ -692,7 +692,7 @@ namespace EXCEL转KML高级模式通用版本
             // per-row styles of the other modes are dropped.
             if (isSameColumn)
             {
-                linestyletxt = cr.creatlinearraystyle("lineshare", ToHexColor(NormalLineColorButton8.BackColor).ToString(), NormalLineScalnumericUpDown6.Value.ToString(), ToHexColor(HighLightLineColorbutton9.BackColor), HighlighLineScalnumericUpDown8.Value.ToString());
+                linestyletxt = cr.creatlinearraystyle("lineshare", ToHexColor(NormalLineColorButton8.BackColor), NormalLineScalnumericUpDown6.Value.ToString(), ToHexColor(HighLightLineColorbutton9.BackColor), HighlighLineScalnumericUpDown8.Value.ToString());
             }
 
             // The extension test is case sensitive, so "a.KML" becomes "a.KML.kml".

@@ -185,7 +185,7 @@ namespace EXCEL转KML高级模式通用版本
                                             // i.
                                             if (this.NormalLineColorcomboBox13.Text == "无")
                                             {
-                                                NormalLineColord = this.ToHexColor(NormalLineColorButton8.BackColor).ToString();
+                                                NormalLineColord = this.ToHexColor(NormalLineColorButton8.BackColor);
                                             }
                                             else
                                             {
@@ -203,7 +203,7 @@ namespace EXCEL转KML高级模式通用版本
 
                                             if (this.HighlightLineColorcomboBox15.Text == "无")
                                             {
-                                                HighlightLineColord = this.ToHexColor(HighLightLineColorbutton9.BackColor).ToString();
+                                                HighlightLineColord = this.ToHexColor(HighLightLineColorbutton9.BackColor);
                                             }
                                             else
                                             {
@@ -320,7 +320,7 @@ namespace EXCEL转KML高级模式通用版本
                                             }
                                             if (this.NormalLineColorcomboBox13.Text == "无")
                                             {
-                                                NormalLineColord = this.ToHexColor(NormalLineColorButton8.BackColor).ToString();
+                                                NormalLineColord = this.ToHexColor(NormalLineColorButton8.BackColor);
                                             }
                                             else
                                             {
@@ -338,7 +338,7 @@ namespace EXCEL转KML高级模式通用版本
 
                                             if (this.HighlightLineColorcomboBox15.Text == "无")
                                             {
-                                                HighlightLineColord = this.ToHexColor(HighLightLineColorbutton9.BackColor).ToString();
+                                                HighlightLineColord = this.ToHexColor(HighLightLineColorbutton9.BackColor);
                                             }
                                             else
                                             {
@@ -406,7 +406,7 @@ namespace EXCEL转KML高级模式通用版本
                                 {
                                     // Colours and widths here always come from the buttons and
                                     // number boxes, never from columns.
-                                    linestyletxt = cr.creatlinearraystyle("lineshare", this.ToHexColor(NormalLineColorButton8.BackColor).ToString(), this.NormalLineScalnumericUpDown6.Value.ToString(), this.ToHexColor(this.HighLightLineColorbutton9.BackColor), this.HighlighLineScalnumericUpDown8.Value.ToString());
+                                    linestyletxt = cr.creatlinearraystyle("lineshare", this.ToHexColor(NormalLineColorButton8.BackColor), this.NormalLineScalnumericUpDown6.Value.ToString(), this.ToHexColor(this.HighLightLineColorbutton9.BackColor), this.HighlighLineScalnumericUpDown8.Value.ToString());
 
                                 }
                                 // The comparison is case-sensitive, so a path ending in ".KML"

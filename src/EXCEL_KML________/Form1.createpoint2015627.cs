@@ -604,7 +604,6 @@ namespace EXCEL转KML高级模式通用版本
 
                 // pics is emptied so the next conversion does not bundle this run's files again.
                 pics.Clear();
-                pi = pics.OfType<string>();
 
             }
             else
@@ -1007,7 +1006,6 @@ namespace EXCEL转KML高级模式通用版本
                 File.WriteAllText(savefilename, kmldata2);
                 // Clearing pics keeps later runs from re-adding these files.
                 pics.Clear();
-                pi = pics.OfType<string>();
 
             }
             }

@@ -524,7 +524,6 @@ namespace EXCEL转KML高级模式通用版本
                 // The picture list is emptied, so the next run does not pack this run's files
                 // again.
                 pics.Clear();
-                allFiles = pics.OfType<string>();
 
             }
             else
@@ -837,7 +836,6 @@ namespace EXCEL转KML高级模式通用版本
                 File.Delete(savefilename);////先保存kml了，再改成kmz,删除kml的存在，留下kmz，可使用中文名
                 File.WriteAllText(savefilename, kmldata2);
                 pics.Clear();
-                allFiles = pics.OfType<string>();
             
             }//else
             button3.Enabled = true;

@@ -528,7 +528,6 @@ namespace EXCEL转KML高级模式通用版本
                 File.WriteAllText(savefile, kmldata2);
                 // pics is cleared so the next run does not pack this run's files again.
                 pics.Clear();
-                filePaths = pics.OfType<string>();
 
             }
             else
@@ -859,7 +858,6 @@ namespace EXCEL转KML高级模式通用版本
                 File.WriteAllText(savefile, kmldata2);
                 // Cleared after packing so the next run starts with an empty file list.
                 pics.Clear();
-                filePaths = pics.OfType<string>();
 
 
                 #endregion
