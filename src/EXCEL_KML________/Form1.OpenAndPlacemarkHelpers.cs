@@ -468,16 +468,14 @@ namespace EXCEL转KML高级模式通用版本
                 book = app.Workbooks.Open(excelFileName, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
                 sheet = (Excel.Worksheet)book.Worksheets[1];
 
-                string a = excelFileName.ToString();
                 // The extension is replaced. "data.xls" and "data.xlsx" become "data.html".
-                string SaveFileName = System.IO.Path.ChangeExtension(a, "html");
+                string SaveFileName = System.IO.Path.ChangeExtension(excelFileName, "html");
                 object path = SaveFileName;
                 object format = Excel.XlFileFormat.xlHtml;
                 book.SaveAs(path, format, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Excel.XlSaveAsAccessMode.xlNoChange, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
                 // Closing with false discards changes, since the HTML copy has already been
                 // written.
-                object Ye = false;
-                book.Close(Ye, Type.Missing, Type.Missing);
+                book.Close(false, Type.Missing, Type.Missing);
 
                 app.Quit();
 
