@@ -156,8 +156,8 @@ public class GolfTests
 
     // Same-row mode: each row's segment is opened in Google Earth (the stand-in), the camera is
     // turned so the segment runs across the picture, the window captured and laid back on the
-    // ground as an overlay; a row without an end point (PX) is passed over. r is left over from an
-    // earlier run (a tour ends on the last row) and the camera is unset, as in a fresh start.
+    // ground as an overlay; a row without an end point (PX) is passed over. tourRow is left over from
+    // an earlier run (a tour ends on the last row) and the camera is unset, as in a fresh start.
     [Fact]
     public void Golf_button4_same_row_flies_along_and_captures_each_segment()
     {
@@ -174,7 +174,7 @@ public class GolfTests
                 Ui.Pick(f.LongitudeColumncomboBox2, "终点经度");
                 Ui.Pick(f.LatitudeColumncomboBox2, "终点纬度");
                 f.InSameRowradioButton2.Checked = true;
-                f.r = 8;
+                f.tourRow = 8;
                 Save(f, f.button4, dir, "同行");
                 DateTime deadline = DateTime.Now.AddSeconds(40);
                 while (f.timer1.Enabled && DateTime.Now < deadline) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }

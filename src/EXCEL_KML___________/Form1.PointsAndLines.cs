@@ -480,34 +480,34 @@ namespace EXCEL转KML高级模式通用版本高尔夫
         {
 
             //透明度FF;颜色ID
-            string ai = System.Convert.ToString(0xff, 16);//第一个参数是被转换数据,第二个参数用于指定被转换数据的类型
-            if (ai == "0")
+            string a = System.Convert.ToString(0xff, 16);//第一个参数是被转换数据,第二个参数用于指定被转换数据的类型
+            if (a == "0")
             {
-                ai = "00";  //转换字符为00，否则为0 
+                a = "00";  //转换字符为00，否则为0 
             }
             // Convert.ToString(value, 16) gives one digit for values below 16, so each channel is
             // padded to keep the string at eight characters. Example: R=10 gives "a", which
             // becomes "0a".
-            string bi = System.Convert.ToString(color.R, 16);//第一个参数是被转换数据,第二个参数用于指定被转换数据的类型
-            if (bi.Length < 2)
+            string r = System.Convert.ToString(color.R, 16);//第一个参数是被转换数据,第二个参数用于指定被转换数据的类型
+            if (r.Length < 2)
             {
-                bi = "0" + bi;  //补足两位
+                r = "0" + r;  //补足两位
             }
-            string ci = System.Convert.ToString(color.G, 16);//第一个参数是被转换数据,第二个参数用于指定被转换数据的类型
-            if (ci.Length < 2)
+            string g = System.Convert.ToString(color.G, 16);//第一个参数是被转换数据,第二个参数用于指定被转换数据的类型
+            if (g.Length < 2)
             {
-                ci = "0" + ci;  //补足两位
+                g = "0" + g;  //补足两位
             }
-            string di = System.Convert.ToString(color.B, 16);//第一个参数是被转换数据,第二个参数用于指定被转换数据的类型
-            if (di.Length < 2)
+            string b = System.Convert.ToString(color.B, 16);//第一个参数是被转换数据,第二个参数用于指定被转换数据的类型
+            if (b.Length < 2)
             {
-                di = "0" + di;  //补足两位
+                b = "0" + b;  //补足两位
             }
             // KML colours are written alpha, blue, green, red, so red and blue swap places
             // compared with the usual #RRGGBB order. Example: R=255, G=128, B=0 gives "ff" + "00"
             // + "80" + "ff" = "ff0080ff". Alpha is always "ff" here, because 0xff converts to
             // "ff".
-            string yanseid = ai + di +ci+bi ;
+            string yanseid = a + b +g+r ;
             return yanseid;
 
         }
@@ -687,7 +687,7 @@ namespace EXCEL转KML高级模式通用版本高尔夫
             if (isSameRow)//如果要求数据是同一行，就用timer定时生成数据
             {
                 timer1.Interval = 4000;   //已经实现逻辑功能，不需要其他修正了。
-                r = LonLatStartRow - 1;
+                tourRow = LonLatStartRow - 1;
                 timer1.Enabled = true;
                
             }
@@ -696,7 +696,7 @@ namespace EXCEL转KML高级模式通用版本高尔夫
             {
                 // The id "lineshare" must match the styleUrl used by the same-column segments.
                 linestyletxt = cr.creatlinearraystyle("lineshare",
-                    this.ToHexColor(this.NormalLineColorButton8.BackColor).ToString(),
+                    this.ToHexColor(this.NormalLineColorButton8.BackColor),
                     this.NormalLineScalnumericUpDown6.Value.ToString(),
                     this.ToHexColor(this.HighLightLineColorbutton9.BackColor),
                     this.HighlighLineScalnumericUpDown8.Value.ToString());
@@ -804,7 +804,7 @@ namespace EXCEL转KML高级模式通用版本高尔夫
 
             // The id "ABC" must match the "#ABC" styleUrl in the placemark below.
             linestyletxt = cr.creatlinearraystyle("ABC",
-            this.ToHexColor(this.NormalLineColorButton8.BackColor).ToString(),
+            this.ToHexColor(this.NormalLineColorButton8.BackColor),
             this.NormalLineScalnumericUpDown6.Value.ToString(),
             this.ToHexColor(this.HighLightLineColorbutton9.BackColor),
             this.HighlighLineScalnumericUpDown8.Value.ToString());
@@ -902,7 +902,7 @@ namespace EXCEL转KML高级模式通用版本高尔夫
             }
 
             linestyletxt = cr.creatlinearraystyle("ABC",
-            this.ToHexColor(this.NormalLineColorButton8.BackColor).ToString(),
+            this.ToHexColor(this.NormalLineColorButton8.BackColor),
             this.NormalLineScalnumericUpDown6.Value.ToString(),
             this.ToHexColor(this.HighLightLineColorbutton9.BackColor),
             this.HighlighLineScalnumericUpDown8.Value.ToString());
@@ -937,7 +937,7 @@ namespace EXCEL转KML高级模式通用版本高尔夫
         {
             // Tilt 0 looks straight down and azimuth 0 points the view north. The camera's other
             // values stay as read.
-            camera = (EARTHLib.CameraInfoGE)ge.GetCamera(0);
+            camera = ge.GetCamera(0);
             camera.Tilt = 0.000000000;
             camera.Azimuth = 0.000000000;
             ge.SetCamera(camera, 5);

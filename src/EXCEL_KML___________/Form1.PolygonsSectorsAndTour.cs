@@ -208,8 +208,8 @@ namespace EXCEL转KML高级模式通用版本高尔夫
             PolygonOuterLineColor = comboBox3PolygonOutColor.SelectedIndex;
             PolygonOuterLineWidth = comboBox5PolyonLineWidth.SelectedIndex;
             // Here these fields hold column indexes, not values. Each row's numbers are read from
-            // those columns below. The radius column is a local: the field r is the fly-along's
-            // row counter (timer1_Tick), which may be running.
+            // those columns below. The radius column is a local, apart from the fly-along's row
+            // counter tourRow (timer1_Tick), which may be running.
             int radiusColumn = comboBox1半径.SelectedIndex;
             h = comboBox2高度.SelectedIndex;
             ang = comboBox3方向角.SelectedIndex;
@@ -354,46 +354,46 @@ namespace EXCEL转KML高级模式通用版本高尔夫
             camera.FocusPointAltitude = 0d;
             camera.FocusPointAltitudeMode = AltitudeModeGE.AbsoluteAltitudeGE;
             camera.Tilt = 0d;
-            // The bearing from p1 to p2, minus 90 degrees, gives the azimuth. A bearing of 90
-            // gives an azimuth of 0.
-            camera.Azimuth = projection.GetBearing(p1, p2) - 90d;
+            // The bearing from segmentStart to segmentEnd, minus 90 degrees, gives the azimuth. A
+            // bearing of 90 gives an azimuth of 0.
+            camera.Azimuth = projection.GetBearing(segmentStart, segmentEnd) - 90d;
             camera.Range = 700d;
             ge.SetCamera(camera, 5d);
             // The camera move is given a second to finish before capture. This blocks the UI
             // thread for that time.
             Thread.Sleep(1000);
-            string imagePath = "G:\\PPP\\" + creatpointname(r, ";") + ".jpeg";
-            scp.CaptureWindowToFile((IntPtr)ge.GetRenderHwnd(), imagePath, System.Drawing.Imaging.ImageFormat.Jpeg);
+            string imagePath = "G:\\PPP\\" + creatpointname(tourRow, ";") + ".jpeg";
+            screenCapture.CaptureWindowToFile((IntPtr)ge.GetRenderHwnd(), imagePath, System.Drawing.Imaging.ImageFormat.Jpeg);
             // The extents are read after capture, so the overlay's bounds match the image just
             // saved.
             ViewExtentsGE extents = ge.ViewExtents;
-            File.WriteAllText("G:\\PPP\\" + creatpointname(r, ";") + ".kml",
-                cr.creatimageoverlay(r.ToString(), "ffffffff", imagePath, "0", "clamptoground",
+            File.WriteAllText("G:\\PPP\\" + creatpointname(tourRow, ";") + ".kml",
+                cr.creatimageoverlay(tourRow.ToString(), "ffffffff", imagePath, "0", "clamptoground",
                     extents.North.ToString(), extents.South.ToString(), extents.East.ToString(), extents.West.ToString(),
                     (-camera.Azimuth).ToString()));
         }
 
         /// <summary>
-        /// Handles one row per tick. The timer switches itself off once r reaches RowCount - 1.
+        /// Handles one row per tick. The timer switches itself off once tourRow reaches RowCount - 1.
         /// </summary>
         private void timer1_Tick(object sender, EventArgs e)
         {
-            if (r < dataGridView1.RowCount - 1)
+            if (tourRow < dataGridView1.RowCount - 1)
             {
                 // Unlike button18_Click, the segment's end comes from the end columns of the same
                 // row, not from the next row.
-                if (dataGridView1[LongitudeColumn, r].Value != null
-                    && dataGridView1[LongitudeColumn, r].Value.ToString().Trim() != ""
-                    && dataGridView1[LatitudeColumn, r].Value.ToString().Trim() != ""
-                    && dataGridView1[endLongitudeColumn, r].Value.ToString().Trim() != ""
-                    && dataGridView1[endLatitudeColumn, r].Value.ToString().Trim() != "")
+                if (dataGridView1[LongitudeColumn, tourRow].Value != null
+                    && dataGridView1[LongitudeColumn, tourRow].Value.ToString().Trim() != ""
+                    && dataGridView1[LatitudeColumn, tourRow].Value.ToString().Trim() != ""
+                    && dataGridView1[endLongitudeColumn, tourRow].Value.ToString().Trim() != ""
+                    && dataGridView1[endLatitudeColumn, tourRow].Value.ToString().Trim() != "")
                 {
-                    string startLongitude = dataGridView1[LongitudeColumn, r].Value.ToString();
-                    string startLatitude = dataGridView1[LatitudeColumn, r].Value.ToString();
-                    string endLongitude = dataGridView1[endLongitudeColumn, r].Value.ToString();
-                    string endLatitude = dataGridView1[endLatitudeColumn, r].Value.ToString();
+                    string startLongitude = dataGridView1[LongitudeColumn, tourRow].Value.ToString();
+                    string startLatitude = dataGridView1[LatitudeColumn, tourRow].Value.ToString();
+                    string endLongitude = dataGridView1[endLongitudeColumn, tourRow].Value.ToString();
+                    string endLatitude = dataGridView1[endLatitudeColumn, tourRow].Value.ToString();
                     string height = LineHightNumbericUpdown.Value.ToString();
-                    kmldata = conplacemarkname + creatpointname(r)
+                    kmldata = conplacemarkname + creatpointname(tourRow)
                         + "</name><description></description><styleUrl>#lineshare</styleUrl><LineString><tessellate>1</tessellate><altitudeMode>"
                         + LineModecomboBox1.Text + linemodend
                         + startLongitude + "," + startLatitude + "," + height + " "
@@ -411,14 +411,14 @@ namespace EXCEL转KML高级模式通用版本高尔夫
                     camera = ge.GetCamera(1);
                     camera.FocusPointLongitude = (double.Parse(startLongitude) + double.Parse(endLongitude)) / 2d;
                     camera.FocusPointLatitude = (double.Parse(startLatitude) + double.Parse(endLatitude)) / 2d;
-                    p1.Lng = double.Parse(startLongitude);
-                    p1.Lat = double.Parse(startLatitude);
-                    p2.Lng = double.Parse(endLongitude);
-                    p2.Lat = double.Parse(endLatitude);
+                    segmentStart.Lng = double.Parse(startLongitude);
+                    segmentStart.Lat = double.Parse(startLatitude);
+                    segmentEnd.Lng = double.Parse(endLongitude);
+                    segmentEnd.Lat = double.Parse(endLatitude);
                     setcam();
                 }
-                // r advances even when the row is skipped, so blank rows cost one tick each.
-                r++;
+                // tourRow advances even when the row is skipped, so blank rows cost one tick each.
+                tourRow++;
                 return;
             }
             timer1.Enabled = false;

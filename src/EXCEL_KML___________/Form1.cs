@@ -198,32 +198,23 @@ namespace EXCEL转KML高级模式通用版本高尔夫
         }
         public string creatzdyiconfrom(string id)
         {
-            string icon = "";
             // Builds a StyleMap whose normal and highlight entries point to id+"正常" and id+"高亮".
             // The styles made by creatzdyplacemarkstyle must use exactly those ids, or the map
             // resolves to nothing.
-            icon = this.iconhead + id + this.iconnormalhead + id + "正常</styleUrl></Pair><Pair><key>highlight</key><styleUrl>#" + id + "高亮</styleUrl></Pair></StyleMap>";
-            return icon;
+            return this.iconhead + id + this.iconnormalhead + id + "正常</styleUrl></Pair><Pair><key>highlight</key><styleUrl>#" + id + "高亮</styleUrl></Pair></StyleMap>";
         }
         public string creatzdyplacemarkstyle(string id, string iconcolor, string iconsize, string iconsrc,  string icontxtcolor,string iconnamesize)
         {
 
-            string iconaa = "";
-
-            iconaa = "<Style id=\"" + id + this.concolor  + iconcolor + "</color><scale>" + iconsize + this.coniconhref + iconsrc + this.connamecolor + icontxtcolor + "</color><scale>" + iconnamesize + this.conplacemarkend;
-            return iconaa;
+            return "<Style id=\"" + id + this.concolor  + iconcolor + "</color><scale>" + iconsize + this.coniconhref + iconsrc + this.connamecolor + icontxtcolor + "</color><scale>" + iconnamesize + this.conplacemarkend;
         }
         public string creaticonstyle(string id, string url)
         {
-            string sss = "";
-            sss = "<Style id=\"" + id + this.yszj + url + this.ysw;
-            return sss;
+            return "<Style id=\"" + id + this.yszj + url + this.ysw;
         }
         public string creatzdylinestyle(string id, string linecolor, string linewidth)
         {
-            string yxzj = "";
-            yxzj += "<Style id=\"" + id  + this.lineconcolor + linecolor + this.lineconwidth + linewidth + this.linestyleend;
-            return yxzj;
+            return "<Style id=\"" + id  + this.lineconcolor + linecolor + this.lineconwidth + linewidth + this.linestyleend;
         }
         /// <summary>
         /// Builds one placemark per usable row and saves the result as KML once the save dialog is
@@ -572,7 +563,7 @@ namespace EXCEL转KML高级模式通用版本高尔夫
             //共享线的节点
             if (isSameColumn || isSameRow)
             {
-                linestyletxt += cr.creatlinearraystyle("lineshare", ToHexColor(NormalLineColorButton8.BackColor).ToString(),
+                linestyletxt += cr.creatlinearraystyle("lineshare", ToHexColor(NormalLineColorButton8.BackColor),
                     NormalLineScalnumericUpDown6.Value.ToString(),
                     ToHexColor(HighLightLineColorbutton9.BackColor),
                     HighlighLineScalnumericUpDown8.Value.ToString());
