@@ -45,7 +45,7 @@ namespace EXCEL转KML高级模式通用版本高尔夫
             HighlightLineColor = HighlightLineColorcomboBox15 .SelectedIndex;      //配置高亮线颜色
             HighlightLineScale = HightlightLineScalecomboBox14 .SelectedIndex ;    //高亮线比例 
             //------------------------------------------------------------------
-            pointnamearray.Clear(); //清空画点时，placemarcname的列数组
+            pointnamearray.Clear(); //清空画点时，placemarkname的列数组
             pointdescriptionarray .Clear();  //清空画点时，选择的画placemarkdescription的列数组
             pointpicturearray.Clear();  //清空画点时，选择的图片列数组  
             targetexcellist.Clear();  //清空画点时，选择的要链接的其他表的数组 
@@ -299,7 +299,7 @@ namespace EXCEL转KML高级模式通用版本高尔夫
             HighlightLineColor = HighlightLineColorcomboBox15.SelectedIndex;      //配置高亮线颜色
             HighlightLineScale = HightlightLineScalecomboBox14.SelectedIndex;    //高亮线比例 
             //------------------------------------------------------------------
-            pointnamearray.Clear(); //清空画点时，placemarcname的列数组
+            pointnamearray.Clear(); //清空画点时，placemarkname的列数组
             pointdescriptionarray.Clear();  //清空画点时，选择的画placemarkdescription的列数组
             pointpicturearray.Clear();  //清空画点时，选择的图片列数组  
             targetexcellist.Clear();  //清空画点时，选择的要链接的其他表的数组 
@@ -562,7 +562,7 @@ namespace EXCEL转KML高级模式通用版本高尔夫
             LonLatColumn = comboBox1LonLatarray.SelectedIndex;  //配置绝对坐标数据条
             LineHightMode = comboBox1LineMode.SelectedIndex;    //配置绝对坐标模式到线样式里了  
             //------------------------------------------------------------------
-            pointnamearray.Clear(); //清空画点时，placemarcname的列数组
+            pointnamearray.Clear(); //清空画点时，placemarkname的列数组
             pointdescriptionarray.Clear();  //清空画点时，选择的画placemarkdescription的列数组
             pointpicturearray.Clear();  //清空画点时，选择的图片列数组
 
@@ -686,7 +686,7 @@ namespace EXCEL转KML高级模式通用版本高尔夫
             // which is started here with a 4-second interval.
             if (isSameRow)//如果要求数据是同一行，就用timer定时生成数据
             {
-                timer1.Interval = 4000;   //已经实现逻辑功能，不需要其他修正了。
+                timer1.Interval = 4000;
                 tourRow = LonLatStartRow - 1;
                 timer1.Enabled = true;
                
@@ -749,7 +749,7 @@ namespace EXCEL转KML高级模式通用版本高尔夫
             HighlightLineColor = HighlightLineColorcomboBox15.SelectedIndex;      //配置高亮线颜色
             HighlightLineScale = HightlightLineScalecomboBox14.SelectedIndex;    //高亮线比例 
             //------------------------------------------------------------------
-            pointnamearray.Clear(); //清空画点时，placemarcname的列数组
+            pointnamearray.Clear(); //清空画点时，placemarkname的列数组
             pointdescriptionarray.Clear();  //清空画点时，选择的画placemarkdescription的列数组
             pointpicturearray.Clear();  //清空画点时，选择的图片列数组
 
@@ -852,7 +852,7 @@ namespace EXCEL转KML高级模式通用版本高尔夫
             HighlightLineColor = HighlightLineColorcomboBox15.SelectedIndex;      //配置高亮线颜色
             HighlightLineScale = HightlightLineScalecomboBox14.SelectedIndex;    //高亮线比例 
             //------------------------------------------------------------------
-            pointnamearray.Clear(); //清空画点时，placemarcname的列数组
+            pointnamearray.Clear(); //清空画点时，placemarkname的列数组
             pointdescriptionarray.Clear();  //清空画点时，选择的画placemarkdescription的列数组
             pointpicturearray.Clear();  //清空画点时，选择的图片列数组
             
