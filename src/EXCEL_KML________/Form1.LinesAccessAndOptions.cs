@@ -96,7 +96,7 @@ namespace EXCEL转KML高级模式通用版本
             }
 
             int a, j, n;
-            string yy;
+            string savepath;
             if (isSameColumn)
             {
                 // Each line joins row a to row a + 1, so the loop stops at RowCount - 2 to keep a
@@ -175,17 +175,17 @@ namespace EXCEL转KML高级模式通用版本
 
                 if (saveFileDialog1.ShowDialog() == DialogResult.OK)
                 {
-                    yy = saveFileDialog1.FileName;
+                    savepath = saveFileDialog1.FileName;
                     // The extension check is case-sensitive, so a name ending in ".KML" gets
                     // ".kml" added after it. The document <name> still uses the dialog's file name
                     // without extension.
-                    if (Path.GetExtension(yy) != ".kml")
+                    if (Path.GetExtension(savepath) != ".kml")
                     {
-                        yy += ".kml";
+                        savepath += ".kml";
                     }
                     // The output is the header, then all styles, then all placemarks, so every
                     // styleUrl is defined earlier in the file.
-                    File.WriteAllText(yy, kmlstartconname + Path.GetFileNameWithoutExtension(saveFileDialog1.FileName) + "</name>" + linestyletxt + linecolcet + "</Document></kml>");
+                    File.WriteAllText(savepath, kmlstartconname + Path.GetFileNameWithoutExtension(saveFileDialog1.FileName) + "</name>" + linestyletxt + linecolcet + "</Document></kml>");
 
                 }
                 button4.Enabled = true;
@@ -509,12 +509,12 @@ namespace EXCEL转KML高级模式通用版本
 
             //////////////////////////横向拼接表格//////////////
             dtexcel = GetDgvToTable(dataGridView1);
-            ConnDbForAcccess a = new ConnDbForAcccess(datapath);
+            ConnDbForAcccess db = new ConnDbForAcccess(datapath);
             // Stripping "]" keeps the table name inside its brackets.
-            dtdatabase = a.SelectToDataTable("select * from [" + comboBox1database.Text.Trim().Replace("]", "") + "]");
+            dtdatabase = db.SelectToDataTable("select * from [" + comboBox1database.Text.Trim().Replace("]", "") + "]");
             ///创建合并表结构
             int i;
-            DataColumn varDataTables;
+            DataColumn dbcolumn;
             // Every database column is taken. The sheet loops stop at Count - 1 to leave out the
             // spare "无" column, which initializeSettingFromDataGridView adds back afterwards.
             for (i = 0; i < dtdatabase.Columns.Count; i++)
@@ -522,15 +522,15 @@ namespace EXCEL转KML高级模式通用版本
                 // The position index is appended to each name to keep merged column names unique.
                 // For example, database columns ID and Name become "ID0" and "Name1", and with
                 // three database columns the first sheet column's suffix is 3.
-                varDataTables = new DataColumn(datashema[i] + i.ToString(), System.Type.GetType("System.String"));
-                dt1.Columns.Add(varDataTables);
+                dbcolumn = new DataColumn(datashema[i] + i.ToString(), System.Type.GetType("System.String"));
+                dt1.Columns.Add(dbcolumn);
             }
             int k;
-            DataColumn varDataTable;
+            DataColumn sheetcolumn;
             for (k = 0; k < dtexcel.Columns.Count - 1; k++)
             {
-                varDataTable = new DataColumn(dtexcel.Rows[0][k].ToString() + (dtdatabase.Columns.Count + k).ToString(), System.Type.GetType("System.String"));
-                dt1.Columns.Add(varDataTable);
+                sheetcolumn = new DataColumn(dtexcel.Rows[0][k].ToString() + (dtdatabase.Columns.Count + k).ToString(), System.Type.GetType("System.String"));
+                dt1.Columns.Add(sheetcolumn);
             }
             //增加第一行
             drnew = dt1.NewRow();
@@ -612,12 +612,12 @@ namespace EXCEL转KML高级模式通用版本
 
         private void button31_Click(object sender, EventArgs e)
         {
-            ConnDbForAcccess a = new ConnDbForAcccess(datapath);
+            ConnDbForAcccess db = new ConnDbForAcccess(datapath);
             try
             {
                 // Runs the typed SQL as entered against datapath. On error the full exception text
                 // is shown.
-                dataGridView1.DataSource = a.SelectToDataTable(textBox3SQL.Text);
+                dataGridView1.DataSource = db.SelectToDataTable(textBox3SQL.Text);
             }
             catch (Exception e1)
             {

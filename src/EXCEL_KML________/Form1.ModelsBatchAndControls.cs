@@ -161,14 +161,14 @@ namespace EXCEL转KML高级模式通用版本
             
             
             
-            string seloperate = isShare3dModel ? Path.GetDirectoryName(ShareModePathtextBox2.Text) : modelforlder;//dae所在的文件夹
+            string texturefolder = isShare3dModel ? Path.GetDirectoryName(ShareModePathtextBox2.Text) : modelforlder;//dae所在的文件夹
             // Of texture0.png … texture4.png beside the models, those the folder holds are packed.
 
-            if (File.Exists(Path.Combine(seloperate, "texture0.png"))) modelist.Add(Path.Combine(seloperate, "texture0.png"));
-            if (File.Exists(Path.Combine(seloperate, "texture1.png"))) modelist.Add(Path.Combine(seloperate, "texture1.png"));
-            if (File.Exists(Path.Combine(seloperate, "texture2.png"))) modelist.Add(Path.Combine(seloperate, "texture2.png"));
-            if (File.Exists(Path.Combine(seloperate, "texture3.png"))) modelist.Add(Path.Combine(seloperate, "texture3.png"));
-            if (File.Exists(Path.Combine(seloperate, "texture4.png"))) modelist.Add(Path.Combine(seloperate, "texture4.png"));
+            if (File.Exists(Path.Combine(texturefolder, "texture0.png"))) modelist.Add(Path.Combine(texturefolder, "texture0.png"));
+            if (File.Exists(Path.Combine(texturefolder, "texture1.png"))) modelist.Add(Path.Combine(texturefolder, "texture1.png"));
+            if (File.Exists(Path.Combine(texturefolder, "texture2.png"))) modelist.Add(Path.Combine(texturefolder, "texture2.png"));
+            if (File.Exists(Path.Combine(texturefolder, "texture3.png"))) modelist.Add(Path.Combine(texturefolder, "texture3.png"));
+            if (File.Exists(Path.Combine(texturefolder, "texture4.png"))) modelist.Add(Path.Combine(texturefolder, "texture4.png"));
             ZipFile zipFileMain = new ZipFile();
             #region 压缩包,压缩方式二
             // OfType<string> gives the IEnumerable<string> that AddFiles takes, dropping any entry
