@@ -88,8 +88,8 @@ namespace EXCEL转KML高级模式通用版本
         public const string pointcoordhead = "</styleUrl><Point><coordinates>";
         /// <summary>
         /// Placemark order: conplacemarkname + name + condescriptiontxt + cdatahead + description +
-        /// cdataend + style id + pointcoordhead + "lon,lat" + pointcoordend. The name is not inside CDATA, so
-        /// "&amp;" and "&lt;" in it must be escaped.
+        /// cdataend + style id + pointcoordhead + "lon,lat" + pointcoordend. The name is not inside
+        /// CDATA, so "&amp;" and "&lt;" in it must be escaped.
         /// </summary>
         public const string conplacemarkname = "<Placemark><name>";
         public const string condescriptiontxt = "</name><description>";
