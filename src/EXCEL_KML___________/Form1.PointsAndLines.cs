@@ -172,8 +172,9 @@ namespace EXCEL转KML高级模式通用版本高尔夫
 
 
                     // The order of the fragments matters: the style id sits between cdataend and
-                    // pointcoordhead, and the coordinates sit between pointcoordhead and pointcoordend. Coordinates are
-                    // written longitude first, as "lon,lat", which is the order KML expects.
+                    // pointcoordhead, and the coordinates sit between pointcoordhead and
+                    // pointcoordend. Coordinates are written longitude first, as "lon,lat", which
+                    // is the order KML expects.
                     kmldata = kmldata + cdatahead + creatpointinnerpicture(i) + "<br>" + description + cdataend + yyfg + pointcoordhead + dataGridView1[LongitudeColumn, i].Value.ToString()
                         + "," + dataGridView1[LatitudeColumn, i].Value.ToString() + pointcoordend;
 
